@@ -1,0 +1,4 @@
+namespace MBTRANS
+{
+    public enum Device_Models { NONE, MBTRANS };
+}
