@@ -69,6 +69,15 @@ namespace ReportPDF
             Create_Japonese_Language();
         }
 
+        // PDFsharp 6 has no FromGdiPlusImage: hands the image over as a PNG stream
+        private static XImage FromGdiImage(System.Drawing.Image image)
+        {
+            MemoryStream stream = new MemoryStream();
+            image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Position = 0;
+            return XImage.FromStream(stream);
+        }
+
         // STRUCT with the Transmitter Data for the creation of the pdf
         public struct Transmitter_Report_Struct
         {
@@ -219,14 +228,14 @@ namespace ReportPDF
                     double linha = IMAGEPRODUCT_Y;
 
                     XPdfFontOptions options = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Always);
-                    XFont Font_Regular = new XFont("Arial Unicode MS", FONTSIZE, XFontStyle.Regular, options);
-                    XFont Font_Bold = new XFont("Arial Unicode MS", FONTSIZE, XFontStyle.Bold, options);
-                    XFont Font_Header = new XFont("Arial Unicode MS", FONTSIZEHEADER, XFontStyle.Bold, options);
-                    XFont Font_Title = new XFont("Arial Unicode MS", FONTSIZETITLE, XFontStyle.Bold, options);
+                    XFont Font_Regular = new XFont("Arial Unicode MS", FONTSIZE, XFontStyleEx.Regular, options);
+                    XFont Font_Bold = new XFont("Arial Unicode MS", FONTSIZE, XFontStyleEx.Bold, options);
+                    XFont Font_Header = new XFont("Arial Unicode MS", FONTSIZEHEADER, XFontStyleEx.Bold, options);
+                    XFont Font_Title = new XFont("Arial Unicode MS", FONTSIZETITLE, XFontStyleEx.Bold, options);
                     XSolidBrush blackBrush = new XSolidBrush(XBrushes.Black);
 
                     // CREATES LAYOUT
-                    XImage img_layout = XImage.FromGdiPlusImage(ImagePathLayout);
+                    XImage img_layout = FromGdiImage(ImagePathLayout);
                     gfx.DrawImage(img_layout, 0, 0);
 
                     // ADD TITLE 
@@ -241,10 +250,10 @@ namespace ReportPDF
                     // CREATES LOGOMARK MODEL
                     XRect rectLogomark = new XRect(IMAGEPRODUCT_X, IMAGEPRODUCT_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
                     XRect rectOutline = new XRect(IMAGEPRODUCT_X, IMAGECONNECTIONS_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
-                    XImage img_logomark = XImage.FromGdiPlusImage(ImagePathProduct);
+                    XImage img_logomark = FromGdiImage(ImagePathProduct);
                     gfx.DrawImage(img_logomark, rectLogomark);
                     // Connection image (outline)
-                    XImage img_outline = XImage.FromGdiPlusImage(ImagePathConnections);
+                    XImage img_outline = FromGdiImage(ImagePathConnections);
                     gfx.DrawImage(img_outline, rectOutline);
 
                     /// Input Parameters
@@ -387,14 +396,14 @@ namespace ReportPDF
                     double linha = IMAGEPRODUCT_Y;
 
                     XPdfFontOptions options = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Always);
-                    XFont Font_Regular = new XFont("Arial Unicode MS", FONTSIZE, XFontStyle.Regular, options);
-                    XFont Font_Bold = new XFont("Arial Unicode MS", FONTSIZE, XFontStyle.Bold, options);
-                    XFont Font_Header = new XFont("Arial Unicode MS", FONTSIZEHEADER, XFontStyle.Bold, options);
-                    XFont Font_Title = new XFont("Arial Unicode MS", FONTSIZETITLE, XFontStyle.Bold, options);
+                    XFont Font_Regular = new XFont("Arial Unicode MS", FONTSIZE, XFontStyleEx.Regular, options);
+                    XFont Font_Bold = new XFont("Arial Unicode MS", FONTSIZE, XFontStyleEx.Bold, options);
+                    XFont Font_Header = new XFont("Arial Unicode MS", FONTSIZEHEADER, XFontStyleEx.Bold, options);
+                    XFont Font_Title = new XFont("Arial Unicode MS", FONTSIZETITLE, XFontStyleEx.Bold, options);
                     XSolidBrush blackBrush = new XSolidBrush(XBrushes.Black);
 
                     // CREATES LAYOUT
-                    XImage img_layout = XImage.FromGdiPlusImage(ImagePathLayout);
+                    XImage img_layout = FromGdiImage(ImagePathLayout);
                     gfx.DrawImage(img_layout, 0, 0);
 
                     // ADD TITLE 
@@ -409,10 +418,10 @@ namespace ReportPDF
                     // CREATES LOGOMARK MODEL
                     XRect rectLogomark = new XRect(IMAGEPRODUCT_X, IMAGEPRODUCT_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
                     XRect rectOutline = new XRect(IMAGEPRODUCT_X, IMAGECONNECTIONS_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
-                    XImage img_logomark = XImage.FromGdiPlusImage(ImagePathProduct);
+                    XImage img_logomark = FromGdiImage(ImagePathProduct);
                     gfx.DrawImage(img_logomark, rectLogomark);
                     // Connection image (outline)
-                    XImage img_outline = XImage.FromGdiPlusImage(ImagePathConnections);
+                    XImage img_outline = FromGdiImage(ImagePathConnections);
                     gfx.DrawImage(img_outline, rectOutline);
 
                     /// Input Parameters
@@ -554,14 +563,14 @@ namespace ReportPDF
                     XGraphics gfx = XGraphics.FromPdfPage(page);
                     double linha = IMAGEPRODUCT_Y;
 
-                    XFont Font_Regular = new XFont("Calibri", FONTSIZE, XFontStyle.Regular);
-                    XFont Font_Bold = new XFont("Calibri", FONTSIZE, XFontStyle.Bold);
-                    XFont Font_Header = new XFont("Calibri", FONTSIZEHEADER, XFontStyle.Bold);
-                    XFont Font_Title = new XFont("Calibri", FONTSIZETITLE, XFontStyle.Bold);
+                    XFont Font_Regular = new XFont("Calibri", FONTSIZE, XFontStyleEx.Regular);
+                    XFont Font_Bold = new XFont("Calibri", FONTSIZE, XFontStyleEx.Bold);
+                    XFont Font_Header = new XFont("Calibri", FONTSIZEHEADER, XFontStyleEx.Bold);
+                    XFont Font_Title = new XFont("Calibri", FONTSIZETITLE, XFontStyleEx.Bold);
                     XSolidBrush blackBrush = new XSolidBrush(XBrushes.Black);
 
                     // CREATES LAYOUT
-                    XImage img_layout = XImage.FromGdiPlusImage(ImagePathLayout);
+                    XImage img_layout = FromGdiImage(ImagePathLayout);
                     gfx.DrawImage(img_layout, 0, 0);
 
                      // ADD TITLE 
@@ -576,10 +585,10 @@ namespace ReportPDF
                     // CREATES LOGOMARK MODEL
                     XRect rectLogomark = new XRect(IMAGEPRODUCT_X, IMAGEPRODUCT_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
                     XRect rectOutline = new XRect(IMAGEPRODUCT_X, IMAGECONNECTIONS_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
-                    XImage img_logomark = XImage.FromGdiPlusImage(ImagePathProduct);
+                    XImage img_logomark = FromGdiImage(ImagePathProduct);
                     gfx.DrawImage(img_logomark, rectLogomark);
                     // Connection image (outline)
-                    XImage img_outline = XImage.FromGdiPlusImage(ImagePathConnections);
+                    XImage img_outline = FromGdiImage(ImagePathConnections);
                     gfx.DrawImage(img_outline, rectOutline);
 
                     /// Input Parameters
@@ -728,14 +737,14 @@ namespace ReportPDF
                     double linha = IMAGEPRODUCT_Y;
 
                     XPdfFontOptions options = new XPdfFontOptions(PdfFontEncoding.Unicode, PdfFontEmbedding.Always);
-                    XFont Font_Regular = new XFont("Arial Unicode MS", FONTSIZE, XFontStyle.Regular, options);
-                    XFont Font_Bold = new XFont("Arial Unicode MS", FONTSIZE, XFontStyle.Bold, options);
-                    XFont Font_Header = new XFont("Arial Unicode MS", FONTSIZEHEADER, XFontStyle.Bold, options);
-                    XFont Font_Title = new XFont("Arial Unicode MS", FONTSIZETITLE, XFontStyle.Bold, options);
+                    XFont Font_Regular = new XFont("Arial Unicode MS", FONTSIZE, XFontStyleEx.Regular, options);
+                    XFont Font_Bold = new XFont("Arial Unicode MS", FONTSIZE, XFontStyleEx.Bold, options);
+                    XFont Font_Header = new XFont("Arial Unicode MS", FONTSIZEHEADER, XFontStyleEx.Bold, options);
+                    XFont Font_Title = new XFont("Arial Unicode MS", FONTSIZETITLE, XFontStyleEx.Bold, options);
                     XSolidBrush blackBrush = new XSolidBrush(XBrushes.Black);
 
                     // CREATES LAYOUT
-                    XImage img_layout = XImage.FromGdiPlusImage(ImagePathLayout);
+                    XImage img_layout = FromGdiImage(ImagePathLayout);
                     gfx.DrawImage(img_layout, 0, 0);
 
                     // ADD TITLE 
@@ -750,10 +759,10 @@ namespace ReportPDF
                     // CREATES LOGOMARK MODEL
                     XRect rectLogomark = new XRect(IMAGEPRODUCT_X, IMAGEPRODUCT_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
                     XRect rectOutline = new XRect(IMAGEPRODUCT_X, IMAGECONNECTIONS_Y, IMAGEPRODUCT_WIDTH, IMAGEPRODUCT_HEIGHT);
-                    XImage img_logomark = XImage.FromGdiPlusImage(ImagePathProduct);
+                    XImage img_logomark = FromGdiImage(ImagePathProduct);
                     gfx.DrawImage(img_logomark, rectLogomark);
                     // Connection image (outline)
-                    XImage img_outline = XImage.FromGdiPlusImage(ImagePathConnections);
+                    XImage img_outline = FromGdiImage(ImagePathConnections);
                     gfx.DrawImage(img_outline, rectOutline);
 
                     // Config Parameters

@@ -511,7 +511,7 @@ namespace MBTRANS
                     tmrModbus.Interval = updownRefreshTime.Value.Value;
                     tmrModbus.Start();
                     bConnectionActive = true;
-                    this.lblStatus.Content = Functions.Get_Translation_Phrase("STATE") + Functions.Get_Translation_Phrase("COMMUNICATIONON"); ;
+                    this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("COMMUNICATIONON"); ;
                     this.lblStatus.Foreground = Brushes.Green;
                     this.Functions.LoadImageFromFile2ImageControl(imgConnect, appPath + IconsPath + "connectedFramed.png", (int)imgConnect.Width, (int)imgConnect.Height);
                     this.bSetInitialValues = true;
@@ -527,7 +527,7 @@ namespace MBTRANS
         {
             bConnectionActive = false;
             StopCommunication();
-            this.lblStatus.Content = Functions.Get_Translation_Phrase("STATE") + Functions.Get_Translation_Phrase("COMMUNICATIONOFF");
+            this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("COMMUNICATIONOFF");
             this.lblStatus.Foreground = Brushes.Black;
             Num_words_PerNode = NUM_WORDS_PER_NODE_v100;
             this.Functions.LoadImageFromFile2ImageControl(imgConnect, appPath + IconsPath + "disconnectedFramed.png", (int)imgConnect.Width, (int)imgConnect.Height);
