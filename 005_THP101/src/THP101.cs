@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Microsoft.Win32;
 using System.IO;
-using Texto;
 using ReportPDF;
 using MSTRANS;
 
@@ -101,7 +100,7 @@ namespace THP101
             try
             {
                 
-                if (WorkingModel != Device_Models.NO_MODEL)
+                if (WorkingModel != Device_Models.NONE)
                 {
                     if (File.Exists(appPath + ProdutcsPath + WorkingModel + ".png"))
                     {
@@ -164,7 +163,7 @@ namespace THP101
 
                 UpDown_Temp_Min_PT100.Value = temp_limits.Minimum;//Temp min already converted in the function !!!!
                 UpDown_Temp_Max_PT100.Value = temp_limits.Maximum;//Temp max already converted in the function !!!!
-                UpDown_TimeRefresh_Univ.Value = Time_Refresh_limits.Default;
+                UpDown_TimeRefresh_Univ.Value = (int)Time_Refresh_limits.Default;
                 UpDown_Curr_Max_PT100.Value = Current_limits.current_max;
                 UpDown_Curr_Min_PT100.Value = Current_limits.current_min;
                 UpDown_DownScale_Error_PT100.Value = Error_limits.error_Down_minimum;
@@ -198,8 +197,8 @@ namespace THP101
                 UpDown_Temp_Max_PT100.Minimum = UpDown_Temp_Min_PT100.Minimum = temp_limits.Minimum;
                 UpDown_Temp_Max_PT100.Maximum = UpDown_Temp_Min_PT100.Maximum = temp_limits.Maximum;
 
-                UpDown_TimeRefresh_Univ.Maximum = Time_Refresh_limits.Maximum;
-                UpDown_TimeRefresh_Univ.Minimum = Time_Refresh_limits.Minimum;
+                UpDown_TimeRefresh_Univ.Maximum = (int)Time_Refresh_limits.Maximum;
+                UpDown_TimeRefresh_Univ.Minimum = (int)Time_Refresh_limits.Minimum;
 
                 UpDown_Curr_Min_PT100.Minimum = UpDown_Curr_Max_PT100.Minimum = Current_limits.current_min;
                 UpDown_Curr_Min_PT100.Maximum = UpDown_Curr_Max_PT100.Maximum = Current_limits.current_max;
@@ -963,7 +962,7 @@ namespace THP101
         {
             if (deviceInfo != WorkingModel)
             {
-                if (deviceInfo != Device_Models.NO_MODEL)
+                if (deviceInfo != Device_Models.NONE)
                 {
                     MessageBox.Show(Functions.Get_Translation_Phrase("WRONG_DEVICE"), "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     Mouse.OverrideCursor = null;
@@ -1037,7 +1036,7 @@ namespace THP101
                 THP101_Functions.Device_Info_struct Search_ret = new THP101_Functions.Device_Info_struct();
                 Search_ret = Functions.Get_Device_Info();
 
-                if (Search_ret.Model != Device_Models.NO_MODEL)
+                if (Search_ret.Model_String != Device_Models.NONE)
                 {
                     // If a device is found, start reading the configurations
                     Read_Configuration();
@@ -1085,7 +1084,7 @@ namespace THP101
                 //Get all configurations from device
                 Transmitter_strt = Functions.Get_Configurations_From_Device(WorkingModel.ToString());
 
-                if (Transmitter_strt.Transmitter_Type != Device_Models.NO_MODEL)
+                if (Transmitter_strt.Transmitter_Type != (ushort)Device_Models.NONE)
                 {
                     UpDown_TimeRefresh_Univ.Value = Transmitter_strt.Refresh_Time;
                     //show transmitter info for all loaded types -------------------

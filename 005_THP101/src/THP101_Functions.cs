@@ -4160,7 +4160,7 @@ namespace THP101
                                 {
                                     String[] list = Enum.GetNames(typeof(Sensor_Types));
 
-                                    if (node.InnerText == list[0])
+                                    if (node.InnerText == list[1])
                                     {
                                         Transmitter.Sensor_Type = Sensor_Types.PT100;
                                     }

@@ -6,18 +6,7 @@ using System.Xml;
 
 namespace Transmitter_Config
 {
-    public enum Command_Names { GET_DEVICE_INFO };
-
     public enum Set_Get { SET, GET };
-
-    #region Command Structure
-    struct Command_struct
-    {
-        public byte[] Command_bytes;
-        public int Timeout;
-        public int Retries;
-    }
-    #endregion
 
     class Xml_DataBase
     {

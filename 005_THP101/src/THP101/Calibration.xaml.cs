@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using Timer = System.Timers.Timer;
 
-using MTrans;
 using My_Serial_Port;
 using System.ComponentModel;
 using System.Threading;

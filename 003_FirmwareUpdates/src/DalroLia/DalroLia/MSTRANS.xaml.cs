@@ -379,7 +379,7 @@ namespace MSTRANS
             try
             {
                 Device_Info = Functions.Get_Device_Info();
-                if (Device_Info.Model != Device_Models.Model_NotDefined)
+                if (Device_Info.Model_String != Device_Models.NONE)
                 {
                     Read_Configuration(Device_Info);
                 }                
@@ -488,7 +488,7 @@ namespace MSTRANS
                     this.Transmitter_conf = Functions.Get_Configurations_From_Device(this.WorkingModel.ToString());
                 }
 
-                if (Transmitter_conf.Transmitter_Type != Device_Models.Model_NotDefined)
+                if (Transmitter_conf.Transmitter_Type != (ushort)Device_Models.NONE)
                 {
 
                     if(Device_Info.Firmware_Version.Major == 2)
@@ -1544,7 +1544,7 @@ namespace MSTRANS
         {
             if (deviceInfo != this.WorkingModel)
             {
-                if (deviceInfo == Device_Models.Model_NotDefined)
+                if (deviceInfo == Device_Models.NONE)
                 {
                     System.Windows.MessageBox.Show(Functions.Get_Translation_Phrase("GET_DEVICE_INFO"), "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                     Mouse.OverrideCursor = null;
