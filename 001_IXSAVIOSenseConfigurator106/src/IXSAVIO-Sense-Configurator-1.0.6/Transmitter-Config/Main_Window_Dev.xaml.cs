@@ -236,6 +236,7 @@ namespace Transmitter_Config
             Menu_WhistlerBlue.Header = "Whistler Blue";
             Menu_WhistlerBlue.Click += Menu_WhistlerBlue_Click;
             Menu_Themes.Items.Add(Menu_WhistlerBlue);
+            Menu_Tools.Items.Add(Menu_Themes);
 
 
             // Languages
@@ -718,7 +719,7 @@ namespace Transmitter_Config
             switch (deviceType)
             {
                 case Device_Models.MSTRANS:
-                    if (MSTRANSConf.Search_Connect() == MSTRANS.Func_Return.NO_ERROR)
+                    if (MSTRANSConf.Search_Connect() == MSTRANS.Func_Return.DEVICE_FOUND)
                     {
                         SearchAndSelectTreeViewItem((DB.Get_Translation_Phrase(deviceType.ToString())));
                     }
@@ -728,7 +729,7 @@ namespace Transmitter_Config
                 
 
                 case Device_Models.THP101:
-                    if (THP101TransmitterConf.Search_Connect() == THP101.Func_Return.NO_ERROR)
+                    if (THP101TransmitterConf.Search_Connect() == THP101.Func_Return.DEVICE_FOUND)
                     {
                         SearchAndSelectTreeViewItem((DB.Get_Translation_Phrase(deviceType.ToString())));
                     }
