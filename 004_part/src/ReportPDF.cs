@@ -57,6 +57,10 @@ namespace ReportPDF
             Spanish_File_path = appPath + "\\" + Spanish_file;
             Japonese_File_path = appPath + "\\" + Japonese_file;
 
+            // PDFsharp 6 finds the fonts through a font resolver
+            if (PdfSharp.Fonts.GlobalFontSettings.FontResolver == null)
+                PdfSharp.Fonts.GlobalFontSettings.FontResolver = new ReportFontResolver();
+
             // Gets the Assembly version
             System.Reflection.Assembly Assem = System.Reflection.Assembly.GetExecutingAssembly();
             FileVersionInfo FileVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(Assem.Location);
