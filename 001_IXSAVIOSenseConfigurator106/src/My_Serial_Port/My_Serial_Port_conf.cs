@@ -139,7 +139,8 @@ namespace My_Serial_Port
         public Serial_Settings Read_Settings_File()
         {
             Serial_Settings settings = new Serial_Settings();
-            settings.Name = SerialPort.GetPortNames().Length > 0 ? SerialPort.GetPortNames()[0] : "COM1";
+            string[] ports = SerialPort.GetPortNames();
+            settings.Name = ports.Length > 0 ? ports[0] : "COM1";
             settings.Baudrate = 9600;
             settings.Parity = "None";
             settings.DataBits = 8;
@@ -207,13 +208,10 @@ namespace My_Serial_Port
         #region Serial port
 
         /// <summary>
-        /// Applies the settings to the port; an open port is reopened with them
+        /// Applies the settings to the port (the callers apply them before Open)
         /// </summary>
         public void Reload_Serial_Configs(Serial_Settings settings)
         {
-            bool wasOpen = IsOpen();
-            if (wasOpen) Close();
-
             Port.PortName = settings.Name;
             Port.BaudRate = settings.Baudrate;
             Port.Parity = ToParity(settings.Parity);
@@ -224,8 +222,6 @@ namespace My_Serial_Port
             Port.DtrEnable = ToBool(settings.DTR_Enable);
             Port.ReadTimeout = settings.ReadTimeout;
             Port.WriteTimeout = settings.WriteTimeout;
-
-            if (wasOpen) Open();
         }
 
         /// <summary>
