@@ -11,7 +11,7 @@ using Modbus.IO;
 namespace Modbus
 {
     /// <summary>The slave answered with a Modbus exception code.</summary>
-    public class SlaveException : IOException
+    public class SlaveException : Exception
     {
         public SlaveException(byte function, byte code) : base("Modbus slave exception " + code + " to function " + function) { }
     }
