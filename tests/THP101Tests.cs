@@ -40,7 +40,7 @@ namespace IXSAVIOSenseConfigurator.Tests
             THP101_Functions.Transmitter_struct saved = new THP101_Functions.Transmitter_struct
             {
                 Descriptor = "LINE 1", Sensor_Type = Sensor_Types.PT100, Refresh_Time = 2000, Temp_Max = 120, Temp_Min = -40, Curr_Max = 200, Curr_Min = 40,
-                Current_Offset = 3, Curr_Out_Upper_Limit = 205, Curr_Out_Lower_Limit = 38, Curr_Fault_Error = 216, NAMUR_Activate = true
+                Current_Offset = 3, Curr_Out_Upper_Limit = 205, Curr_Out_Lower_Limit = 38, Curr_Fault_Error = 216, NAMUR_Activate = true, InvertOutput = true
             };
             string file = Path.GetTempFileName();
 
@@ -59,6 +59,7 @@ namespace IXSAVIOSenseConfigurator.Tests
             Assert.Equal(saved.Curr_Out_Lower_Limit, opened.Curr_Out_Lower_Limit);
             Assert.Equal(saved.Curr_Fault_Error, opened.Curr_Fault_Error);
             Assert.True(opened.NAMUR_Activate);
+            Assert.True(opened.InvertOutput);
         }
     }
 }

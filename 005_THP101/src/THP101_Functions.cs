@@ -4221,6 +4221,13 @@ namespace THP101
                                 else
                                     Transmitter.NAMUR_Activate = false;
                                 break;
+
+                            case "INVERTOUT":
+                                if (node.InnerText.ToUpper() == "TRUE")
+                                    Transmitter.InvertOutput = true;
+                                else
+                                    Transmitter.InvertOutput = false;
+                                break;
                         }
                     }
                 }
