@@ -4,6 +4,8 @@ namespace HardwareSearch
 {
     public enum HW_RET
     {
+        TDU1218,
+        TDU1219,
         SARC,
         NOT_FOUND
     }

@@ -250,7 +250,7 @@ namespace Transmitter_Config
 					{
 						Serial_Port.Close();
 						empty[0]= (byte)0;
-						break;
+						return empty;
 					}
 				}
 				
@@ -352,6 +352,9 @@ namespace Transmitter_Config
             try
             {
                 HardwareReturn = Hardware.GetTDU_serialPortName(ref COMPort);
+
+                if (HardwareReturn == HW_RET.TDU1218) { FuncRet = FUNC_RET.TDU1218_FOUND; }
+                else if (HardwareReturn == HW_RET.TDU1219) { FuncRet = FUNC_RET.TDU1219_FOUND; }
             }
             catch(Exception e)
             {

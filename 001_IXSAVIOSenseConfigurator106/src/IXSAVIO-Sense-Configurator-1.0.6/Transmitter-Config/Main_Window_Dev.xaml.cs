@@ -152,12 +152,14 @@ namespace Transmitter_Config
             TreeViewItem subtreeNode = new TreeViewItem();
             string[] Device_Models;
             Device_Models = new string[] { "" };
+            List<string> homeScreenModels = new List<string>();   // the models of every family
 
             for (int i = 0; i < deviceFamilies.Length; i++)
             {
 
                treeNode =  addTreeviewItem(TreeView_Model, "", DB.Get_Translation_Phrase(deviceFamilies[i]));
                 Device_Models = DB.Get_Device_Models(deviceFamilies[i]);
+                homeScreenModels.AddRange(Device_Models);
                 for (int j = 0; j < Device_Models.Length; j++)
                 {
                     string icon = DB.Get_Device_Models_ICONS(deviceFamilies[i], Device_Models[j]);
@@ -168,7 +170,7 @@ namespace Transmitter_Config
              }
 
 
-            createIconsHomeScreen(Device_Models);
+            createIconsHomeScreen(homeScreenModels.ToArray());
 
             #region Headers_Translation
 
@@ -888,13 +890,27 @@ namespace Transmitter_Config
                     return;
                 }
             }
-            else if (MBTRANSConf.allConfigsSaved() == false)
+            if (MBTRANSConf.allConfigsSaved() == false)
             {
                 fileName = MBTRANSConf.GetFileName();
                 MessageBoxResult result = FileOpenOrUnsaved(fileName);
                 if (result == MessageBoxResult.Yes)
                 {
                     MBTRANSConf.Save_Configuration();
+                }
+                else if (result == MessageBoxResult.Cancel)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+            }
+            if (THP101TransmitterConf.allConfigsSaved() == false)
+            {
+                fileName = THP101TransmitterConf.GetFileName();
+                MessageBoxResult result = FileOpenOrUnsaved(fileName);
+                if (result == MessageBoxResult.Yes)
+                {
+                    THP101TransmitterConf.Save_Configuration();
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
