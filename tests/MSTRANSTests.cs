@@ -35,7 +35,20 @@ namespace IXSAVIOSenseConfigurator.Tests
         {
             using (new SerialLine())
             {
-                Assert.Equal(Device_Models.NONE, new MSTRANS_Functions().Get_Device_Info().Model_String);
+                MSTRANS_Functions functions = new MSTRANS_Functions();
+                Assert.Equal(Device_Models.NONE, functions.Get_Device_Info().Model_String);
+                Assert.Equal(Func_Return.COMM_ERROR, functions.Load_default_settings());
+            }
+        }
+
+        [Fact]
+        public void A_command_that_the_transmitter_rejects_gives_no_answer()
+        {
+            using (SerialLine line = new SerialLine())
+            {
+                line.Answer_As("THP101"); // a THP101 rejects the MSTRANS millivolt reading
+                MSTRANS_Functions functions = new MSTRANS_Functions();
+                Assert.Equal(0, functions.Send_Command_to_Device(functions.Get_Command_Info(MSTRANS_Functions.Command_Names.GET_MV_IRR_TMP))[0]);
             }
         }
 

@@ -1123,8 +1123,13 @@ namespace MSTRANS
         /// <returns>Func_Return with the respective return code</returns>
         public Func_Return SaveAs_Configuration()
         {
+            bool fileOpen = this.FileOpen;
+            string filePath = this.FilePath;
             this.FileOpen = false;
-            return SaveFunction();
+            Func_Return ret = SaveFunction();
+            if (ret != Func_Return.FILE_SAVED && this.FilePath == filePath)
+                this.FileOpen = fileOpen;   // dialog cancelled: the open file stays open
+            return ret;
         }
         public MessageBoxResult AskForConfirmation(string strQuestion2User)
         {

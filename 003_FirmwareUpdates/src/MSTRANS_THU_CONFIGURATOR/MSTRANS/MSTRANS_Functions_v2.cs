@@ -3743,7 +3743,7 @@ namespace MSTRANS
                     {
                         this.Serial_Port.Close();
                         return_fail[0] = 0;
-                        break;
+                        return return_fail;
                     }
                 }
                 while ((message_received.Length < 3) || (message_received.Length != ((message_received[2]) + 4)
@@ -4887,6 +4887,10 @@ namespace MSTRANS
                         Return = Func_Return.COMM_ERROR;
                     }
                 }
+                else
+                {
+                    Return = Func_Return.COMM_ERROR;
+                }
             }
             catch
             {
@@ -5224,6 +5228,10 @@ namespace MSTRANS
                         Return = Func_Return.COMM_ERROR;
                     }
                 }
+                else
+                {
+                    Return = Func_Return.COMM_ERROR;
+                }
             }
             catch
             {
@@ -5252,6 +5260,10 @@ namespace MSTRANS
                 if (ConfigAts[0] != 0)
                 {
                     Result = Func_Return.NO_ERROR;
+                }
+                else
+                {
+                    Result = Func_Return.COMM_ERROR;
                 }
             }
             catch
