@@ -34,6 +34,28 @@ namespace IXSAVIOSenseConfigurator.Tests
         }
 
         [Fact]
+        public void A_command_that_the_transmitter_rejects_gives_no_answer()
+        {
+            using (SerialLine line = new SerialLine())
+            {
+                line.Answer_As("MSTRANS"); // an MSTRANS rejects the THP101 line-compensation calibration
+                THP101_Functions functions = new THP101_Functions();
+                Assert.Equal(0, functions.Send_Command_to_Device(functions.Get_Command_Info(THP101_Functions.Command_Names.CALIB_COMP_LINE_1))[0]);
+            }
+        }
+
+        [Fact]
+        public void With_nothing_answering_writing_and_loading_defaults_fail()
+        {
+            using (new SerialLine())
+            {
+                THP101_Functions functions = new THP101_Functions();
+                Assert.Equal(Func_Return.COMM_ERROR, functions.Send_Configuration_to_Device(new THP101_Functions.Transmitter_struct()));
+                Assert.Equal(Func_Return.COMM_ERROR, functions.Load_default_settings());
+            }
+        }
+
+        [Fact]
         public void Saved_configuration_opens_with_the_same_values()
         {
             THP101_Functions functions = new THP101_Functions();

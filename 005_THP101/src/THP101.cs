@@ -1339,8 +1339,13 @@ namespace THP101
 
         public Func_Return SaveAs_Configuration()
         {
+            bool fileOpen = FileOpen;
+            string filePath = FilePath;
             FileOpen = false;
-            return SaveFunction();
+            Func_Return ret = SaveFunction();
+            if (ret != Func_Return.FILE_SAVED && FilePath == filePath)
+                FileOpen = fileOpen;   // dialog cancelled: the open file stays open
+            return ret;
         }
 
         private Func_Return SaveFunction()

@@ -3510,7 +3510,7 @@ namespace THP101
                         {
                             Serial_Port.Close();
                             ret[0] = 0;
-                            break;
+                            return ret;
                         }
                     }
                 } while ((message_received.Length < 3) || (((message_received.Length) != (message_received[2] + 4)) || (message_received[0] != ':')));
@@ -4000,6 +4000,8 @@ namespace THP101
                     else
                         result = Func_Return.COMM_ERROR;
                 }
+                else
+                    result = Func_Return.COMM_ERROR;
             }
             catch (Exception ex)
             {
@@ -4022,6 +4024,8 @@ namespace THP101
                 {
                     ret = Func_Return.NO_ERROR;
                 }
+                else
+                    ret = Func_Return.COMM_ERROR;
             }
             catch
             {

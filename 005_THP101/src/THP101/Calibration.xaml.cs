@@ -81,7 +81,8 @@ namespace THP101
 
 		void background_ProgressChanged(object sender, ProgressChangedEventArgs e)
 		{
-			this.Refresh();
+			// Below input priority, so that the user's clicks (unticking the continuous box) are handled between increments
+			Dispatcher.Invoke(DispatcherPriority.Background, new Action(delegate { }));
 		}	
 
 		#region Button Adjust Current
