@@ -578,7 +578,7 @@ namespace MBTRANS
                 Num_words_PerNode = NUM_WORDS_PER_NODE_v100;
             ushort[] registersToWrite = new ushort[Num_words_PerNode];
             ushort stateRegister = new ushort();
-            string portName = cmbPortName.SelectedItem.ToString();
+            string portName = cmbPortName.Text;
             bool TIMEOUT_ERROR = false;
             int baudrate = Convert.ToInt32(cmbBaudRate.SelectedItem.ToString());
             Parity parity;
@@ -1721,31 +1721,39 @@ namespace MBTRANS
                 {
                     if (System.Windows.MessageBox.Show(Functions.Get_Translation_Phrase("LOAD_DEF_CONFIRM"), "", MessageBoxButton.OKCancel, MessageBoxImage.Question) == MessageBoxResult.OK)
                     {
-                        string portName = cmbPortName.SelectedItem.ToString();
-                        int baudrate = Convert.ToInt32(cmbBaudRate.SelectedItem.ToString());
-                        ushort[] registers = new ushort[1];
+                        try
+                        {
+                            string portName = cmbPortName.Text;
+                            int baudrate = Convert.ToInt32(cmbBaudRate.SelectedItem.ToString());
+                            ushort[] registers = new ushort[1];
 
-                        this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("WRITINGNODE");
-                        this.lblStatus.Foreground = Brushes.Green;
-                        registers[0] = PASSWORD_DALNELOR_DEF_SETTINGS_LEVEL_1;
-                        stateRegister = OFFSET_PASSWORD;
-                        ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registers);
+                            this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("WRITINGNODE");
+                            this.lblStatus.Foreground = Brushes.Green;
+                            registers[0] = PASSWORD_DALNELOR_DEF_SETTINGS_LEVEL_1;
+                            stateRegister = OFFSET_PASSWORD;
+                            ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registers);
 
-                        System.Threading.Thread.Sleep(300);
-                        this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("WRITINGNODE");
-                        this.lblStatus.Foreground = Brushes.Green;
-                        registers[0] = PASSWORD_DALNELOR_DEF_SETTINGS_LEVEL_2;
-                        stateRegister = OFFSET_DALNELOR_PASSWORD;
-                        ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registers);
-                        System.Threading.Thread.Sleep(500);
+                            System.Threading.Thread.Sleep(300);
+                            this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("WRITINGNODE");
+                            this.lblStatus.Foreground = Brushes.Green;
+                            registers[0] = PASSWORD_DALNELOR_DEF_SETTINGS_LEVEL_2;
+                            stateRegister = OFFSET_DALNELOR_PASSWORD;
+                            ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registers);
+                            System.Threading.Thread.Sleep(500);
 
 
-                        Keyboard.Focus(cmbPortName); //FOCUS ON AN OTHER CONTROL THAN IXSAVIO-DALNELOR PASSWORD
-                        this.UpdateLayout();
+                            Keyboard.Focus(cmbPortName); //FOCUS ON AN OTHER CONTROL THAN IXSAVIO-DALNELOR PASSWORD
+                            this.UpdateLayout();
 
-                        this.lblStatus.Content = Functions.Get_Translation_Phrase("READSLAVE");
-                        this.lblStatus.Foreground = Brushes.Green;
-                        ack = read_Node_Modbus(upDownNodeIndex.Value.Value, ref Transmitter_conf_device, ref modbus_conf_device);
+                            this.lblStatus.Content = Functions.Get_Translation_Phrase("READSLAVE");
+                            this.lblStatus.Foreground = Brushes.Green;
+                            ack = read_Node_Modbus(upDownNodeIndex.Value.Value, ref Transmitter_conf_device, ref modbus_conf_device);
+                        }
+                        catch
+                        {
+                            this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("WRITINGERROR");
+                            this.lblStatus.Foreground = Brushes.Red;
+                        }
 
 
                     }
@@ -1898,8 +1906,13 @@ namespace MBTRANS
         public Func_Return SaveAs_Configuration()
         {
 
+            bool fileOpen = this.FileOpen;
+            string filePath = this.FilePath;
             this.FileOpen = false;
-            return SaveFunction();
+            Func_Return ret = SaveFunction();
+            if (ret != Func_Return.FILE_SAVED && this.FilePath == filePath)
+                this.FileOpen = fileOpen;   // dialog cancelled: the open file stays open
+            return ret;
         }
 
         Func_Return SaveFunction()
@@ -3174,8 +3187,10 @@ namespace MBTRANS
         private void lblVoltageRef_MouseUp(object sender, MouseButtonEventArgs e)
         {
             Keyboard.Focus(txtVoltageReference);
-            Int16 aqmode = Convert.ToInt16(txtAquisitionMode.Text);
-            if ((aqmode == 1) && (Convert.ToSingle(txtSensitivity.Text) == 62.5))
+            Int16 aqmode;
+            Int16.TryParse(txtAquisitionMode.Text, out aqmode);   // not a number: no mode, the user is told which to set
+            float sensitivity;
+            if ((aqmode == 1) && float.TryParse(txtSensitivity.Text, out sensitivity) && (sensitivity == 62.5))
             {
 
                 double value = 1.34217728E10;
@@ -3193,7 +3208,8 @@ namespace MBTRANS
         private void lblResRef_2F_MouseUp(object sender, MouseButtonEventArgs e)
         {
             Keyboard.Focus(txtResistanceRef2F);
-            Int16 aqmode = Convert.ToInt16(txtAquisitionMode.Text);
+            Int16 aqmode;
+            Int16.TryParse(txtAquisitionMode.Text, out aqmode);   // not a number: no mode, the user is told which to set
             if ((aqmode == 5))
             {
                 double value = 4.039953613E10;
@@ -3212,7 +3228,8 @@ namespace MBTRANS
         private void lblResRef_3F_MouseUp(object sender, MouseButtonEventArgs e)
         {
             Keyboard.Focus(txtResistanceRef_3F);
-            Int16 aqmode = Convert.ToInt16(txtAquisitionMode.Text);
+            Int16 aqmode;
+            Int16.TryParse(txtAquisitionMode.Text, out aqmode);   // not a number: no mode, the user is told which to set
             if ((aqmode == 4))
             {
                 double value = 8.079907226E10;
