@@ -1,5 +1,5 @@
 // Stand-in for NModbus (namespaces Modbus, Modbus.Device, Modbus.Data, Modbus.IO), which no package registry
-// serves: a Modbus RTU master on a SerialPort with only what mbtrans.cs calls, function 03 (read holding
+// serves: a Modbus RTU master on a SerialPort with only what MBTRANS.xaml.cs calls, function 03 (read holding
 // registers) and function 16 (write multiple registers), as real frames with CRC-16.
 using System;
 using System.IO;

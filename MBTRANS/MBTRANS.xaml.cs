@@ -22,7 +22,7 @@ using ReportPDF;
 namespace MBTRANS
 {
     /// <summary>
-    /// Interaction logic for mbtrans.xaml
+    /// Interaction logic for MBTRANS.xaml
     /// </summary>
     public partial class MBTRANS : UserControl
     {
