@@ -1,5 +1,5 @@
 // Stand-in for an IXSAVIO transmitter (MSTRANS or THP101) on a serial port: no device exists on these machines.
-// It answers the transmitter protocol as MSTRANS_Functions_v2.cs and THP101_Functions.cs implement it:
+// It answers the transmitter protocol as MSTRANS_Functions.cs and THP101_Functions.cs implement it:
 // frames ':' cmd len payload checksum, checksum = sum of the preceding bytes mod 256.
 // It keeps one configuration in memory: SEND_CONFIG stores it, GET_TOTAL_INFO returns it.
 //
