@@ -249,7 +249,7 @@ namespace Transmitter_Config
 					if (message_received[1] == 0xFE)
 					{
 						Serial_Port.Close();
-						empty[0]= (byte)0;
+						empty[0] = 0;
 						return empty;
 					}
 				}
@@ -267,11 +267,11 @@ namespace Transmitter_Config
 				return answer;
 			}
 
-			empty[0]= (byte)0;
+			empty[0] = 0;
 
 		}
 		Serial_Port.Close();
-		empty[0]= (byte)0;		
+		empty[0] = 0;		
 		return empty;
 	}
 
@@ -502,9 +502,7 @@ namespace Transmitter_Config
 
         private void setSerialPortSetting_SARC_TDU(String SerialPortName)
         {
-            My_Serial_Port.My_Serial_Port_conf.Serial_Settings Serial_Port_Configs = new My_Serial_Port.My_Serial_Port_conf.Serial_Settings();
-
-            Serial_Port_Configs = Serial_Port.Read_Settings_File();
+            My_Serial_Port.My_Serial_Port_conf.Serial_Settings Serial_Port_Configs = Serial_Port.Read_Settings_File();
             Serial_Port_Configs.Baudrate = 1200;
             Serial_Port_Configs.ReadTimeout = 1000;
             Serial_Port_Configs.WriteTimeout = 1000;

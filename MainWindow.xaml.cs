@@ -87,10 +87,10 @@ namespace Transmitter_Config
 
         string IconsPath = @"\images\Icons\";
         string SplashScreenName = "SplashScreen.png";
-        string SearcAndConnectIconFile = "SearchAndConnect.png";
+        string SearchAndConnectIconFile = "SearchAndConnect.png";
         string OpenConfigurationIconFile = "Open.png";
         string CloseApplicationIconFile = "Close.png";
-        string SerailPortIconFile = "SerialPort.png";
+        string SerialPortIconFile = "SerialPort.png";
         string DictionaryIconFile = "Dictionary.png";
         string AboutIconFile = "About.png";
         string AppIcon = "IXSAVIO_icon.png";
@@ -134,7 +134,7 @@ namespace Transmitter_Config
             toolBar_Global.Items.Add(sep1);
 
             btn_SearchConnect_tool.Click += btn_SearchConnect_tool_Click;
-            Add_Toolbar_Button(btn_SearchConnect_tool, DB.Get_Translation_Phrase("SEARCH_CONNECT"), SearcAndConnectIconFile);
+            Add_Toolbar_Button(btn_SearchConnect_tool, DB.Get_Translation_Phrase("SEARCH_CONNECT"), SearchAndConnectIconFile);
             Add_ToolTip(btn_SearchConnect_tool, DB.Get_Translation_Phrase("TOOLTIP_SEARCH_CONNECT"));
 
 
@@ -148,22 +148,20 @@ namespace Transmitter_Config
             grpBox_Trans_Models.Header = DB.Get_Translation_Phrase("TRANS_MODEL");
 
             string[] deviceFamilies = DB.Get_Device_Families();
-            TreeViewItem treeNode = new TreeViewItem();
-            TreeViewItem subtreeNode = new TreeViewItem();
-            string[] Device_Models;
-            Device_Models = new string[] { "" };
+            TreeViewItem treeNode;
+            string[] deviceModels;
             List<string> homeScreenModels = new List<string>();   // the models of every family
 
             for (int i = 0; i < deviceFamilies.Length; i++)
             {
 
                treeNode =  addTreeviewItem(TreeView_Model, "", DB.Get_Translation_Phrase(deviceFamilies[i]));
-                Device_Models = DB.Get_Device_Models(deviceFamilies[i]);
-                homeScreenModels.AddRange(Device_Models);
-                for (int j = 0; j < Device_Models.Length; j++)
+                deviceModels = DB.Get_Device_Models(deviceFamilies[i]);
+                homeScreenModels.AddRange(deviceModels);
+                for (int j = 0; j < deviceModels.Length; j++)
                 {
-                    string icon = DB.Get_Device_Models_ICONS(deviceFamilies[i], Device_Models[j]);
-                    string modelTrans = DB.Get_Translation_Phrase(Device_Models[j]);
+                    string icon = DB.Get_Device_Models_ICONS(deviceFamilies[i], deviceModels[j]);
+                    string modelTrans = DB.Get_Translation_Phrase(deviceModels[j]);
                     
                     addTreeviewItem(treeNode, icon, modelTrans);
                 }
@@ -188,7 +186,7 @@ namespace Transmitter_Config
 
             #region Tools_Menu
 
-            AddMenuItem(Menu_Search_Connect, DB.Get_Translation_Phrase("SEARCH_CONNECT"), appPath + IconsPath + SearcAndConnectIconFile);
+            AddMenuItem(Menu_Search_Connect, DB.Get_Translation_Phrase("SEARCH_CONNECT"), appPath + IconsPath + SearchAndConnectIconFile);
             Menu_Search_Connect.Click += Menu_Search_Connect_Click;
             Menu_Search_Connect.IsEnabled = true;
             Menu_Tools.Items.Add(Menu_Search_Connect);
@@ -196,7 +194,7 @@ namespace Transmitter_Config
             Separator sep2 = new Separator();
             Menu_Tools.Items.Add(sep2);
 
-            AddMenuItem(Menu_Serial_Port_Config, DB.Get_Translation_Phrase("SERIAL_CONFIG"), appPath + IconsPath + SerailPortIconFile);
+            AddMenuItem(Menu_Serial_Port_Config, DB.Get_Translation_Phrase("SERIAL_CONFIG"), appPath + IconsPath + SerialPortIconFile);
             Menu_Serial_Port_Config.Click += Menu_Serial_Port_Config_Click;
             Menu_Tools.Items.Add(Menu_Serial_Port_Config);
 
@@ -273,19 +271,19 @@ namespace Transmitter_Config
             MSTRANSConf = new MSTRANS.MSTRANS(MSTRANS.Device_Models.MSTRANS);
             MSTRANSToolbar = new MSTRANS.MSTRANS_Toolbar(MSTRANSConf);
             AddDeviceControls(MSTRANSToolbar, MSTRANSConf);
-            MSTRANSConf.FileNameChanged += TransmitterUniversalConf_FileOpened;
+            MSTRANSConf.FileNameChanged += DeviceConf_FileNameChanged;
 
 
             MBTRANSConf = new MBTRANS.MBTRANS();
             MBTRANSToolbar = new MBTRANS.MBTRANS_Toolbar(MBTRANSConf);
             AddDeviceControls(MBTRANSToolbar, MBTRANSConf);
-            MBTRANSConf.FileNameChanged += TransmitterUniversalConf_FileOpened;
+            MBTRANSConf.FileNameChanged += DeviceConf_FileNameChanged;
 
 
             THP101TransmitterConf = new THP101.THP101(THP101.Device_Models.THP101);
             THP101TransmitterToolbar = new THP101.THP101_Toolbar(THP101TransmitterConf);
             AddDeviceControls(THP101TransmitterToolbar, THP101TransmitterConf);
-            THP101TransmitterConf.FileNameChanged += TransmitterUniversalConf_FileOpened;
+            THP101TransmitterConf.FileNameChanged += DeviceConf_FileNameChanged;
 
   
            
@@ -299,9 +297,9 @@ namespace Transmitter_Config
 
         void About_Click(object sender, RoutedEventArgs e)
         {
-            WPFAboutBox1 a = new WPFAboutBox1(this);
-            a.Icon = General_Functions.LoadImageFromFile(appPath + IconsPath + AppIcon);
-            a.ShowDialog();
+            WPFAboutBox1 aboutBox = new WPFAboutBox1(this);
+            aboutBox.Icon = General_Functions.LoadImageFromFile(appPath + IconsPath + AppIcon);
+            aboutBox.ShowDialog();
         }
 
         private void Show_BusyIndicator()
@@ -352,7 +350,7 @@ namespace Transmitter_Config
             }
         }
 
-        private void TransmitterUniversalConf_FileOpened(string FileName)
+        private void DeviceConf_FileNameChanged(string FileName)
         {
             this.Title = AppTitle + "  -  " + FileName;
         }
@@ -394,7 +392,7 @@ namespace Transmitter_Config
             StackPanel parent = (StackPanel)childItem.Header;
             
             
-            string DeviceFamily = ((TextBlock)((StackPanel)parent).Children[1]).Text;
+            string DeviceFamily = ((TextBlock)parent.Children[1]).Text;
 
             HideProgramControls();
 
@@ -570,9 +568,7 @@ namespace Transmitter_Config
 
         private TreeViewItem addTreeviewItem(TreeView Parent, string ImagePath,  string Header)
         {
-            TreeViewItem treeNode = new TreeViewItem();
-
-            treeNode = (TreeViewItem)addTreeViewItemCommon(ImagePath, Header);
+            TreeViewItem treeNode = addTreeViewItemCommon(ImagePath, Header);
             Parent.Items.Add(treeNode);
             return treeNode;
 
@@ -580,13 +576,12 @@ namespace Transmitter_Config
         }
         private TreeViewItem addTreeviewItem(TreeViewItem Parent, string ImagePath, string Header)
         {
-            TreeViewItem subnode = new TreeViewItem();
-            subnode = (TreeViewItem)addTreeViewItemCommon(ImagePath, Header);
+            TreeViewItem subnode = addTreeViewItemCommon(ImagePath, Header);
             Parent.Items.Add(subnode);
             return subnode;
 
         }
-        private object addTreeViewItemCommon(string ImagePath, string Header)
+        private TreeViewItem addTreeViewItemCommon(string ImagePath, string Header)
         {
             TreeViewItem treeNode = new TreeViewItem();
 
@@ -683,29 +678,29 @@ namespace Transmitter_Config
         private void SearchAndConnect()
         {
 
-            FUNC_RET model_serial_number;
-            string[] refsArray = null;
-            string[] usbIDs = null;
+            FUNC_RET searchResult;
+            string[] sarcPorts = null;
+            string[] tduPorts = null;
 
             Mouse.OverrideCursor = Cursors.Wait;
 
-            model_serial_number = General_Functions.SearchTDU(ref usbIDs);
+            searchResult = General_Functions.SearchTDU(ref tduPorts);
 
-            if (model_serial_number == FUNC_RET.EXCEPTION)
+            if (searchResult == FUNC_RET.EXCEPTION)
             {
-                System.Windows.Forms.MessageBox.Show(usbIDs[0], "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning); ;
+                System.Windows.Forms.MessageBox.Show(tduPorts[0], "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 Mouse.OverrideCursor = null;
                 return;
             }
 
-            if (model_serial_number == FUNC_RET.TDU_NOT_FOUND)
+            if (searchResult == FUNC_RET.TDU_NOT_FOUND)
             {
 
-                model_serial_number = General_Functions.SearchSARC(ref refsArray);
+                searchResult = General_Functions.SearchSARC(ref sarcPorts);
 
-                if (model_serial_number == FUNC_RET.EXCEPTION)
+                if (searchResult == FUNC_RET.EXCEPTION)
                 {
-                    System.Windows.Forms.MessageBox.Show(refsArray[0], "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning); ;
+                    System.Windows.Forms.MessageBox.Show(sarcPorts[0], "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     Mouse.OverrideCursor = null;
                     return;
                 }
@@ -713,10 +708,10 @@ namespace Transmitter_Config
             }
 
             Device_Models deviceType;
-            deviceType = General_Functions.FindDevice(refsArray);
-            if (deviceType == 0)
+            deviceType = General_Functions.FindDevice(sarcPorts);
+            if (deviceType == Device_Models.NONE)
             {
-                deviceType = General_Functions.FindDevice(usbIDs);
+                deviceType = General_Functions.FindDevice(tduPorts);
             }
             switch (deviceType)
             {
@@ -862,7 +857,7 @@ namespace Transmitter_Config
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.Message, "", MessageBoxButton.OK, MessageBoxImage.Warning); ;
+                System.Windows.MessageBox.Show(ex.Message, "", MessageBoxButton.OK, MessageBoxImage.Warning);
             }
         }
 
@@ -1052,13 +1047,9 @@ namespace Transmitter_Config
                 txtblock.Text = DB.Get_Translation_Phrase(txtblock.Name);
             }
 
-                Button btnTemp = new Button();
-                DockPanel btnPanel = new DockPanel();
-                TextBlock btnTxtblock = new TextBlock();
-
-                btnTemp = (Button)toolBar_Global.Items[0];
-                btnPanel = (DockPanel)btnTemp.Content;
-                btnTxtblock = (TextBlock)btnPanel.Children[1];
+                Button btnTemp = (Button)toolBar_Global.Items[0];
+                DockPanel btnPanel = (DockPanel)btnTemp.Content;
+                TextBlock btnTxtblock = (TextBlock)btnPanel.Children[1];
 
                 btnTxtblock.Text = DB.Get_Translation_Phrase("OPEN_CONFIG");
 
@@ -1206,8 +1197,7 @@ namespace Transmitter_Config
         #region Image and Label to open website
         private void newLabel_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            TextBlock temp = new TextBlock();
-            temp = (TextBlock)sender;
+            TextBlock temp = (TextBlock)sender;
             
             try
             {
@@ -1225,8 +1215,7 @@ namespace Transmitter_Config
 
         private void newLabel_MouseLeave(object sender, MouseEventArgs e)
         {
-            TextBlock temp = new TextBlock();
-            temp = (TextBlock)sender;
+            TextBlock temp = (TextBlock)sender;
 
             temp.Foreground = Brushes.Black;
             temp.FontWeight = FontWeights.Normal;
@@ -1236,8 +1225,7 @@ namespace Transmitter_Config
 
         private void newLabel_MouseEnter(object sender, MouseEventArgs e)
         {
-            TextBlock temp = new TextBlock();
-            temp = (TextBlock)sender;
+            TextBlock temp = (TextBlock)sender;
             temp.FontWeight = FontWeights.SemiBold;
             temp.Foreground = Brushes.Blue;
 
@@ -1254,7 +1242,6 @@ namespace Transmitter_Config
             // based on the MSDN article 'Working with Text Effects' http://msdn.microsoft.com/en-us/library/ms745015.aspx
             // Create the Gray underline 
             var gray = new TextDecoration();
-            var pen = new Pen();
             gray.Pen = new Pen(Brushes.Gray, 1);
             gray.PenThicknessUnit = TextDecorationUnit.FontRecommended;
 
@@ -1277,8 +1264,7 @@ namespace Transmitter_Config
 
         private void img_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            Image temp = new Image();
-            temp = (Image)sender;
+            Image temp = (Image)sender;
             try
             {
                 string link = DB.GetProductLink(temp.Name.ToString().ToUpper());
