@@ -417,7 +417,7 @@ namespace MBTRANS
             else //READ ONLY CONFIGURATION NODE
             {
 
-                read_Node_Modbus(101, ref Transmitter_conf_device, ref modbus_conf_device);
+                read_Node_Modbus(ADDRESS_NODE_CONFIG, ref Transmitter_conf_device, ref modbus_conf_device);
             }
         }
 
@@ -511,19 +511,19 @@ namespace MBTRANS
                     tmrModbus.Interval = updownRefreshTime.Value.Value;
                     tmrModbus.Start();
                     bConnectionActive = true;
-                    this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("COMMUNICATIONON"); ;
+                    this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("COMMUNICATIONON");
                     this.lblStatus.Foreground = Brushes.Green;
                     this.Functions.LoadImageFromFile2ImageControl(imgConnect, appPath + IconsPath + "connectedFramed.png", (int)imgConnect.Width, (int)imgConnect.Height);
                     this.bSetInitialValues = true;
                 }
                 else
                 {
-                    EndCoomunication2Slave();
+                    EndCommunication2Slave();
                 }
             }
         }
 
-        private void EndCoomunication2Slave()
+        private void EndCommunication2Slave()
         {
             bConnectionActive = false;
             StopCommunication();
@@ -602,15 +602,15 @@ namespace MBTRANS
             temp = "";
             try
             {
-                char[] tempBytes = new char[OFFSET_SENSITIVITY];
+                char[] tempBytes = new char[NUM_WORDS_SERIAL_NUMBER * 2];
                 for (int i = 0; i < txtSerialNumber.Text.Length; i++)
                 {
-                    if (i < OFFSET_SENSITIVITY)
+                    if (i < NUM_WORDS_SERIAL_NUMBER * 2)
                         tempBytes[i] = txtSerialNumber.Text[i];
                     else
                         break;
                 }
-                for (int i = 0; i < OFFSET_SENSITIVITY; i++)
+                for (int i = 0; i < NUM_WORDS_SERIAL_NUMBER * 2; i++)
                 {
                     if (tempBytes[i] == 0)
                         tempBytes[i] = ' ';
@@ -1195,8 +1195,8 @@ namespace MBTRANS
             {
                 try
                 {
-                    registersToWrite[OFFSET_PASSWORD] = 5334;
-                    registersToWrite[OFFSET_DALNELOR_PASSWORD] = 4897;
+                    registersToWrite[OFFSET_PASSWORD] = PASSWORD_DALNELOR_LEVEL_1;
+                    registersToWrite[OFFSET_DALNELOR_PASSWORD] = PASSWORD_DALNELOR_LEVEL_2;
                 }
                 catch
                 {
@@ -1233,7 +1233,7 @@ namespace MBTRANS
                 this.lblStatus.Foreground = Brushes.Green;
                 bSetInitialValues = true;
 
-                ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registersToWrite);
+                ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, parity, nodeAddress, stateRegister, ref registersToWrite);
                 upDownNodeIndex.Focus();
             }
             catch
@@ -1731,14 +1731,14 @@ namespace MBTRANS
                             this.lblStatus.Foreground = Brushes.Green;
                             registers[0] = PASSWORD_DALNELOR_DEF_SETTINGS_LEVEL_1;
                             stateRegister = OFFSET_PASSWORD;
-                            ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registers);
+                            ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, parity, nodeAddress, stateRegister, ref registers);
 
                             System.Threading.Thread.Sleep(300);
                             this.lblStatus.Content = Functions.Get_Translation_Phrase("STATUS") + Functions.Get_Translation_Phrase("WRITINGNODE");
                             this.lblStatus.Foreground = Brushes.Green;
                             registers[0] = PASSWORD_DALNELOR_DEF_SETTINGS_LEVEL_2;
                             stateRegister = OFFSET_DALNELOR_PASSWORD;
-                            ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)parity, nodeAddress, stateRegister, ref registers);
+                            ModbusSerialRtuMasterWriteRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, parity, nodeAddress, stateRegister, ref registers);
                             System.Threading.Thread.Sleep(500);
 
 
@@ -1936,7 +1936,7 @@ namespace MBTRANS
                     FileName = saveFileDialog.SafeFileName;
                 }
 
-                if (Compile_Trasmitter_Info(ref Transmitter_conf, ref modbus_conf) == false)
+                if (Compile_Transmitter_Info(ref Transmitter_conf, ref modbus_conf) == false)
                 {
                     Return = Func_Return.FILE_NOT_SAVED;
                     return Return;
@@ -1961,7 +1961,7 @@ namespace MBTRANS
             }
         }
 
-        bool Compile_Trasmitter_Info(ref MBTRANSFunctions.Transmitter_struct Transmitter, ref MBTRANSFunctions.Modbus_Serial_Conf modbus)
+        bool Compile_Transmitter_Info(ref MBTRANSFunctions.Transmitter_struct Transmitter, ref MBTRANSFunctions.Modbus_Serial_Conf modbus)
         {
             bool saved = true;
             Transmitter.Transmitter_Model = WorkingModel.ToString();
@@ -2375,7 +2375,7 @@ namespace MBTRANS
                         ;
                     mydata = DateTime.Now.ToString("dd-MM-yyyy;HH:mm:ss.fff") + ";";
                     bReadingRegisters = true;
-                    ModbusSerialRtuMasterReadRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, (Parity)_parity, (byte)nodeAddress, startAdd, Num_words_PerNode, ref registers);
+                    ModbusSerialRtuMasterReadRegisters(portName, MODBUS_TIMEOUT_MS, baudrate, _parity, (byte)nodeAddress, startAdd, Num_words_PerNode, ref registers);
 
 
                 }
@@ -2398,7 +2398,7 @@ namespace MBTRANS
                         this.Num_words_PerNode = NUM_WORDS_PER_NODE_v100;
                     }
                     this.lblStatus.Foreground = Brushes.Red;
-                    USerInterfaceAccordingState(transConf.State);
+                    UserInterfaceAccordingState(transConf.State);
                     mydata += DateTime.Now.ToString("dd-MM-yyyy;HH:mm:ss.fff") + ";";
                     mydata = mydata.Replace(".", decimalSeparator);
                 }
@@ -2539,15 +2539,15 @@ namespace MBTRANS
                     }
                     if (txtTemp != registers[OFFSET_TEMP_FORMAT].ToString())
                     {
-                        if (registers[OFFSET_TEMP_FORMAT] == 1)
+                        if (registers[OFFSET_TEMP_FORMAT] == TEMP_CELSIUS)
                         {
                             lblTemperatureUnit.Content = Functions.Get_Translation_Phrase("TEMPERATURE_CELSIUS");
                         }
-                        else if (registers[OFFSET_TEMP_FORMAT] == 3)
+                        else if (registers[OFFSET_TEMP_FORMAT] == TEMP_KELVIN)
                         {
                             lblTemperatureUnit.Content = Functions.Get_Translation_Phrase("TEMPERATURE_KELVIN");
                         }
-                        else if (registers[OFFSET_TEMP_FORMAT] == 2)
+                        else if (registers[OFFSET_TEMP_FORMAT] == TEMP_FAHRENTHEIT)
                         {
                             lblTemperatureUnit.Content = Functions.Get_Translation_Phrase("TEMPERATURE_FAHRENHEIT");
                         }
@@ -2921,7 +2921,7 @@ namespace MBTRANS
                                 }
                             }
                         }
-                        USerInterfaceAccordingState(transConf.State);
+                        UserInterfaceAccordingState(transConf.State);
                     }
                 }
                 bReadingRegisters = false;
@@ -2974,7 +2974,7 @@ namespace MBTRANS
             return SUCCESS;
         }
 
-        void USerInterfaceAccordingState(UInt16 State)
+        void UserInterfaceAccordingState(UInt16 State)
         {
             if (State != STATE_NORMAL_OPERATION)
             {
@@ -3084,16 +3084,16 @@ namespace MBTRANS
                     Transmitter_Report_Conf.Aquisition_Mode = Functions.Get_Translation_Phrase("AQUISITION_MODE_" + Transmitter_conf_device.Aquisition_Mode.ToString());
                     Transmitter_Report_Conf.SensorSensivity = Transmitter_conf_device.SensorSensivity.ToString("F3", CultureInfo.CurrentCulture);
 
-                    if (Transmitter_conf_device.Temp_Format == 1)
+                    if (Transmitter_conf_device.Temp_Format == TEMP_CELSIUS)
                     {
                         Transmitter_Report_Conf.Temp_Format = Functions.Get_Translation_Phrase("TEMPERATURE_CELSIUS");
 
                     }
-                    else if (Transmitter_conf_device.Temp_Format == 2)
+                    else if (Transmitter_conf_device.Temp_Format == TEMP_FAHRENTHEIT)
                     {
                         Transmitter_Report_Conf.Temp_Format = Functions.Get_Translation_Phrase("TEMPERATURE_FAHRENHEIT");
                     }
-                    else if (Transmitter_conf_device.Temp_Format == 3)
+                    else if (Transmitter_conf_device.Temp_Format == TEMP_KELVIN)
                     {
                         Transmitter_Report_Conf.Temp_Format = Functions.Get_Translation_Phrase("TEMPERATURE_KELVIN");
                     }
@@ -3115,7 +3115,7 @@ namespace MBTRANS
                     Transmitter_Report_Conf.NonLinear_coef3 = Transmitter_conf_device.NonLinear_coef3.ToString("e3", CultureInfo.CurrentCulture);
                     Transmitter_Report_Conf.NonLinear_coef4 = Transmitter_conf_device.NonLinear_coef4.ToString("e3", CultureInfo.CurrentCulture);
 
-                    Transmitter_Report_Conf.Modbus_ID = modbus_conf_device.NodeIndex.ToString(); ;
+                    Transmitter_Report_Conf.Modbus_ID = modbus_conf_device.NodeIndex.ToString();
                     Transmitter_Report_Conf.Modbus_Baudrate = modbus_conf_device.Baudrate.ToString();
                     Transmitter_Report_Conf.Modbus_Parity = Functions.Get_Translation_Phrase("MODBUS_PARITY_" + modbus_conf_device.Parity.ToString());
 
@@ -3128,9 +3128,7 @@ namespace MBTRANS
 
                     System.Drawing.Image layout_img = System.Drawing.Image.FromFile(appPath + ReportLayoutPath + LayoutName + WorkingModel + ".jpg");
 
-                    System.Drawing.Image Serie_img = null;
-
-                    Serie_img = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + ".png");
+                    System.Drawing.Image Serie_img = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + ".png");
                     Connections_img = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + "_CONNECTIONS.png");
                     string response = report_pdf.TransmitterModbusReport(Transmitter_Report_Conf, layout_img, Serie_img, Connections_img, this.Functions.Get_Language_Selected());
                     if (response != null)

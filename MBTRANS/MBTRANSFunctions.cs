@@ -71,19 +71,19 @@ namespace MBTRANS
         #region "Load Image"
         public BitmapImage LoadImageFromFile(string imgPath)
         {
-            System.Drawing.Image logotipoMicro = System.Drawing.Image.FromFile(imgPath);
-            BitmapImage bitmapLogotipoMicro = new BitmapImage();
-            bitmapLogotipoMicro.BeginInit();
+            System.Drawing.Image image = System.Drawing.Image.FromFile(imgPath);
+            BitmapImage bitmap = new BitmapImage();
+            bitmap.BeginInit();
 
-            System.IO.MemoryStream streamLogotipoMicro = new System.IO.MemoryStream();
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
 
-            logotipoMicro.Save(streamLogotipoMicro, System.Drawing.Imaging.ImageFormat.Png);
-            streamLogotipoMicro.Seek(0, System.IO.SeekOrigin.Begin);
+            image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Seek(0, System.IO.SeekOrigin.Begin);
 
-            bitmapLogotipoMicro.StreamSource = streamLogotipoMicro;
+            bitmap.StreamSource = stream;
 
-            bitmapLogotipoMicro.EndInit();
-            return bitmapLogotipoMicro;
+            bitmap.EndInit();
+            return bitmap;
         }
         public void LoadImageFromFile2ImageControl(System.Windows.Controls.Image img, string imgPath, int width, int height)
         {
@@ -2964,9 +2964,9 @@ namespace MBTRANS
                 NODE_SERIAL.InnerText = Transmitter.String_ID;
                 productsNode.AppendChild(NODE_SERIAL);
 
-                XmlNode TRANCEIVER = doc.CreateElement("SENSORMODEL");
-                TRANCEIVER.InnerText = Transmitter.Sensor_Model.ToString();
-                productsNode.AppendChild(TRANCEIVER);
+                XmlNode NODE_SENSORMODEL = doc.CreateElement("SENSORMODEL");
+                NODE_SENSORMODEL.InnerText = Transmitter.Sensor_Model.ToString();
+                productsNode.AppendChild(NODE_SENSORMODEL);
 
                 XmlNode NODE_INPUT_MIN = doc.CreateElement("INPUT_MIN");
                 NODE_INPUT_MIN.InnerText = Transmitter.MinimumSensorVal.ToString();

@@ -133,9 +133,9 @@ namespace MBTRANS
         {
             ItemCollection items = toolBar1.Items;
 
-            Button btn = new Button();
-            DockPanel panel = new DockPanel();
-            System.Windows.Controls.TextBlock lbl = new System.Windows.Controls.TextBlock();
+            Button btn;
+            DockPanel panel;
+            System.Windows.Controls.TextBlock lbl;
 
             btn = (Button)items[0];
             panel = (DockPanel)btn.Content;
