@@ -496,14 +496,14 @@ namespace MSTRANS
                         txtBox_Serial_Number.Text = Transmitter_conf_v2.Serial_Number_IXSAVIO;
                                                 
                         Load_Sensor_Fields(this.Transmitter_conf_v2);
-                        Compile_Trasmitter_Info(ref Transmitter_conf_v2);
+                        Compile_Transmitter_Info(ref Transmitter_conf_v2);
                     }
                     else
                     {
                         txtBox_Serial_Number.Text = Transmitter_conf.Serial_Number_IXSAVIO;
 
                         Load_Sensor_Fields(this.Transmitter_conf);
-                        Compile_Trasmitter_Info(ref Transmitter_conf);
+                        Compile_Transmitter_Info(ref Transmitter_conf);
                     }
                     ret = Func_Return.NO_ERROR;
                     IsReading_device = false;
@@ -644,11 +644,11 @@ namespace MSTRANS
             }
         }
 
-        private bool Compile_Trasmitter_Info(ref MSTRANS_Functions.Transmitter_struct Transmitter)
+        private bool Compile_Transmitter_Info(ref MSTRANS_Functions.Transmitter_struct Transmitter)
         {
             return Load_Sensor_Config(ref Transmitter);
         }
-        private bool Compile_Trasmitter_Info(ref MSTRANS_Functions.Transmitter_struct_v2 Transmitter)
+        private bool Compile_Transmitter_Info(ref MSTRANS_Functions.Transmitter_struct_v2 Transmitter)
         {
             return Load_Sensor_Config(ref Transmitter);
         }
@@ -1044,7 +1044,7 @@ namespace MSTRANS
                     this.Transmitter_conf_v2 = Functions.Get_Configurations_From_Device_v2(this.WorkingModel.ToString());
                     updatePgBar(pgBarStatus, 75, Visibility.Visible, System.Windows.Media.Brushes.Blue);
 
-                    if (Compile_Trasmitter_Info(ref Transmitter_conf_v2) == true)
+                    if (Compile_Transmitter_Info(ref Transmitter_conf_v2) == true)
                     {
                         ret = Functions.Send_Configuration_to_Device(this.Transmitter_conf_v2, this.gridMain);
                     }                    
@@ -1054,7 +1054,7 @@ namespace MSTRANS
                     this.Transmitter_conf = Functions.Get_Configurations_From_Device(this.WorkingModel.ToString());                    
                     updatePgBar(pgBarStatus, 75, Visibility.Visible, System.Windows.Media.Brushes.Blue);
 
-                    if (Compile_Trasmitter_Info(ref Transmitter_conf) == true)
+                    if (Compile_Transmitter_Info(ref Transmitter_conf) == true)
                     {
                         ret = Functions.Send_Configuration_to_Device(this.Transmitter_conf, this.gridMain);
                     }                    
@@ -1155,7 +1155,7 @@ namespace MSTRANS
                     FilePath = FileSelected.FileName;
                     FileName = FileSelected.SafeFileName;
                 }
-                if (!Compile_Trasmitter_Info(ref Transmitter_conf_v2))
+                if (!Compile_Transmitter_Info(ref Transmitter_conf_v2))
                 {
                     return Func_Return.FILE_NOT_SAVED;
                 }
@@ -1302,7 +1302,7 @@ namespace MSTRANS
                 ReportPDF.ReportPDF.Transmitter_Report_Struct trans = new ReportPDF.ReportPDF.Transmitter_Report_Struct();
                 trans.Model = this.WorkingModel.ToString();
                 trans.Sensor_Model = trans.Model = Transmitter_conf.Sensor_Model;
-                trans.Sensitivity = ((float)Transmitter_conf.SensorSensivity).ToString();
+                trans.Sensitivity = Transmitter_conf.SensorSensivity.ToString();
                 trans.outputUnits = "mA";
 
                 trans.ConfigurationDate = DateTime.Today.Day.ToString()
@@ -1371,7 +1371,7 @@ namespace MSTRANS
                 ReportPDF.ReportPDF.Transmitter_Report_Struct_v2 trans = new ReportPDF.ReportPDF.Transmitter_Report_Struct_v2();
                 trans.Model = this.WorkingModel.ToString();
                 trans.Sensor_Model = trans.Model = Transmitter_conf_v2.Sensor_Model;
-                trans.Sensitivity = ((float)Transmitter_conf_v2.SensorSensivity).ToString();
+                trans.Sensitivity = Transmitter_conf_v2.SensorSensivity.ToString();
                 trans.outputUnits = "mA";
 
                 trans.ConfigurationDate = DateTime.Today.Day.ToString()

@@ -3639,21 +3639,21 @@ namespace MSTRANS
                     Received_bytes[2] = Buffer[index++];
                     Received_bytes[3] = Buffer[index++];
 
-                    tempMV_IRR_TMP[0] = (double)BitConverter.ToSingle(Received_bytes, 0);
+                    tempMV_IRR_TMP[0] = BitConverter.ToSingle(Received_bytes, 0);
 
                     Received_bytes[0] = Buffer[index++];
                     Received_bytes[1] = Buffer[index++];
                     Received_bytes[2] = Buffer[index++];
                     Received_bytes[3] = Buffer[index++];
 
-                    tempMV_IRR_TMP[1] = (double)BitConverter.ToSingle(Received_bytes, 0);
+                    tempMV_IRR_TMP[1] = BitConverter.ToSingle(Received_bytes, 0);
 
                     Received_bytes[0] = Buffer[index++];
                     Received_bytes[1] = Buffer[index++];
                     Received_bytes[2] = Buffer[index++];
                     Received_bytes[3] = Buffer[index++];
 
-                    tempMV_IRR_TMP[2] = (double)BitConverter.ToSingle(Received_bytes, 0);
+                    tempMV_IRR_TMP[2] = BitConverter.ToSingle(Received_bytes, 0);
 
                 }
 

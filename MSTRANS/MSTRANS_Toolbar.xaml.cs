@@ -33,9 +33,9 @@ namespace MSTRANS
         public MSTRANS_Functions Functions;
 
         //constructor
-        public MSTRANS_Toolbar(MSTRANS Beltara_conf)
+        public MSTRANS_Toolbar(MSTRANS MSTRANS_Conf)
         {
-            Transmitter_Conf = Beltara_conf;
+            Transmitter_Conf = MSTRANS_Conf;
             Functions = Transmitter_Conf.Functions;
             appPath = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
             create_Control();
@@ -44,71 +44,71 @@ namespace MSTRANS
         private void create_Control()
         {
             InitializeComponent();
-            Button Button1 = new Button();
-            Button1.Click += new RoutedEventHandler(btn_Open_Click);
-            Add_Toolbar_Button(Button1, Functions.Get_Translation_Phrase("OPEN_CONFIG"), OpenIconFile);
-            Functions.Add_ToolTip(Button1, Functions.Get_Translation_Phrase("TOOLTIP_OPEN"));
+            Button btn_open = new Button();
+            btn_open.Click += new RoutedEventHandler(btn_Open_Click);
+            Add_Toolbar_Button(btn_open, Functions.Get_Translation_Phrase("OPEN_CONFIG"), OpenIconFile);
+            Functions.Add_ToolTip(btn_open, Functions.Get_Translation_Phrase("TOOLTIP_OPEN"));
             Separator Separator1 = new Separator();
             toolBar1.Items.Add(Separator1);
 	
-            Button Button2 = new Button();
-            Button2.Click += new RoutedEventHandler(btn_Save_Click);
-            Add_Toolbar_Button(Button2, Functions.Get_Translation_Phrase("SAVE_CONFIG"), SaveIconFile);
-            Functions.Add_ToolTip(Button2, Functions.Get_Translation_Phrase("TOOLTIP_SAVE"));
+            Button btn_Save = new Button();
+            btn_Save.Click += new RoutedEventHandler(btn_Save_Click);
+            Add_Toolbar_Button(btn_Save, Functions.Get_Translation_Phrase("SAVE_CONFIG"), SaveIconFile);
+            Functions.Add_ToolTip(btn_Save, Functions.Get_Translation_Phrase("TOOLTIP_SAVE"));
             Separator Separator2 = new Separator();
             toolBar1.Items.Add(Separator2);
 
-            Button Button3 = new Button();
-            Button3.Click += new RoutedEventHandler(btn_Save_As_Click);
-            Add_Toolbar_Button(Button3, Functions.Get_Translation_Phrase("SAVE_CONFIG_AS"), SaveAsIconFile);
-            Functions.Add_ToolTip(Button3, Functions.Get_Translation_Phrase("TOOLTIP_SAVE_AS"));
+            Button btn_Save_As = new Button();
+            btn_Save_As.Click += new RoutedEventHandler(btn_Save_As_Click);
+            Add_Toolbar_Button(btn_Save_As, Functions.Get_Translation_Phrase("SAVE_CONFIG_AS"), SaveAsIconFile);
+            Functions.Add_ToolTip(btn_Save_As, Functions.Get_Translation_Phrase("TOOLTIP_SAVE_AS"));
             Separator Separator3 = new Separator();
             toolBar1.Items.Add(Separator3);
 
-            Button Button4 = new Button();
-            Button4.Click += new RoutedEventHandler(btn_Read_Config_Click);
-            Add_Toolbar_Button(Button4, Functions.Get_Translation_Phrase("BTN_READ"), ReadConfigurationIconFile);
-            Functions.Add_ToolTip(Button4, Functions.Get_Translation_Phrase("TOOLTIP_READ"));
+            Button btn_Read = new Button();
+            btn_Read.Click += new RoutedEventHandler(btn_Read_Config_Click);
+            Add_Toolbar_Button(btn_Read, Functions.Get_Translation_Phrase("BTN_READ"), ReadConfigurationIconFile);
+            Functions.Add_ToolTip(btn_Read, Functions.Get_Translation_Phrase("TOOLTIP_READ"));
             Separator Separator4 = new Separator();
             toolBar1.Items.Add(Separator4);
 
-            Button Button5 = new Button();
-            Button5.Click += new RoutedEventHandler(btn_Write_Config_Click);
-            Add_Toolbar_Button(Button5, Functions.Get_Translation_Phrase("BTN_WRITE"), SendConfigurationIconFile);
-            Functions.Add_ToolTip(Button5, Functions.Get_Translation_Phrase("TOOLTIP_WRITE"));
+            Button btn_Write = new Button();
+            btn_Write.Click += new RoutedEventHandler(btn_Write_Config_Click);
+            Add_Toolbar_Button(btn_Write, Functions.Get_Translation_Phrase("BTN_WRITE"), SendConfigurationIconFile);
+            Functions.Add_ToolTip(btn_Write, Functions.Get_Translation_Phrase("TOOLTIP_WRITE"));
             Separator Separator5 = new Separator();
             toolBar1.Items.Add(Separator5);
 
-            Button Button6 = new Button();
-            Button6.Click += new RoutedEventHandler(btn_PDF_Click);
-            Add_Toolbar_Button(Button6, Functions.Get_Translation_Phrase("BTN_PDF"), PDFReportIconFile);
-            Functions.Add_ToolTip(Button6, Functions.Get_Translation_Phrase("TOOLTIP_PDF"));
+            Button btn_pdf = new Button();
+            btn_pdf.Click += new RoutedEventHandler(btn_PDF_Click);
+            Add_Toolbar_Button(btn_pdf, Functions.Get_Translation_Phrase("BTN_PDF"), PDFReportIconFile);
+            Functions.Add_ToolTip(btn_pdf, Functions.Get_Translation_Phrase("TOOLTIP_PDF"));
             Separator Separator6 = new Separator();
             toolBar1.Items.Add(Separator6);
 
 
-            Button Button7 = new Button();
-            Button7.Click += new RoutedEventHandler(btn_Load_def_Click);
-            Add_Toolbar_Button(Button7, Functions.Get_Translation_Phrase("BTN_LOAD_DEF"), DefaultConfigurationsIconFile);
-            Functions.Add_ToolTip(Button7, Functions.Get_Translation_Phrase("TOOLTIP_LOAD_DEFAULT"));
+            Button btn_load_def = new Button();
+            btn_load_def.Click += new RoutedEventHandler(btn_Load_def_Click);
+            Add_Toolbar_Button(btn_load_def, Functions.Get_Translation_Phrase("BTN_LOAD_DEF"), DefaultConfigurationsIconFile);
+            Functions.Add_ToolTip(btn_load_def, Functions.Get_Translation_Phrase("TOOLTIP_LOAD_DEFAULT"));
 
             if (ADVANCED_OPTIONS_BUTTON_ON == 1)
             {
                 Separator Separator7 = new Separator();
                 toolBar1.Items.Add(Separator7);
-                Button Button8 = new Button();
-                Button8.Click += new RoutedEventHandler(btn_Avancadas_Click);
-                Add_Toolbar_Button(Button8, Functions.Get_Translation_Phrase("BTN_ADVANCED_OPTIONS"), AdvancedConfigurationsIconFile);
-                Functions.Add_ToolTip(Button8, Functions.Get_Translation_Phrase("TOOLTIP_AVANCADAS"));
+                Button btn_advanced = new Button();
+                btn_advanced.Click += new RoutedEventHandler(btn_Avancadas_Click);
+                Add_Toolbar_Button(btn_advanced, Functions.Get_Translation_Phrase("BTN_ADVANCED_OPTIONS"), AdvancedConfigurationsIconFile);
+                Functions.Add_ToolTip(btn_advanced, Functions.Get_Translation_Phrase("TOOLTIP_AVANCADAS"));
             }
             if (CALIBRATION_BUTTON_ON == 1)
             {
                 Separator Separator8 = new Separator();
                 toolBar1.Items.Add(Separator8);
-                Button Button9 = new Button();
-                Button9.Click += new RoutedEventHandler(btn_Calibrate_Click);
-                Add_Toolbar_Button(Button9, Functions.Get_Translation_Phrase("BTN_CALIB"), CalibrationIconFile);
-                Functions.Add_ToolTip(Button9, Functions.Get_Translation_Phrase("TOOLTIP_CALIB"));
+                Button btn_calib = new Button();
+                btn_calib.Click += new RoutedEventHandler(btn_Calibrate_Click);
+                Add_Toolbar_Button(btn_calib, Functions.Get_Translation_Phrase("BTN_CALIB"), CalibrationIconFile);
+                Functions.Add_ToolTip(btn_calib, Functions.Get_Translation_Phrase("TOOLTIP_CALIB"));
             }
         }
 
@@ -232,7 +232,7 @@ namespace MSTRANS
             Image_Button.Width = 20;
             Image_Button.Height = 20;
             if (File.Exists(appPath + IconsPath + Image_file))
-                Image_Button.Source = Functions.LoadImageFromFile((appPath + IconsPath + Image_file));
+                Image_Button.Source = Functions.LoadImageFromFile(appPath + IconsPath + Image_file);
             Image_Button.SetValue(DockPanel.DockProperty, Dock.Top);
             Button_Panel.Children.Add(Image_Button);
             TextBlock Text = new TextBlock();
@@ -250,78 +250,78 @@ namespace MSTRANS
 
         public void Set_Strings2User()
         {
-            ItemCollection L=  this.toolBar1.Items;
-            Button Button = new Button();
-            DockPanel DockPanel1 = new DockPanel();
-            TextBlock Text1 = new TextBlock();
+            ItemCollection items = this.toolBar1.Items;
+            Button btn;
+            DockPanel panel;
+            TextBlock lbl;
 
-            Button = (Button)L[0];
-            DockPanel1 = ((DockPanel)Button.Content);
-            UIElementCollection Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("OPEN_CONFIG");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_OPEN");
+            btn = (Button)items[0];
+            panel = (DockPanel)btn.Content;
+            UIElementCollection Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("OPEN_CONFIG");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_OPEN");
 
-            Button = (Button)L[2];
-            DockPanel1 = ((DockPanel)Button.Content);
-            Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("SAVE_CONFIG");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_SAVE");
+            btn = (Button)items[2];
+            panel = (DockPanel)btn.Content;
+            Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("SAVE_CONFIG");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_SAVE");
 
-            Button = (Button)L[4];
-            DockPanel1 = ((DockPanel)Button.Content);
-            Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("SAVE_CONFIG_AS");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_SAVE_AS");
+            btn = (Button)items[4];
+            panel = (DockPanel)btn.Content;
+            Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("SAVE_CONFIG_AS");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_SAVE_AS");
 
-            Button = (Button)L[6];
-            DockPanel1 = ((DockPanel)Button.Content);
-            Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("BTN_READ");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_READ");
+            btn = (Button)items[6];
+            panel = (DockPanel)btn.Content;
+            Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("BTN_READ");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_READ");
 
-            Button = (Button)L[8];
-            DockPanel1 = ((DockPanel)Button.Content);
-            Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("BTN_WRITE");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_WRITE");
+            btn = (Button)items[8];
+            panel = (DockPanel)btn.Content;
+            Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("BTN_WRITE");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_WRITE");
 
-            Button = (Button)L[10];
-            DockPanel1 = ((DockPanel)Button.Content);
-            Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("BTN_PDF");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_PDF");
+            btn = (Button)items[10];
+            panel = (DockPanel)btn.Content;
+            Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("BTN_PDF");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_PDF");
 
 
-            Button = (Button)L[12];
-            DockPanel1 = ((DockPanel)Button.Content);
-            Children_Text = DockPanel1.Children;
-            Text1 = ((TextBlock)Children_Text[1]);
-            Text1.Text = Functions.Get_Translation_Phrase("BTN_LOAD_DEF");
-            Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_LOAD_DEFAULT");
+            btn = (Button)items[12];
+            panel = (DockPanel)btn.Content;
+            Children_Text = panel.Children;
+            lbl = (TextBlock)Children_Text[1];
+            lbl.Text = Functions.Get_Translation_Phrase("BTN_LOAD_DEF");
+            btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_LOAD_DEFAULT");
 
             if (ADVANCED_OPTIONS_BUTTON_ON == 1)
             {
-                Button = (Button)L[14];
-                DockPanel1 = ((DockPanel)Button.Content);
-                Children_Text = DockPanel1.Children;
-                Text1 = ((TextBlock)Children_Text[1]);
+                btn = (Button)items[14];
+                panel = (DockPanel)btn.Content;
+                Children_Text = panel.Children;
+                lbl = (TextBlock)Children_Text[1];
             
             
                 if (!Transmitter_Conf.AdvancedOptions)
                 {
-                    Text1.Text = Functions.Get_Translation_Phrase("BTN_ADVANCED_OPTIONS");
-                    Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_AVANCADAS");
+                    lbl.Text = Functions.Get_Translation_Phrase("BTN_ADVANCED_OPTIONS");
+                    btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_AVANCADAS");
                 }
                 else
                 {
-                    Text1.Text = Functions.Get_Translation_Phrase("BTN_BASIC_OPTIONS");
-                    Button.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_BASIC_OPTIONS");
+                    lbl.Text = Functions.Get_Translation_Phrase("BTN_BASIC_OPTIONS");
+                    btn.ToolTip = Functions.Get_Translation_Phrase("TOOLTIP_BASIC_OPTIONS");
                 }
             }
 
