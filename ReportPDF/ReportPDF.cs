@@ -222,10 +222,10 @@ namespace ReportPDF
             {
                 if (System.IO.File.Exists(f))
                 {
-                    PdfDocument xlsDoc = new PdfDocument();
+                    PdfDocument pdfDoc = new PdfDocument();
 
                     // LAYOUT
-                    PdfPage page = xlsDoc.AddPage();
+                    PdfPage page = pdfDoc.AddPage();
                     
                     // PDF CONFIG STYLE
                     XGraphics gfx = XGraphics.FromPdfPage(page);
@@ -261,8 +261,8 @@ namespace ReportPDF
                     gfx.DrawImage(img_outline, rectOutline);
 
                     /// Input Parameters
-                    XRect rect_TransmitterMaxMin = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
-                    gfx.DrawString(Get_Translation_Phrase("INPUT", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterMaxMin.Center.Y + 5);
+                    XRect rect_TransmitterIn = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
+                    gfx.DrawString(Get_Translation_Phrase("INPUT", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterIn.Center.Y + 5);
                     
                     // Styles
                     linha = linha + 60;
@@ -352,7 +352,7 @@ namespace ReportPDF
                     string filePath_generated = Transmitter.FilePath2Save;
                     try
                     {
-                    xlsDoc.Save(filePath_generated);   
+                    pdfDoc.Save(filePath_generated);   
                     }
                     catch (Exception ex)
                     {
@@ -390,10 +390,10 @@ namespace ReportPDF
             {
                 if (System.IO.File.Exists(f))
                 {
-                    PdfDocument xlsDoc = new PdfDocument();
+                    PdfDocument pdfDoc = new PdfDocument();
 
                     // LAYOUT
-                    PdfPage page = xlsDoc.AddPage();
+                    PdfPage page = pdfDoc.AddPage();
                     
                     // PDF CONFIG STYLE
                     XGraphics gfx = XGraphics.FromPdfPage(page);
@@ -429,8 +429,8 @@ namespace ReportPDF
                     gfx.DrawImage(img_outline, rectOutline);
 
                     /// Input Parameters
-                    XRect rect_TransmitterMaxMin = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
-                    gfx.DrawString(Get_Translation_Phrase("INPUT", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterMaxMin.Center.Y + 5);
+                    XRect rect_TransmitterIn = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
+                    gfx.DrawString(Get_Translation_Phrase("INPUT", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterIn.Center.Y + 5);
 
                     // Styles
                     linha = linha + 60;
@@ -529,7 +529,7 @@ namespace ReportPDF
                     string filePath_generated = Transmitter.FilePath2Save;
                     try
                     {
-                        xlsDoc.Save(filePath_generated);
+                        pdfDoc.Save(filePath_generated);
                     }
                     catch (Exception ex)
                     {
@@ -558,10 +558,10 @@ namespace ReportPDF
             {
                 if (System.IO.File.Exists(f))
                 {
-                    PdfDocument xlsDoc = new PdfDocument();
+                    PdfDocument pdfDoc = new PdfDocument();
 
                     // LAYOUT
-                    PdfPage page = xlsDoc.AddPage();
+                    PdfPage page = pdfDoc.AddPage();
 
                     // PDF CONFIG STYLE
                     XGraphics gfx = XGraphics.FromPdfPage(page);
@@ -596,8 +596,8 @@ namespace ReportPDF
                     gfx.DrawImage(img_outline, rectOutline);
 
                     /// Input Parameters
-                    XRect rect_TransmitterMaxMin = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
-                    gfx.DrawString(Get_Translation_Phrase("INPUT", Language), Font_Header, XBrushes.White, COLUN1, rect_TransmitterMaxMin.Center.Y + 5);
+                    XRect rect_TransmitterIn = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
+                    gfx.DrawString(Get_Translation_Phrase("INPUT", Language), Font_Header, XBrushes.White, COLUN1, rect_TransmitterIn.Center.Y + 5);
 
                     // Styles
                     linha = linha + 60;
@@ -691,7 +691,7 @@ namespace ReportPDF
                     string filePath_generated = Transmitter.FilePath2Save;
                     try
                     {
-                        xlsDoc.Save(filePath_generated);
+                        pdfDoc.Save(filePath_generated);
                     }
                     catch (Exception ex)
                     {
@@ -731,10 +731,10 @@ namespace ReportPDF
             {
                 if (System.IO.File.Exists(f))
                 {
-                    PdfDocument xlsDoc = new PdfDocument();
+                    PdfDocument pdfDoc = new PdfDocument();
 
                     // LAYOUT
-                    PdfPage page = xlsDoc.AddPage();
+                    PdfPage page = pdfDoc.AddPage();
                     
                     // PDF CONFIG STYLE
                     XGraphics gfx = XGraphics.FromPdfPage(page);
@@ -770,8 +770,8 @@ namespace ReportPDF
                     gfx.DrawImage(img_outline, rectOutline);
 
                     // Config Parameters
-                    XRect rect_TransmitterMaxMin = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
-                    gfx.DrawString(Get_Translation_Phrase("DEVICE_CONFIGURATION", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterMaxMin.Center.Y + 5);
+                    XRect rect_TransmitterIn = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
+                    gfx.DrawString(Get_Translation_Phrase("DEVICE_CONFIGURATION", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterIn.Center.Y + 5);
 
                     // Styles
                     linha = linha + 50;
@@ -930,7 +930,7 @@ namespace ReportPDF
                     string filePath_generated = Transmitter.FilePath2Save;
                     try
                     {
-                        xlsDoc.Save(filePath_generated);
+                        pdfDoc.Save(filePath_generated);
                     }
                     catch (Exception ex)
                     {
