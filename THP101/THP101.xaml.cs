@@ -94,7 +94,7 @@ namespace THP101
             WorkingModel = workingModel;
             appPath = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
             InitializeComponent();
-            ConfigChanged += new ConfigChangedHandler(TEKHD001_ConfigChanged); //registers config changed listening function
+            ConfigChanged += new ConfigChangedHandler(THP101_ConfigChanged); //registers config changed listening function
 
             //Load the selected product image
             try
@@ -270,7 +270,7 @@ namespace THP101
         /// <summary>
         /// Function called when an Event that changes the user configurations appears
         /// </summary>
-        private void TEKHD001_ConfigChanged()
+        private void THP101_ConfigChanged()
         {
             if (FileOpen)
             {
@@ -403,8 +403,7 @@ namespace THP101
             {
                 SetControlInactive();
                 double res;
-                THP101_Functions.Device_Info_struct ret_info = new THP101_Functions.Device_Info_struct();
-                ret_info = Functions.Get_Device_Info();
+                THP101_Functions.Device_Info_struct ret_info = Functions.Get_Device_Info();
                 if (Validate_Model(ret_info.Model_String) == Func_Return.DEVICE_FOUND)
                 {
                     res = Functions.Get_Cable_Resistance();
@@ -568,8 +567,7 @@ namespace THP101
                 SetControlInactive();
                 double temp;
 
-                THP101_Functions.Device_Info_struct ret_info = new THP101_Functions.Device_Info_struct();
-                ret_info = Functions.Get_Device_Info();
+                THP101_Functions.Device_Info_struct ret_info = Functions.Get_Device_Info();
 
                 if (Validate_Model(ret_info.Model_String) == Func_Return.DEVICE_FOUND)
                 {
@@ -1009,7 +1007,7 @@ namespace THP101
                 //advanced userinputs
                 lbl_Time_Refresh.Visibility = UpDown_TimeRefresh_Univ.Visibility = lbl_Res_Comp_PT100.Visibility = txt_Res_Comp_PT100.Visibility = lbl_ohms_PT100.Visibility = btn_Measure_Res_PT100.Visibility = lbl_Current_Limits.Visibility = separator4.Visibility = lbl_Down_Limit_PT100.Visibility = UpDown_Down_Limit_PT100.Visibility = lbl_mA_3_PT100.Visibility = lbl_UP_Limit_PT100.Visibility = UpDown_UP_Limit_PT100.Visibility = lbl_mA_4_PT100.Visibility = chk_Namur_PT100.Visibility = lbl_error_Limits.Visibility = separator1.Visibility = lbl_DownScale_error_RTD.Visibility = UpDown_DownScale_Error_PT100.Visibility = lbl_mA_6_PT100.Visibility = chk_Namur_Error_PT100.Visibility = lbl_Curr_Offset_PT100.Visibility = UpDown_CurrOffset_PT100.Visibility = lbl_mA_5_PT100.Visibility = chkBox_Invert_Output_PT100.Visibility = lblMs.Visibility = advancedOptionsVisibility;
                 //Change limits current                            
-                UpDown_Curr_Min_PT100.IsEnabled = UpDown_Curr_Max_PT100.IsEnabled = true; ;
+                UpDown_Curr_Min_PT100.IsEnabled = UpDown_Curr_Max_PT100.IsEnabled = true;
             }
             Load_grid();
             return AdvancedOptions;
@@ -1033,8 +1031,7 @@ namespace THP101
         {
             try
             {
-                THP101_Functions.Device_Info_struct Search_ret = new THP101_Functions.Device_Info_struct();
-                Search_ret = Functions.Get_Device_Info();
+                THP101_Functions.Device_Info_struct Search_ret = Functions.Get_Device_Info();
 
                 if (Search_ret.Model_String != Device_Models.NONE)
                 {
@@ -1068,11 +1065,10 @@ namespace THP101
             Mouse.OverrideCursor = Cursors.Wait;
             SetControlInactive();
             //Firmware version is necessary to find check the register map !
-            THP101_Functions.Device_Info_struct Device_Info_struct = new THP101_Functions.Device_Info_struct();
-            Device_Info_struct = Functions.Get_Device_Info();
-            Func_Return reedd = Validate_Model(Device_Info_struct.Model_String);
-            if (reedd != Func_Return.DEVICE_FOUND)
-                return reedd;
+            THP101_Functions.Device_Info_struct device_info = Functions.Get_Device_Info();
+            Func_Return modelStatus = Validate_Model(device_info.Model_String);
+            if (modelStatus != Func_Return.DEVICE_FOUND)
+                return modelStatus;
 
             ////put focus on other elemnt, so it doesn't get Device Configuration
             btn_Get_Temp_PT.Focusable = true;
@@ -1106,7 +1102,7 @@ namespace THP101
                     Load_Sensor_Fields();
 
                     //Compile transmitter info to generate XML file !
-                    Compile_Trasmitter_Info(ref Transmitter_strt);
+                    Compile_Transmitter_Info(ref Transmitter_strt);
                     returndata = Func_Return.NO_ERROR;
                 }
 
@@ -1135,10 +1131,10 @@ namespace THP101
                 Load_grid();
 
                 txtBox_Trans_Descritpion_Univ.Text = Transmitter_strt.Descriptor;
-                UpDown_TimeRefresh_Univ.Value = (int)Transmitter_strt.Refresh_Time;
+                UpDown_TimeRefresh_Univ.Value = Transmitter_strt.Refresh_Time;
 
-                UpDown_Temp_Max_PT100.Value = (int)Transmitter_strt.Temp_Max;
-                UpDown_Temp_Min_PT100.Value = (int)Transmitter_strt.Temp_Min;
+                UpDown_Temp_Max_PT100.Value = Transmitter_strt.Temp_Max;
+                UpDown_Temp_Min_PT100.Value = Transmitter_strt.Temp_Min;
                 //Cable resistance not in the right place
 
                 //Wires Number not in the right place
@@ -1157,9 +1153,9 @@ namespace THP101
                 }
 
                 //Offset and current Error
-                double curr_up_merror;
-                curr_up_merror = (double)(Transmitter_strt.Current_Offset * 0.1);
-                UpDown_CurrOffset_PT100.Value = (decimal)Convert.ToDecimal(curr_up_merror);
+                double curr_offset;
+                curr_offset = Transmitter_strt.Current_Offset * 0.1;
+                UpDown_CurrOffset_PT100.Value = Convert.ToDecimal(curr_offset);
                 UpDown_Down_Limit_PT100.Value = Convert.ToDecimal(Transmitter_strt.Curr_Out_Lower_Limit) / 10;
                 UpDown_UP_Limit_PT100.Value = Convert.ToDecimal(Transmitter_strt.Curr_Out_Upper_Limit) / 10;
                 UpDown_DownScale_Error_PT100.Value = Convert.ToDecimal(Transmitter_strt.Curr_Fault_Error) / 10;
@@ -1178,7 +1174,7 @@ namespace THP101
 
 
 
-        private void Compile_Trasmitter_Info(ref THP101_Functions.Transmitter_struct Transmitter)
+        private void Compile_Transmitter_Info(ref THP101_Functions.Transmitter_struct Transmitter)
         {
             try
             {
@@ -1224,7 +1220,6 @@ namespace THP101
                 outVal = Convert.ToInt32(UpDown_UP_Limit_PT100.Value * 10);
                 Transmitter.Curr_Out_Upper_Limit = Convert.ToByte(outVal);
                 outVal = Convert.ToInt32((UpDown_DownScale_Error_PT100.Value) * 10);
-                outVal = Convert.ToInt32((UpDown_DownScale_Error_PT100.Value) * 10);
                 Transmitter.Curr_Fault_Error = Convert.ToByte(outVal);
 
 
@@ -1232,22 +1227,22 @@ namespace THP101
 
                 if (chkBox_Invert_Output_PT100.IsChecked == true)
                 {
-                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte | 0x08));
+                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte | THP101_Functions.INVERT_OUTPUT_MASK));
                     Transmitter.InvertOutput = true;
                 }
                 else
                 {
-                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte & 0xF7));
+                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte & THP101_Functions.NO_INVERT_OUTPUT_MASK));
                     Transmitter.InvertOutput = false;
                 }
                 if (chk_Namur_PT100.IsChecked == true)
                 {
-                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte | 0x20));
+                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte | THP101_Functions.NAMUR_STANDARD_MASK));
                     Transmitter.NAMUR_Activate = true;
                 }
                 else
                 {
-                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte & 0xDF));
+                    Transmitter.Calibration_byte = ((byte)(Transmitter.Calibration_byte & THP101_Functions.NO_NAMUR_STANDARD_MASK));
                     Transmitter.NAMUR_Activate = false;
                 }
             }
@@ -1279,9 +1274,9 @@ namespace THP101
             THP101_Functions.Device_Info_struct Device_Info;
             Device_Info = Functions.Get_Device_Info();
             //GET DATA FROM DEVICE
-            Func_Return reedd = Validate_Model(Device_Info.Model_String);
-            if (reedd != Func_Return.DEVICE_FOUND)
-                returndata = reedd;
+            Func_Return modelStatus = Validate_Model(Device_Info.Model_String);
+            if (modelStatus != Func_Return.DEVICE_FOUND)
+                returndata = modelStatus;
             else
             {
                 Transmitter_strt = Functions.Get_Configurations_From_Device(WorkingModel.ToString());
@@ -1290,7 +1285,7 @@ namespace THP101
                 btn_Get_Temp_PT.Focusable = true;
                 Keyboard.Focus(btn_Get_Temp_PT);
                 //COMPILE DATA FROM CONFIGURATION SCREEN
-                Compile_Trasmitter_Info(ref Transmitter_strt);
+                Compile_Transmitter_Info(ref Transmitter_strt);
                 //SEND IT TO DEVICE
                 returndata = Functions.Send_Configuration_to_Device(Transmitter_strt);
             }
@@ -1320,8 +1315,7 @@ namespace THP101
         /// <returns></returns>
         public Func_Return Load_Default_Settings()
         {
-            Func_Return BOOl = Functions.Load_default_settings();
-            return BOOl;
+            return Functions.Load_default_settings();
         }
 
 
@@ -1370,7 +1364,7 @@ namespace THP101
                 }
 
                 //Get the properties of the structure and parse them into XML
-                Compile_Trasmitter_Info(ref Transmitter_strt);
+                Compile_Transmitter_Info(ref Transmitter_strt);
 
                 if (Functions.Save_Configuration(Transmitter_strt, FilePath, WorkingModel) == Func_Return.EXCEPTION)
                     return Func_Return.FILE_NOT_SAVED;
@@ -1401,14 +1395,14 @@ namespace THP101
         {
             try
             {
-                Func_Return Filereci;
-                OpenFileDialog saveConfiguration = new OpenFileDialog();
+                Func_Return openResult;
+                OpenFileDialog openFileDialog = new OpenFileDialog();
                 DialogResultConverter d = new DialogResultConverter();
 
                 //Set some properties of the dialog window and launch it
-                saveConfiguration.CheckPathExists = true;
-                saveConfiguration.DefaultExt = ".xml";
-                saveConfiguration.Filter = "XML files|*.xml";
+                openFileDialog.CheckPathExists = true;
+                openFileDialog.DefaultExt = ".xml";
+                openFileDialog.Filter = "XML files|*.xml";
                 //check if there is an open file
                 if ((FileOpen == true) && (FileSaved == false))
                 {   //if file not saved ask to save it !
@@ -1419,35 +1413,35 @@ namespace THP101
                     else if (resultado_mess == MessageBoxResult.Cancel)
                         return Func_Return.FILE_NOT_OPEN;
                 }
-                if ((bool)!saveConfiguration.ShowDialog())
+                if ((bool)!openFileDialog.ShowDialog())
                 {
                     return Func_Return.FILE_OPENED;
                 }
 
                 //Get the filepath from the dialog
-                FilePath = saveConfiguration.FileName;
+                FilePath = openFileDialog.FileName;
                 // Call the function to open the XML and load it's data to the ARRAY
-                Filereci = Functions.Open_Configuration(ref Transmitter_strt, FilePath, WorkingModel);
+                openResult = Functions.Open_Configuration(ref Transmitter_strt, FilePath, WorkingModel);
 
-                if (Filereci == Func_Return.MODEL_NOT_SUPPORTED)
+                if (openResult == Func_Return.MODEL_NOT_SUPPORTED)
                 {
                     MessageBox.Show(Functions.Get_Translation_Phrase("INVALID_CONFIG"), "", MessageBoxButton.OK, MessageBoxImage.Information);
-                    return Filereci;
+                    return openResult;
                 }
-                if (Filereci == Func_Return.EXCEPTION)
+                if (openResult == Func_Return.EXCEPTION)
                 {
                     MessageBox.Show(Functions.Get_Translation_Phrase("CORRUPT_FILE"), "", MessageBoxButton.OK, MessageBoxImage.Information);
-                    return Filereci;
+                    return openResult;
                 }
 
                 FileOpen = true;
-                FileName = saveConfiguration.SafeFileName;
+                FileName = openFileDialog.SafeFileName;
                 Load_Sensor_Fields();
                 //Set flags and update filename
                 txtFileName.Text = FileName;
                 FileSaved = true;
 
-                return Filereci;
+                return openResult;
             }
             catch
             {
@@ -1459,22 +1453,22 @@ namespace THP101
         {
             try
             {
-                Func_Return Filereci;
+                Func_Return openResult;
 
                 FilePath = filePath;
                 
                 // Call the function to open the XML and load it's data to the ARRAY
-                Filereci = Functions.Open_Configuration(ref Transmitter_strt, FilePath, WorkingModel);
+                openResult = Functions.Open_Configuration(ref Transmitter_strt, FilePath, WorkingModel);
 
-                if (Filereci == Func_Return.MODEL_NOT_SUPPORTED)
+                if (openResult == Func_Return.MODEL_NOT_SUPPORTED)
                 {
                     MessageBox.Show(Functions.Get_Translation_Phrase("INVALID_CONFIG"), "", MessageBoxButton.OK, MessageBoxImage.Information);
-                    return Filereci;
+                    return openResult;
                 }
-                if (Filereci == Func_Return.EXCEPTION)
+                if (openResult == Func_Return.EXCEPTION)
                 {
                     MessageBox.Show(Functions.Get_Translation_Phrase("CORRUPT_FILE"), "", MessageBoxButton.OK, MessageBoxImage.Information);
-                    return Filereci;
+                    return openResult;
                 }
 
                 FileOpen = true;
@@ -1484,7 +1478,7 @@ namespace THP101
                 txtFileName.Text = FileName;
                 FileSaved = true;
 
-                return Filereci;
+                return openResult;
             }
             catch
             {
@@ -1567,8 +1561,7 @@ namespace THP101
                     System.Drawing.Image Layout_PDF_Pag1 = System.Drawing.Image.FromFile(appPath + ReportLayoutPath + LayoutName);
 
                     // Load the exected Image
-                    System.Drawing.Image imgProduct = null;
-                    imgProduct = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + ".png");
+                    System.Drawing.Image imgProduct = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + ".png");
 
                     string statusreturn = PT100Report.TransmitterHeadReportPT100V2(Data2File, Layout_PDF_Pag1, imgProduct, Product, Functions.Get_Language_Selected());
 

@@ -405,44 +405,44 @@ namespace THP101
                 XmlNode Commands = doc.CreateElement("COMMANDS");
                 root.AppendChild(Commands);
 
-                XmlNode config_enter = doc.CreateElement("GET_DEVICE_INFO");
-                Commands.AppendChild(config_enter);
+                XmlNode get_device_info = doc.CreateElement("GET_DEVICE_INFO");
+                Commands.AppendChild(get_device_info);
                 Byte[] cmd = { 0x3A, 0x01, 0x00, 0x3B };
                 XmlNode Command = doc.CreateElement("COMMAND");
                 Command.InnerText = Convert_ByteArray2String(cmd);
-                config_enter.AppendChild(Command);
+                get_device_info.AppendChild(Command);
                 XmlNode Timeout = doc.CreateElement("TIMEOUT");
                 Timeout.InnerText = "2000";
-                config_enter.AppendChild(Timeout);
+                get_device_info.AppendChild(Timeout);
                 XmlNode Retries = doc.CreateElement("RETRIES");
                 Retries.InnerText = "3";
-                config_enter.AppendChild(Retries);
+                get_device_info.AppendChild(Retries);
 
-                XmlNode config_exit = doc.CreateElement("CONFIG_ENTER");
-                Commands.AppendChild(config_exit);
+                XmlNode config_enter = doc.CreateElement("CONFIG_ENTER");
+                Commands.AppendChild(config_enter);
                 Byte[] cmd2 = { 0x3A, 0x02, 0x00, 0x3C };
                 Command = doc.CreateElement("COMMAND");
                 Command.InnerText = Convert_ByteArray2String(cmd2);
-                config_exit.AppendChild(Command);
+                config_enter.AppendChild(Command);
                 Timeout = doc.CreateElement("TIMEOUT");
                 Timeout.InnerText = "2000";
+                config_enter.AppendChild(Timeout);
+                Retries = doc.CreateElement("RETRIES");
+                Retries.InnerText = "3";
+                config_enter.AppendChild(Retries);
+
+                Byte[] cmd3 = { 0x3A, 0x03, 0x00, 0x3D };
+                XmlNode config_exit = doc.CreateElement("CONFIG_EXIT");
+                Commands.AppendChild(config_exit);
+                Command = doc.CreateElement("COMMAND");
+                Command.InnerText = Convert_ByteArray2String(cmd3);
+                config_exit.AppendChild(Command);
+                Timeout = doc.CreateElement("TIMEOUT");
+                Timeout.InnerText = "500";
                 config_exit.AppendChild(Timeout);
                 Retries = doc.CreateElement("RETRIES");
                 Retries.InnerText = "3";
                 config_exit.AppendChild(Retries);
-
-                Byte[] cmd3 = { 0x3A, 0x03, 0x00, 0x3D };
-                XmlNode config_commit = doc.CreateElement("CONFIG_EXIT");
-                Commands.AppendChild(config_commit);
-                Command = doc.CreateElement("COMMAND");
-                Command.InnerText = Convert_ByteArray2String(cmd3);
-                config_commit.AppendChild(Command);
-                Timeout = doc.CreateElement("TIMEOUT");
-                Timeout.InnerText = "500";
-                config_commit.AppendChild(Timeout);
-                Retries = doc.CreateElement("RETRIES");
-                Retries.InnerText = "3";
-                config_commit.AppendChild(Retries);
 
                 Byte[] cmd4 = { 0x3A, 0x04, 0x00, 0x3E };
                 XmlNode Calib_enter = doc.CreateElement("CALIB_ENTER");
@@ -510,17 +510,17 @@ namespace THP101
                 Calib_Exit.AppendChild(Retries);
 
                 Byte[] cmd9 = { 0x3A, 0x09, 0x00, 0x43 };
-                XmlNode get_device_info = doc.CreateElement("GET_TOTAL_INFO");
-                Commands.AppendChild(get_device_info);
+                XmlNode get_total_info = doc.CreateElement("GET_TOTAL_INFO");
+                Commands.AppendChild(get_total_info);
                 Command = doc.CreateElement("COMMAND");
                 Command.InnerText = Convert_ByteArray2String(cmd9);
-                get_device_info.AppendChild(Command);
+                get_total_info.AppendChild(Command);
                 Timeout = doc.CreateElement("TIMEOUT");
                 Timeout.InnerText = "3000";
-                get_device_info.AppendChild(Timeout);
+                get_total_info.AppendChild(Timeout);
                 Retries = doc.CreateElement("RETRIES");
                 Retries.InnerText = "3";
-                get_device_info.AppendChild(Retries);
+                get_total_info.AppendChild(Retries);
 
                 Byte[] cmd10 = { 0x3A, 0x0A };
                 XmlNode Send_Config_file = doc.CreateElement("SEND_CONFIG");
