@@ -556,424 +556,424 @@ namespace MSTRANS
                 XmlNode nodeCommands = doc.CreateElement("COMMANDS");
                 nodeRoot.AppendChild(nodeCommands);
 
-                XmlNode nodeGetDeviceInfo = doc.CreateElement("GET_DEVICE_INFO");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                XmlNode nodeCommandInfo = doc.CreateElement("GET_DEVICE_INFO");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 byte[] command = new byte[] { 0x3A, 0x01, 0x00, 0x3B };
 
                 XmlNode nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 XmlNode nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "2000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 XmlNode nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
 
 
-                nodeGetDeviceInfo = doc.CreateElement("CONFIG_ENTER");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("CONFIG_ENTER");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x02, 0x00, 0x3C };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "2000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("CONFIG_EXIT");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("CONFIG_EXIT");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x03, 0x00, 0x3D };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
 
 
-                nodeGetDeviceInfo = doc.CreateElement("CALIB_ENTER");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("CALIB_ENTER");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x04, 0x00, 0x3E };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("INCREMENT_PWM4MA");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("INCREMENT_PWM4MA");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x05, 0x00, 0x3F };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("DECREMENT_PWM4MA");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("DECREMENT_PWM4MA");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x06, 0x00, 0x40 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("SAVE_CALIB_4MA");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("SAVE_CALIB_4MA");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x07, 0x00, 0x41 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("CALIB_EXIT");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("CALIB_EXIT");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x08, 0x00, 0x42 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("GET_TOTAL_INFO");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("GET_TOTAL_INFO");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x09, 0x00, 0x43 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "3000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("SEND_CONFIG");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("SEND_CONFIG");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x0A };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "3000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("GET_TEMP");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("GET_TEMP");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x0B, 0x00, 0x45 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "2000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("GET_TEMP_CONT");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("GET_TEMP_CONT");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x0C, 0x00, 0x46 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("STOP_TEMP");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("STOP_TEMP");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x0D, 0x00, 0x47 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("INCREMENT_PWM20MA");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("INCREMENT_PWM20MA");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x0E, 0x00, 0x48 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("DECREMENT_PWM20MA");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("DECREMENT_PWM20MA");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x0F, 0x00, 0x49 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("SAVE_CALIB_20MA");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("SAVE_CALIB_20MA");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x10, 0x00, 0x4A };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
 
-                nodeGetDeviceInfo = doc.CreateElement("SAVE_USER_IDS");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("SAVE_USER_IDS");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x11 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("READ_USER_IDS");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("READ_USER_IDS");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x12, 0x00, 0x4C };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "500";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("MEASURE_RES_CABLE");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("MEASURE_RES_CABLE");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x13, 0x00, 0x4D };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "2000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("WRITE_TEST_RESULT");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("WRITE_TEST_RESULT");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x14, 0x00, 0x4E };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("WRITE_TEST_DATE");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("WRITE_TEST_DATE");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x15 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("CALIB_VOLTAGE_REF");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("CALIB_VOLTAGE_REF");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x16, 0x00, 0x50 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "5000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
 
-                nodeGetDeviceInfo = doc.CreateElement("LOAD_DEFAULT");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("LOAD_DEFAULT");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x17, 0x00, 0x51 };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
-                nodeGetDeviceInfo = doc.CreateElement("GET_MV_IRR_TMP");
-                nodeCommands.AppendChild(nodeGetDeviceInfo);
+                nodeCommandInfo = doc.CreateElement("GET_MV_IRR_TMP");
+                nodeCommands.AppendChild(nodeCommandInfo);
 
                 command = new byte[] { 0x3A, 0x24, 0x00, 0x5E };
 
                 nodeCommand = doc.CreateElement("COMMAND");
                 nodeCommand.InnerText = Convert_ByteArray2String(command);
-                nodeGetDeviceInfo.AppendChild(nodeCommand);
+                nodeCommandInfo.AppendChild(nodeCommand);
 
                 nodeTimeOut = doc.CreateElement("TIMEOUT");
                 nodeTimeOut.InnerText = "1000";
-                nodeGetDeviceInfo.AppendChild(nodeTimeOut);
+                nodeCommandInfo.AppendChild(nodeTimeOut);
 
                 nodeRetries = doc.CreateElement("RETRIES");
                 nodeRetries.InnerText = "3";
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
                 #endregion
 
 
-                nodeGetDeviceInfo.AppendChild(nodeRetries);
+                nodeCommandInfo.AppendChild(nodeRetries);
 
                 doc.Save(FileName);
 
@@ -1021,432 +1021,432 @@ namespace MSTRANS
 
                     #region COMMON ITEMS
 
-                    XmlNode nodeMyTAG = doc.CreateElement("OPEN_CONFIG");
-                    nodeMyTAG.InnerText = "Open";
-                    nodeRoot.AppendChild(nodeMyTAG);
+                    XmlNode nodeOpenConfig = doc.CreateElement("OPEN_CONFIG");
+                    nodeOpenConfig.InnerText = "Open";
+                    nodeRoot.AppendChild(nodeOpenConfig);
 
 
-                    XmlNode node1 = doc.CreateElement("SAVE_CONFIG");
-                    node1.InnerText = "Save";
-                    nodeRoot.AppendChild(node1);
+                    XmlNode nodeSaveConfig = doc.CreateElement("SAVE_CONFIG");
+                    nodeSaveConfig.InnerText = "Save";
+                    nodeRoot.AppendChild(nodeSaveConfig);
 
-                    XmlNode node2 = doc.CreateElement("SAVE_CONFIG_AS");
-                    node2.InnerText = "Save As";
-                    nodeRoot.AppendChild(node2);
+                    XmlNode nodeSaveConfigAs = doc.CreateElement("SAVE_CONFIG_AS");
+                    nodeSaveConfigAs.InnerText = "Save As";
+                    nodeRoot.AppendChild(nodeSaveConfigAs);
 
-                    XmlNode node3 = doc.CreateElement("CLOSE");
-                    node3.InnerText = "End";
-                    nodeRoot.AppendChild(node3);
+                    XmlNode nodeClose = doc.CreateElement("CLOSE");
+                    nodeClose.InnerText = "End";
+                    nodeRoot.AppendChild(nodeClose);
 
 
-                    XmlNode node4 = doc.CreateElement("TOOLS");
-                    node4.InnerText = "Tools";
-                    nodeRoot.AppendChild(node4);
+                    XmlNode nodeTools = doc.CreateElement("TOOLS");
+                    nodeTools.InnerText = "Tools";
+                    nodeRoot.AppendChild(nodeTools);
 
-                    XmlNode node5 = doc.CreateElement("GET_CONFIG");
-                    node5.InnerText = "Read Configuration";
-                    nodeRoot.AppendChild(node5);
+                    XmlNode nodeGetConfig = doc.CreateElement("GET_CONFIG");
+                    nodeGetConfig.InnerText = "Read Configuration";
+                    nodeRoot.AppendChild(nodeGetConfig);
 
-                    node5 = doc.CreateElement("SEARCH_CONNECT");
-                    node5.InnerText = "Search and Connect";
-                    nodeRoot.AppendChild(node5);
+                    XmlNode nodeSearchConnect = doc.CreateElement("SEARCH_CONNECT");
+                    nodeSearchConnect.InnerText = "Search and Connect";
+                    nodeRoot.AppendChild(nodeSearchConnect);
 
-                    XmlNode node8 = doc.CreateElement("TRANS_CALIB");
-                    node8.InnerText = "Transmitter Calibration";
-                    nodeRoot.AppendChild(node8);
+                    XmlNode nodeTransCalib = doc.CreateElement("TRANS_CALIB");
+                    nodeTransCalib.InnerText = "Transmitter Calibration";
+                    nodeRoot.AppendChild(nodeTransCalib);
 
 
-                    XmlNode node6 = doc.CreateElement("CONFIGURATION");
-                    node6.InnerText = "Configuration";
-                    nodeRoot.AppendChild(node6);
+                    XmlNode nodeConfiguration = doc.CreateElement("CONFIGURATION");
+                    nodeConfiguration.InnerText = "Configuration";
+                    nodeRoot.AppendChild(nodeConfiguration);
 
-                    XmlNode node7 = doc.CreateElement("TRANS_DESCRI");
-                    node7.InnerText = "Serial Number";
-                    nodeRoot.AppendChild(node7);
+                    XmlNode nodeTransDescri = doc.CreateElement("TRANS_DESCRI");
+                    nodeTransDescri.InnerText = "Serial Number";
+                    nodeRoot.AppendChild(nodeTransDescri);
 
-                    XmlNode node9 = doc.CreateElement("SENSOR_TYPE");
-                    node9.InnerText = "Sensor Type";
-                    nodeRoot.AppendChild(node9);
+                    XmlNode nodeSensorType = doc.CreateElement("SENSOR_TYPE");
+                    nodeSensorType.InnerText = "Sensor Type";
+                    nodeRoot.AppendChild(nodeSensorType);
 
-                    XmlNode node10 = doc.CreateElement("INPUT_CONFIG");
-                    node10.InnerText = "Input Configurations";
-                    nodeRoot.AppendChild(node10);
+                    XmlNode nodeInputConfig = doc.CreateElement("INPUT_CONFIG");
+                    nodeInputConfig.InnerText = "Input Configurations";
+                    nodeRoot.AppendChild(nodeInputConfig);
 
-                    XmlNode node11 = doc.CreateElement("OUTPUT_CONFIG");
-                    node11.InnerText = "Output Configurations";
-                    nodeRoot.AppendChild(node11);
+                    XmlNode nodeOutputConfig = doc.CreateElement("OUTPUT_CONFIG");
+                    nodeOutputConfig.InnerText = "Output Configurations";
+                    nodeRoot.AppendChild(nodeOutputConfig);
 
-                    XmlNode node12 = doc.CreateElement("IRRA_MIN");
-                    node12.InnerText = "Irradiance Min. (W/m²)";
-                    nodeRoot.AppendChild(node12);
+                    XmlNode nodeIrraMin = doc.CreateElement("IRRA_MIN");
+                    nodeIrraMin.InnerText = "Irradiance Min. (W/m²)";
+                    nodeRoot.AppendChild(nodeIrraMin);
 
-                    XmlNode node13 = doc.CreateElement("IRRA_MAX");
-                    node13.InnerText = "Irradiance Max. (W/m²)";
-                    nodeRoot.AppendChild(node13);
+                    XmlNode nodeIrraMax = doc.CreateElement("IRRA_MAX");
+                    nodeIrraMax.InnerText = "Irradiance Max. (W/m²)";
+                    nodeRoot.AppendChild(nodeIrraMax);
 
-                    XmlNode node14 = doc.CreateElement("START");
-                    node14.InnerText = "Start";
-                    nodeRoot.AppendChild(node14);
+                    XmlNode nodeStart = doc.CreateElement("START");
+                    nodeStart.InnerText = "Start";
+                    nodeRoot.AppendChild(nodeStart);
 
-                    XmlNode node15 = doc.CreateElement("RESTART");
-                    node15.InnerText = "ReStart";
-                    nodeRoot.AppendChild(node15);
+                    XmlNode nodeRestart = doc.CreateElement("RESTART");
+                    nodeRestart.InnerText = "ReStart";
+                    nodeRoot.AppendChild(nodeRestart);
 
-                    XmlNode node16 = doc.CreateElement("ADJUST_CURRENT");
-                    node16.InnerText = "Adjust Current";
-                    nodeRoot.AppendChild(node16);
+                    XmlNode nodeAdjustCurrent = doc.CreateElement("ADJUST_CURRENT");
+                    nodeAdjustCurrent.InnerText = "Adjust Current";
+                    nodeRoot.AppendChild(nodeAdjustCurrent);
 
-                    XmlNode node17 = doc.CreateElement("INCREMENT");
-                    node17.InnerText = "Increment";
-                    nodeRoot.AppendChild(node17);
+                    XmlNode nodeIncrement = doc.CreateElement("INCREMENT");
+                    nodeIncrement.InnerText = "Increment";
+                    nodeRoot.AppendChild(nodeIncrement);
 
-                    XmlNode node18 = doc.CreateElement("DECREMENT");
-                    node18.InnerText = "Decrement";
-                    nodeRoot.AppendChild(node18);
+                    XmlNode nodeDecrement = doc.CreateElement("DECREMENT");
+                    nodeDecrement.InnerText = "Decrement";
+                    nodeRoot.AppendChild(nodeDecrement);
 
-                    XmlNode node19 = doc.CreateElement("COMMANDS");
-                    node19.InnerText = "Commands";
-                    nodeRoot.AppendChild(node19);
+                    XmlNode nodeCommands = doc.CreateElement("COMMANDS");
+                    nodeCommands.InnerText = "Commands";
+                    nodeRoot.AppendChild(nodeCommands);
 
-                    XmlNode node20 = doc.CreateElement("SAVE");
-                    node20.InnerText = "Save";
-                    nodeRoot.AppendChild(node20);
+                    XmlNode nodeSave = doc.CreateElement("SAVE");
+                    nodeSave.InnerText = "Save";
+                    nodeRoot.AppendChild(nodeSave);
 
-                    XmlNode node21 = doc.CreateElement("CURRENT_INCREMENTED");
-                    node21.InnerText = "Current Incremented";
-                    nodeRoot.AppendChild(node21);
+                    XmlNode nodeCurrentIncremented = doc.CreateElement("CURRENT_INCREMENTED");
+                    nodeCurrentIncremented.InnerText = "Current Incremented";
+                    nodeRoot.AppendChild(nodeCurrentIncremented);
 
-                    XmlNode node22 = doc.CreateElement("CURRENT_NOT_INCREMENTED");
-                    node22.InnerText = "Current Not Incremented. Please Retry...";
-                    nodeRoot.AppendChild(node22);
+                    XmlNode nodeCurrentNotIncremented = doc.CreateElement("CURRENT_NOT_INCREMENTED");
+                    nodeCurrentNotIncremented.InnerText = "Current Not Incremented. Please Retry...";
+                    nodeRoot.AppendChild(nodeCurrentNotIncremented);
 
-                    XmlNode node23 = doc.CreateElement("CURRENT_DECREMENTED");
-                    node23.InnerText = "Current Decremented";
-                    nodeRoot.AppendChild(node23);
-
-                    XmlNode node24 = doc.CreateElement("CURRENT_NOT_DECREMENTED");
-                    node24.InnerText = "Current Not Decremented. Please Retry...";
-                    nodeRoot.AppendChild(node24);
-
-                    XmlNode node25 = doc.CreateElement("CALIB_STARTED");
-                    node25.InnerText = "Calibration Started";
-                    nodeRoot.AppendChild(node25);
-
-                    XmlNode node26 = doc.CreateElement("CALIB_NOT_STARTED");
-                    node26.InnerText = "Calibration Not Started. Please Retry...";
-                    nodeRoot.AppendChild(node26);
-
-                    XmlNode node27 = doc.CreateElement("CALIB_SAVED");
-                    node27.InnerText = "Calibration Saved";
-                    nodeRoot.AppendChild(node27);
-
-                    XmlNode node28 = doc.CreateElement("CALIB_NOT_SAVED");
-                    node28.InnerText = "Calibration Not Saved. Please Retry...";
-                    nodeRoot.AppendChild(node28);
-
-                    XmlNode node29 = doc.CreateElement("CALIB_ENDED");
-                    node29.InnerText = "Calibration donne";
-                    nodeRoot.AppendChild(node29);
-
-                    XmlNode node30 = doc.CreateElement("CALIB_NOT_ENDED");
-                    node30.InnerText = "Calibration not ended. Please retry...";
-                    nodeRoot.AppendChild(node30);
-
-                    XmlNode node31 = doc.CreateElement("CALIB_STEP_1");
-                    node31.InnerText = "Step 1 of 2 - Calibrating 4mA";
-                    nodeRoot.AppendChild(node31);
-
-                    XmlNode node32 = doc.CreateElement("CALIB_STEP_2");
-                    node32.InnerText = "Step 2 of 2 - Calibrating 20mA";
-                    nodeRoot.AppendChild(node32);
-
-                    XmlNode node33 = doc.CreateElement("CURRENT_OFFSET");
-                    node33.InnerText = "Current Offset (uA)";
-                    nodeRoot.AppendChild(node33);
-
-                    XmlNode node34 = doc.CreateElement("WARNING");
-                    node34.InnerText = "Warning";
-                    nodeRoot.AppendChild(node34);
-
-                    XmlNode node35 = doc.CreateElement("GET_DEVICE_INFO");
-                    node35.InnerText = "No device found. Please verify if your device is connected correctly. If the problem persist, please contact your product supplier.";
-                    nodeRoot.AppendChild(node35);
-
-                    XmlNode node36 = doc.CreateElement("SEND_CONFIG");
-                    node36.InnerText = "Sending configuration failed. Please retry. If the problem persist, please contact your product supplier.";
-                    nodeRoot.AppendChild(node36);
-
-                    XmlNode node37 = doc.CreateElement("COMUNICATION_ERROR");
-                    node37.InnerText = "An error occurred during communication. Please retry. If the problem persist, contact your product supplier.";
-                    nodeRoot.AppendChild(node37);
-
-                    XmlNode node38 = doc.CreateElement("BTN_CONNECT");
-                    node38.InnerText = "Connect";
-                    nodeRoot.AppendChild(node38);
-
-                    XmlNode node39 = doc.CreateElement("BTN_READ");
-                    node39.InnerText = "Read Device";
-                    nodeRoot.AppendChild(node39);
-
-                    XmlNode node40 = doc.CreateElement("BTN_WRITE");
-                    node40.InnerText = "Write Device";
-                    nodeRoot.AppendChild(node40);
-
-                    XmlNode node41 = doc.CreateElement("BTN_PDF");
-                    node41.InnerText = "Report";
-                    nodeRoot.AppendChild(node41);
-
-                    XmlNode node42 = doc.CreateElement("BTN_LOAD_DEF");
-                    node42.InnerText = "Load Default";
-                    nodeRoot.AppendChild(node42);
+                    XmlNode nodeCurrentDecremented = doc.CreateElement("CURRENT_DECREMENTED");
+                    nodeCurrentDecremented.InnerText = "Current Decremented";
+                    nodeRoot.AppendChild(nodeCurrentDecremented);
+
+                    XmlNode nodeCurrentNotDecremented = doc.CreateElement("CURRENT_NOT_DECREMENTED");
+                    nodeCurrentNotDecremented.InnerText = "Current Not Decremented. Please Retry...";
+                    nodeRoot.AppendChild(nodeCurrentNotDecremented);
+
+                    XmlNode nodeCalibStarted = doc.CreateElement("CALIB_STARTED");
+                    nodeCalibStarted.InnerText = "Calibration Started";
+                    nodeRoot.AppendChild(nodeCalibStarted);
+
+                    XmlNode nodeCalibNotStarted = doc.CreateElement("CALIB_NOT_STARTED");
+                    nodeCalibNotStarted.InnerText = "Calibration Not Started. Please Retry...";
+                    nodeRoot.AppendChild(nodeCalibNotStarted);
+
+                    XmlNode nodeCalibSaved = doc.CreateElement("CALIB_SAVED");
+                    nodeCalibSaved.InnerText = "Calibration Saved";
+                    nodeRoot.AppendChild(nodeCalibSaved);
+
+                    XmlNode nodeCalibNotSaved = doc.CreateElement("CALIB_NOT_SAVED");
+                    nodeCalibNotSaved.InnerText = "Calibration Not Saved. Please Retry...";
+                    nodeRoot.AppendChild(nodeCalibNotSaved);
+
+                    XmlNode nodeCalibEnded = doc.CreateElement("CALIB_ENDED");
+                    nodeCalibEnded.InnerText = "Calibration donne";
+                    nodeRoot.AppendChild(nodeCalibEnded);
+
+                    XmlNode nodeCalibNotEnded = doc.CreateElement("CALIB_NOT_ENDED");
+                    nodeCalibNotEnded.InnerText = "Calibration not ended. Please retry...";
+                    nodeRoot.AppendChild(nodeCalibNotEnded);
+
+                    XmlNode nodeCalibStep1 = doc.CreateElement("CALIB_STEP_1");
+                    nodeCalibStep1.InnerText = "Step 1 of 2 - Calibrating 4mA";
+                    nodeRoot.AppendChild(nodeCalibStep1);
+
+                    XmlNode nodeCalibStep2 = doc.CreateElement("CALIB_STEP_2");
+                    nodeCalibStep2.InnerText = "Step 2 of 2 - Calibrating 20mA";
+                    nodeRoot.AppendChild(nodeCalibStep2);
+
+                    XmlNode nodeCurrentOffset = doc.CreateElement("CURRENT_OFFSET");
+                    nodeCurrentOffset.InnerText = "Current Offset (uA)";
+                    nodeRoot.AppendChild(nodeCurrentOffset);
+
+                    XmlNode nodeWarning = doc.CreateElement("WARNING");
+                    nodeWarning.InnerText = "Warning";
+                    nodeRoot.AppendChild(nodeWarning);
+
+                    XmlNode nodeCommandInfo = doc.CreateElement("GET_DEVICE_INFO");
+                    nodeCommandInfo.InnerText = "No device found. Please verify if your device is connected correctly. If the problem persist, please contact your product supplier.";
+                    nodeRoot.AppendChild(nodeCommandInfo);
+
+                    XmlNode nodeSendConfig = doc.CreateElement("SEND_CONFIG");
+                    nodeSendConfig.InnerText = "Sending configuration failed. Please retry. If the problem persist, please contact your product supplier.";
+                    nodeRoot.AppendChild(nodeSendConfig);
+
+                    XmlNode nodeComunicationError = doc.CreateElement("COMUNICATION_ERROR");
+                    nodeComunicationError.InnerText = "An error occurred during communication. Please retry. If the problem persist, contact your product supplier.";
+                    nodeRoot.AppendChild(nodeComunicationError);
+
+                    XmlNode nodeBtnConnect = doc.CreateElement("BTN_CONNECT");
+                    nodeBtnConnect.InnerText = "Connect";
+                    nodeRoot.AppendChild(nodeBtnConnect);
+
+                    XmlNode nodeBtnRead = doc.CreateElement("BTN_READ");
+                    nodeBtnRead.InnerText = "Read Device";
+                    nodeRoot.AppendChild(nodeBtnRead);
+
+                    XmlNode nodeBtnWrite = doc.CreateElement("BTN_WRITE");
+                    nodeBtnWrite.InnerText = "Write Device";
+                    nodeRoot.AppendChild(nodeBtnWrite);
+
+                    XmlNode nodeBtnPdf = doc.CreateElement("BTN_PDF");
+                    nodeBtnPdf.InnerText = "Report";
+                    nodeRoot.AppendChild(nodeBtnPdf);
+
+                    XmlNode nodeBtnLoadDef = doc.CreateElement("BTN_LOAD_DEF");
+                    nodeBtnLoadDef.InnerText = "Load Default";
+                    nodeRoot.AppendChild(nodeBtnLoadDef);
 
-                    XmlNode node43 = doc.CreateElement("BTN_CALIB");
-                    node43.InnerText = "Calibration";
-                    nodeRoot.AppendChild(node43);
+                    XmlNode nodeBtnCalib = doc.CreateElement("BTN_CALIB");
+                    nodeBtnCalib.InnerText = "Calibration";
+                    nodeRoot.AppendChild(nodeBtnCalib);
 
-                    XmlNode node44 = doc.CreateElement("TOOLTIP_OPEN");
-                    node44.InnerText = "Click to open a saved configuration";
-                    nodeRoot.AppendChild(node44);
+                    XmlNode nodeTooltipOpen = doc.CreateElement("TOOLTIP_OPEN");
+                    nodeTooltipOpen.InnerText = "Click to open a saved configuration";
+                    nodeRoot.AppendChild(nodeTooltipOpen);
 
-                    XmlNode node45 = doc.CreateElement("TOOLTIP_SAVE");
-                    node45.InnerText = "Click to save the current configuration";
-                    nodeRoot.AppendChild(node45);
+                    XmlNode nodeTooltipSave = doc.CreateElement("TOOLTIP_SAVE");
+                    nodeTooltipSave.InnerText = "Click to save the current configuration";
+                    nodeRoot.AppendChild(nodeTooltipSave);
 
-                    XmlNode node46 = doc.CreateElement("TOOLTIP_SAVE_AS");
-                    node46.InnerText = "Click to save the current configuration at diferent file";
-                    nodeRoot.AppendChild(node46);
+                    XmlNode nodeTooltipSaveAs = doc.CreateElement("TOOLTIP_SAVE_AS");
+                    nodeTooltipSaveAs.InnerText = "Click to save the current configuration at diferent file";
+                    nodeRoot.AppendChild(nodeTooltipSaveAs);
 
-                    XmlNode node47 = doc.CreateElement("TOOLTIP_READ");
-                    node47.InnerText = "Click to read configurations from the device";
-                    nodeRoot.AppendChild(node47);
+                    XmlNode nodeTooltipRead = doc.CreateElement("TOOLTIP_READ");
+                    nodeTooltipRead.InnerText = "Click to read configurations from the device";
+                    nodeRoot.AppendChild(nodeTooltipRead);
 
-                    XmlNode node48 = doc.CreateElement("TOOLTIP_WRITE");
-                    node48.InnerText = "Click to write configurations to device";
-                    nodeRoot.AppendChild(node48);
+                    XmlNode nodeTooltipWrite = doc.CreateElement("TOOLTIP_WRITE");
+                    nodeTooltipWrite.InnerText = "Click to write configurations to device";
+                    nodeRoot.AppendChild(nodeTooltipWrite);
 
-                    XmlNode node49 = doc.CreateElement("TOOLTIP_PDF");
-                    node49.InnerText = "Click to generate the configuration report.";
-                    nodeRoot.AppendChild(node49);
+                    XmlNode nodeTooltipPdf = doc.CreateElement("TOOLTIP_PDF");
+                    nodeTooltipPdf.InnerText = "Click to generate the configuration report.";
+                    nodeRoot.AppendChild(nodeTooltipPdf);
 
-                    XmlNode node50 = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
-                    node50.InnerText = "Click to load default factory settings";
-                    nodeRoot.AppendChild(node50);
+                    XmlNode nodeTooltipLoadDefault = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
+                    nodeTooltipLoadDefault.InnerText = "Click to load default factory settings";
+                    nodeRoot.AppendChild(nodeTooltipLoadDefault);
 
-                    XmlNode node51 = doc.CreateElement("TOOLTIP_DESC");
-                    node51.InnerText = "Serial number of transmitter";
-                    nodeRoot.AppendChild(node51);
+                    XmlNode nodeTooltipDesc = doc.CreateElement("TOOLTIP_DESC");
+                    nodeTooltipDesc.InnerText = "Serial number of transmitter";
+                    nodeRoot.AppendChild(nodeTooltipDesc);
 
-                    XmlNode node52 = doc.CreateElement("TOOLTIP_SENSOR");
-                    node52.InnerText = "Choose the temperature sensor";
-                    nodeRoot.AppendChild(node52);
+                    XmlNode nodeTooltipSensor = doc.CreateElement("TOOLTIP_SENSOR");
+                    nodeTooltipSensor.InnerText = "Choose the temperature sensor";
+                    nodeRoot.AppendChild(nodeTooltipSensor);
 
-                    XmlNode node53 = doc.CreateElement("TOOLTIP_CURR_OFFSET");
-                    node53.InnerText = "Current output offset in mA.";
-                    nodeRoot.AppendChild(node53);
+                    XmlNode nodeTooltipCurrOffset = doc.CreateElement("TOOLTIP_CURR_OFFSET");
+                    nodeTooltipCurrOffset.InnerText = "Current output offset in mA.";
+                    nodeRoot.AppendChild(nodeTooltipCurrOffset);
 
-                    XmlNode node54 = doc.CreateElement("LOAD_DEFAULT");
-                    node54.InnerText = "Loading transmitter settings to default";
-                    nodeRoot.AppendChild(node54);
+                    XmlNode nodeLoadDefault = doc.CreateElement("LOAD_DEFAULT");
+                    nodeLoadDefault.InnerText = "Loading transmitter settings to default";
+                    nodeRoot.AppendChild(nodeLoadDefault);
 
-                    XmlNode node55 = doc.CreateElement("TOOLTIP_CALIB");
-                    node55.InnerText = "Click to calibrate the transmitter";
-                    nodeRoot.AppendChild(node55);
+                    XmlNode nodeTooltipCalib = doc.CreateElement("TOOLTIP_CALIB");
+                    nodeTooltipCalib.InnerText = "Click to calibrate the transmitter";
+                    nodeRoot.AppendChild(nodeTooltipCalib);
 
-                    XmlNode node56 = doc.CreateElement("TEMPERATURE");
-                    node56.InnerText = "Temperature (ºC)";
-                    nodeRoot.AppendChild(node56);
+                    XmlNode nodeTemperature = doc.CreateElement("TEMPERATURE");
+                    nodeTemperature.InnerText = "Temperature (ºC)";
+                    nodeRoot.AppendChild(nodeTemperature);
 
-                    XmlNode node57 = doc.CreateElement("CONTINUOS");
-                    node57.InnerText = "Continuos";
-                    nodeRoot.AppendChild(node57);
+                    XmlNode nodeContinuos = doc.CreateElement("CONTINUOS");
+                    nodeContinuos.InnerText = "Continuos";
+                    nodeRoot.AppendChild(nodeContinuos);
 
-                    XmlNode node58 = doc.CreateElement("INVALID_CONFIG");
-                    node58.InnerText = "This file is invalid for this model.";
-                    nodeRoot.AppendChild(node58);
+                    XmlNode nodeInvalidConfig = doc.CreateElement("INVALID_CONFIG");
+                    nodeInvalidConfig.InnerText = "This file is invalid for this model.";
+                    nodeRoot.AppendChild(nodeInvalidConfig);
 
-                    XmlNode node59 = doc.CreateElement("CORRUPT_FILE");
-                    node59.InnerText = "This file is invalid for this model or is corrupted.";
-                    nodeRoot.AppendChild(node59);
+                    XmlNode nodeCorruptFile = doc.CreateElement("CORRUPT_FILE");
+                    nodeCorruptFile.InnerText = "This file is invalid for this model or is corrupted.";
+                    nodeRoot.AppendChild(nodeCorruptFile);
 
-                    XmlNode node60 = doc.CreateElement("WRONG_DEVICE");
-                    node60.InnerText = "You are trying to read a diferent device. Please click on Search and Connect button...";
-                    nodeRoot.AppendChild(node60);
+                    XmlNode nodeWrongDevice = doc.CreateElement("WRONG_DEVICE");
+                    nodeWrongDevice.InnerText = "You are trying to read a diferent device. Please click on Search and Connect button...";
+                    nodeRoot.AppendChild(nodeWrongDevice);
 
-                    XmlNode node61 = doc.CreateElement("REPORT_TITLE");
-                    node61.InnerText = "Irradiance Transmitter";
-                    nodeRoot.AppendChild(node61);
+                    XmlNode nodeReportTitle = doc.CreateElement("REPORT_TITLE");
+                    nodeReportTitle.InnerText = "Irradiance Transmitter";
+                    nodeRoot.AppendChild(nodeReportTitle);
 
-                    XmlNode node62 = doc.CreateElement("UNSAVED_QUESTION");
-                    node62.InnerText = "Do you want to save the changes made to";
-                    nodeRoot.AppendChild(node62);
+                    XmlNode nodeUnsavedQuestion = doc.CreateElement("UNSAVED_QUESTION");
+                    nodeUnsavedQuestion.InnerText = "Do you want to save the changes made to";
+                    nodeRoot.AppendChild(nodeUnsavedQuestion);
 
-                    XmlNode node63 = doc.CreateElement("BTN_ADVANCED_OPTIONS");
-                    node63.InnerText = "Advanced Options";
-                    nodeRoot.AppendChild(node63);
+                    XmlNode nodeBtnAdvancedOptions = doc.CreateElement("BTN_ADVANCED_OPTIONS");
+                    nodeBtnAdvancedOptions.InnerText = "Advanced Options";
+                    nodeRoot.AppendChild(nodeBtnAdvancedOptions);
 
-                    XmlNode node64 = doc.CreateElement("TOOLTIP_AVANCADAS");
-                    node64.InnerText = "Show advanced options";
-                    nodeRoot.AppendChild(node64);
+                    XmlNode nodeTooltipAvancadas = doc.CreateElement("TOOLTIP_AVANCADAS");
+                    nodeTooltipAvancadas.InnerText = "Show advanced options";
+                    nodeRoot.AppendChild(nodeTooltipAvancadas);
 
-                    XmlNode node65 = doc.CreateElement("BTN_BASIC_OPTIONS");
-                    node65.InnerText = "Basic Options";
-                    nodeRoot.AppendChild(node65);
+                    XmlNode nodeBtnBasicOptions = doc.CreateElement("BTN_BASIC_OPTIONS");
+                    nodeBtnBasicOptions.InnerText = "Basic Options";
+                    nodeRoot.AppendChild(nodeBtnBasicOptions);
 
-                    XmlNode node66 = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
-                    node66.InnerText = "Show basic options";
-                    nodeRoot.AppendChild(node66);
+                    XmlNode nodeTooltipBasicOptions = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
+                    nodeTooltipBasicOptions.InnerText = "Show basic options";
+                    nodeRoot.AppendChild(nodeTooltipBasicOptions);
 
 
 
-                    XmlNode node67 = doc.CreateElement("SENSITIVITY");
-                    node67.InnerText = "Sensitivity (uV/W/m²)";
-                    nodeRoot.AppendChild(node67);
+                    XmlNode nodeSensitivity = doc.CreateElement("SENSITIVITY");
+                    nodeSensitivity.InnerText = "Sensitivity (uV/W/m²)";
+                    nodeRoot.AppendChild(nodeSensitivity);
 
-                    XmlNode node68 = doc.CreateElement("ADV_SETT");
-                    node68.InnerText = "Advanced Options";
-                    nodeRoot.AppendChild(node68);
+                    XmlNode nodeAdvSett = doc.CreateElement("ADV_SETT");
+                    nodeAdvSett.InnerText = "Advanced Options";
+                    nodeRoot.AppendChild(nodeAdvSett);
 
 
 
-                    XmlNode node69 = doc.CreateElement("DATA_FROM_SENSOR");
-                    node69.InnerText = "Data from sensor";
-                    nodeRoot.AppendChild(node69);
+                    XmlNode nodeDataFromSensor = doc.CreateElement("DATA_FROM_SENSOR");
+                    nodeDataFromSensor.InnerText = "Data from sensor";
+                    nodeRoot.AppendChild(nodeDataFromSensor);
 
-                    XmlNode node70 = doc.CreateElement("LINEAR_CORRECTION");
-                    node70.InnerText = "Linearity Correction";
-                    nodeRoot.AppendChild(node70);
+                    XmlNode nodeLinearCorrection = doc.CreateElement("LINEAR_CORRECTION");
+                    nodeLinearCorrection.InnerText = "Linearity Correction";
+                    nodeRoot.AppendChild(nodeLinearCorrection);
 
-                    XmlNode node71 = doc.CreateElement("TEMP_CORRECTION");
-                    node71.InnerText = "Temperature Correction";
-                    nodeRoot.AppendChild(node71);
+                    XmlNode nodeTempCorrection = doc.CreateElement("TEMP_CORRECTION");
+                    nodeTempCorrection.InnerText = "Temperature Correction";
+                    nodeRoot.AppendChild(nodeTempCorrection);
 
-                    XmlNode node72 = doc.CreateElement("INPUT_MV");
-                    node72.InnerText = "Input mV";
-                    nodeRoot.AppendChild(node72);
+                    XmlNode nodeInputMv = doc.CreateElement("INPUT_MV");
+                    nodeInputMv.InnerText = "Input mV";
+                    nodeRoot.AppendChild(nodeInputMv);
 
-                    XmlNode node73 = doc.CreateElement("IRRADIANCE");
-                    node73.InnerText = "Irradiance (W/m²)";
-                    nodeRoot.AppendChild(node73);
+                    XmlNode nodeIrradiance = doc.CreateElement("IRRADIANCE");
+                    nodeIrradiance.InnerText = "Irradiance (W/m²)";
+                    nodeRoot.AppendChild(nodeIrradiance);
 
-                    XmlNode node74 = doc.CreateElement("READ");
-                    node74.InnerText = "Read";
-                    nodeRoot.AppendChild(node74);
+                    XmlNode nodeRead = doc.CreateElement("READ");
+                    nodeRead.InnerText = "Read";
+                    nodeRoot.AppendChild(nodeRead);
 
-                    XmlNode node75 = doc.CreateElement("FOURMA");
-                    node75.InnerText = "=4mA";
-                    nodeRoot.AppendChild(node75);
+                    XmlNode nodeFourma = doc.CreateElement("FOURMA");
+                    nodeFourma.InnerText = "=4mA";
+                    nodeRoot.AppendChild(nodeFourma);
 
-                    XmlNode node76 = doc.CreateElement("TWENTYMA");
-                    node76.InnerText = "=20mA";
-                    nodeRoot.AppendChild(node76);
+                    XmlNode nodeTwentyma = doc.CreateElement("TWENTYMA");
+                    nodeTwentyma.InnerText = "=20mA";
+                    nodeRoot.AppendChild(nodeTwentyma);
 
-                    XmlNode node77 = doc.CreateElement("TOOLTIP_SENSIVITY");
-                    node77.InnerText = "Sensivity of the sensor in uV/W/m²";
-                    nodeRoot.AppendChild(node77);
+                    XmlNode nodeTooltipSensivity = doc.CreateElement("TOOLTIP_SENSIVITY");
+                    nodeTooltipSensivity.InnerText = "Sensivity of the sensor in uV/W/m²";
+                    nodeRoot.AppendChild(nodeTooltipSensivity);
 
-                    XmlNode node78 = doc.CreateElement("TOOLTIP_MIN_SENSOR");
-                    node78.InnerText = "Minimum value expected from the sensor";
-                    nodeRoot.AppendChild(node78);
+                    XmlNode nodeTooltipMinSensor = doc.CreateElement("TOOLTIP_MIN_SENSOR");
+                    nodeTooltipMinSensor.InnerText = "Minimum value expected from the sensor";
+                    nodeRoot.AppendChild(nodeTooltipMinSensor);
 
-                    XmlNode node79 = doc.CreateElement("TOOLTIP_MAX_SENSOR");
-                    node79.InnerText = "Maximum value expected from the sensor";
-                    nodeRoot.AppendChild(node79);
+                    XmlNode nodeTooltipMaxSensor = doc.CreateElement("TOOLTIP_MAX_SENSOR");
+                    nodeTooltipMaxSensor.InnerText = "Maximum value expected from the sensor";
+                    nodeRoot.AppendChild(nodeTooltipMaxSensor);
 
-                    XmlNode node80 = doc.CreateElement("TOOLTIP_LINARITY");
-                    node80.InnerText = "Click to activate/deactivate Linearity correction";
-                    nodeRoot.AppendChild(node80);
+                    XmlNode nodeTooltipLinarity = doc.CreateElement("TOOLTIP_LINARITY");
+                    nodeTooltipLinarity.InnerText = "Click to activate/deactivate Linearity correction";
+                    nodeRoot.AppendChild(nodeTooltipLinarity);
 
-                    XmlNode node81 = doc.CreateElement("TOOLTIP_TEMPERATURE");
-                    node81.InnerText = "Click to activate/deactivate Temperature correction";
-                    nodeRoot.AppendChild(node81);
+                    XmlNode nodeTooltipTemperature = doc.CreateElement("TOOLTIP_TEMPERATURE");
+                    nodeTooltipTemperature.InnerText = "Click to activate/deactivate Temperature correction";
+                    nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                    XmlNode node82 = doc.CreateElement("TOOLTIP_READ");
-                    node82.InnerText = "Click to read milivotls, irradiance and temperature from the sensor.";
-                    nodeRoot.AppendChild(node82);
+                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                    nodeTooltipRead2.InnerText = "Click to read milivotls, irradiance and temperature from the sensor.";
+                    nodeRoot.AppendChild(nodeTooltipRead2);
 
-                    XmlNode node83 = doc.CreateElement("INPUT_UNITS");
-                    node83.InnerText = "W/m²";
-                    nodeRoot.AppendChild(node83);
+                    XmlNode nodeInputUnits = doc.CreateElement("INPUT_UNITS");
+                    nodeInputUnits.InnerText = "W/m²";
+                    nodeRoot.AppendChild(nodeInputUnits);
 
-                    XmlNode node84 = doc.CreateElement("CURR_OFFSET_UNITS");
-                    node84.InnerText = " uA";
-                    nodeRoot.AppendChild(node84);
+                    XmlNode nodeCurrOffsetUnits = doc.CreateElement("CURR_OFFSET_UNITS");
+                    nodeCurrOffsetUnits.InnerText = " uA";
+                    nodeRoot.AppendChild(nodeCurrOffsetUnits);
 
-                    XmlNode node85 = doc.CreateElement("ERROR_VALUES");
-                    node85.InnerText = "Invalid input parameter";
-                    nodeRoot.AppendChild(node85);
+                    XmlNode nodeErrorValues = doc.CreateElement("ERROR_VALUES");
+                    nodeErrorValues.InnerText = "Invalid input parameter";
+                    nodeRoot.AppendChild(nodeErrorValues);
 
-                    XmlNode node86 = doc.CreateElement("PASSWORD_TITLE");
-                    node86.InnerText = "Password";
-                    nodeRoot.AppendChild(node86);
+                    XmlNode nodePasswordTitle = doc.CreateElement("PASSWORD_TITLE");
+                    nodePasswordTitle.InnerText = "Password";
+                    nodeRoot.AppendChild(nodePasswordTitle);
 
-                    XmlNode node87 = doc.CreateElement("PASSWORD_BTN");
-                    node87.InnerText = "Enter Password";
-                    nodeRoot.AppendChild(node87);
+                    XmlNode nodePasswordBtn = doc.CreateElement("PASSWORD_BTN");
+                    nodePasswordBtn.InnerText = "Enter Password";
+                    nodeRoot.AppendChild(nodePasswordBtn);
 
-                    XmlNode node88 = doc.CreateElement("UNLOCK_PASSWORD");
-                    node88.InnerText = "Unlock Advanced Configurations";
-                    nodeRoot.AppendChild(node88);
+                    XmlNode nodeUnlockPassword = doc.CreateElement("UNLOCK_PASSWORD");
+                    nodeUnlockPassword.InnerText = "Unlock Advanced Configurations";
+                    nodeRoot.AppendChild(nodeUnlockPassword);
 
-                    XmlNode node89 = doc.CreateElement("WRONG_PASSWORD");
-                    node89.InnerText = "Wrong Password";
-                    nodeRoot.AppendChild(node89);
+                    XmlNode nodeWrongPassword = doc.CreateElement("WRONG_PASSWORD");
+                    nodeWrongPassword.InnerText = "Wrong Password";
+                    nodeRoot.AppendChild(nodeWrongPassword);
 
-                    XmlNode node90 = doc.CreateElement("LINIARITY_EQUATION");
-                    node90.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
-                    nodeRoot.AppendChild(node90);
+                    XmlNode nodeLiniarityEquation = doc.CreateElement("LINIARITY_EQUATION");
+                    nodeLiniarityEquation.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
+                    nodeRoot.AppendChild(nodeLiniarityEquation);
                                        
-                    XmlNode node91 = doc.CreateElement("TEMPERATURE_EQUATION");
-                    node91.InnerText = "TC1(T) = a + bT + cT² + dT³";
-                    nodeRoot.AppendChild(node91);
+                    XmlNode nodeTemperatureEquation = doc.CreateElement("TEMPERATURE_EQUATION");
+                    nodeTemperatureEquation.InnerText = "TC1(T) = a + bT + cT² + dT³";
+                    nodeRoot.AppendChild(nodeTemperatureEquation);
 
-                    XmlNode node94 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
-                    node94.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
-                    nodeRoot.AppendChild(node94);
+                    XmlNode nodeTemperatureEquationV2 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
+                    nodeTemperatureEquationV2.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
+                    nodeRoot.AppendChild(nodeTemperatureEquationV2);
 
-                    XmlNode node92 = doc.CreateElement("CONFIRM_WRITE");
-                    node92.InnerText = "Are you sure you want to write the new configuration?";
-                    nodeRoot.AppendChild(node92);
+                    XmlNode nodeConfirmWrite = doc.CreateElement("CONFIRM_WRITE");
+                    nodeConfirmWrite.InnerText = "Are you sure you want to write the new configuration?";
+                    nodeRoot.AppendChild(nodeConfirmWrite);
 
-                    XmlNode node93 = doc.CreateElement("READING_DEVICE");
-                    node93.InnerText = "Reading device...";
-                    nodeRoot.AppendChild(node93);
+                    XmlNode nodeReadingDevice = doc.CreateElement("READING_DEVICE");
+                    nodeReadingDevice.InnerText = "Reading device...";
+                    nodeRoot.AppendChild(nodeReadingDevice);
 
-                    XmlNode node94_extra = doc.CreateElement("DEVICE_READED_OK");
-                    node94_extra.InnerText = "Read OK";
-                    nodeRoot.AppendChild(node94_extra);
+                    XmlNode nodeDeviceReadedOk = doc.CreateElement("DEVICE_READED_OK");
+                    nodeDeviceReadedOk.InnerText = "Read OK";
+                    nodeRoot.AppendChild(nodeDeviceReadedOk);
 
-                    XmlNode node95 = doc.CreateElement("DEVICE_READED_NOK");
-                    node95.InnerText = "Read fail";
-                    nodeRoot.AppendChild(node95);
+                    XmlNode nodeDeviceReadedNok = doc.CreateElement("DEVICE_READED_NOK");
+                    nodeDeviceReadedNok.InnerText = "Read fail";
+                    nodeRoot.AppendChild(nodeDeviceReadedNok);
 
-                    XmlNode node96 = doc.CreateElement("WRITTING_DEVICE");
-                    node96.InnerText = "Writting device...";
-                    nodeRoot.AppendChild(node96);
+                    XmlNode nodeWrittingDevice = doc.CreateElement("WRITTING_DEVICE");
+                    nodeWrittingDevice.InnerText = "Writting device...";
+                    nodeRoot.AppendChild(nodeWrittingDevice);
 
-                    XmlNode node97 = doc.CreateElement("DEVICE_WRITTED_OK");
-                    node97.InnerText = "Write OK";
-                    nodeRoot.AppendChild(node97);
+                    XmlNode nodeDeviceWrittedOk = doc.CreateElement("DEVICE_WRITTED_OK");
+                    nodeDeviceWrittedOk.InnerText = "Write OK";
+                    nodeRoot.AppendChild(nodeDeviceWrittedOk);
 
-                    XmlNode node98 = doc.CreateElement("DEVICE_WRITTED_NOK");
-                    node98.InnerText = "Write fail";
-                    nodeRoot.AppendChild(node98);
+                    XmlNode nodeDeviceWrittedNok = doc.CreateElement("DEVICE_WRITTED_NOK");
+                    nodeDeviceWrittedNok.InnerText = "Write fail";
+                    nodeRoot.AppendChild(nodeDeviceWrittedNok);
 
-                    XmlNode node99 = doc.CreateElement("DEVICE_NOT_FOUND");
-                    node99.InnerText = "Device not Found";
-                    nodeRoot.AppendChild(node99);
+                    XmlNode nodeDeviceNotFound = doc.CreateElement("DEVICE_NOT_FOUND");
+                    nodeDeviceNotFound.InnerText = "Device not Found";
+                    nodeRoot.AppendChild(nodeDeviceNotFound);
 
-                    XmlNode node100 = doc.CreateElement("EXCEPTION");
-                    node100.InnerText = "Comunication Error";
-                    nodeRoot.AppendChild(node100);
+                    XmlNode nodeException = doc.CreateElement("EXCEPTION");
+                    nodeException.InnerText = "Comunication Error";
+                    nodeRoot.AppendChild(nodeException);
 
-                    XmlNode node101 = doc.CreateElement("STATUS_LABEL");
-                    node101.InnerText = "Status:";
-                    nodeRoot.AppendChild(node101);
+                    XmlNode nodeStatusLabel = doc.CreateElement("STATUS_LABEL");
+                    nodeStatusLabel.InnerText = "Status:";
+                    nodeRoot.AppendChild(nodeStatusLabel);
 
-                    XmlNode node102 = doc.CreateElement("NOT_SYNCHRO");
-                    node102.InnerText = "Not Synchronized";
-                    nodeRoot.AppendChild(node102);
+                    XmlNode nodeNotSynchro = doc.CreateElement("NOT_SYNCHRO");
+                    nodeNotSynchro.InnerText = "Not Synchronized";
+                    nodeRoot.AppendChild(nodeNotSynchro);
                    
 
 
@@ -1501,440 +1501,440 @@ namespace MSTRANS
 
                     #region COMMON ITEMS
 
-                    XmlNode node1 = doc.CreateElement("OPEN_CONFIG");
-                    node1.InnerText = "Abrir";
-                    nodeRoot.AppendChild(node1);
+                    XmlNode nodeOpenConfig = doc.CreateElement("OPEN_CONFIG");
+                    nodeOpenConfig.InnerText = "Abrir";
+                    nodeRoot.AppendChild(nodeOpenConfig);
 
 
-                    XmlNode node2 = doc.CreateElement("SAVE_CONFIG");
-                    node2.InnerText = "Guardar";
-                    nodeRoot.AppendChild(node2);
+                    XmlNode nodeSaveConfig = doc.CreateElement("SAVE_CONFIG");
+                    nodeSaveConfig.InnerText = "Guardar";
+                    nodeRoot.AppendChild(nodeSaveConfig);
 
-                    XmlNode node3 = doc.CreateElement("SAVE_CONFIG_AS");
-                    node3.InnerText = "Guardar Como...";
-                    nodeRoot.AppendChild(node3);
+                    XmlNode nodeSaveConfigAs = doc.CreateElement("SAVE_CONFIG_AS");
+                    nodeSaveConfigAs.InnerText = "Guardar Como...";
+                    nodeRoot.AppendChild(nodeSaveConfigAs);
 
-                    XmlNode node4 = doc.CreateElement("CLOSE");
-                    node4.InnerText = "Fechar";
-                    nodeRoot.AppendChild(node4);
+                    XmlNode nodeClose = doc.CreateElement("CLOSE");
+                    nodeClose.InnerText = "Fechar";
+                    nodeRoot.AppendChild(nodeClose);
 
 
 
-                    XmlNode node5 = doc.CreateElement("TOOLS");
-                    node5.InnerText = "Ferramentas";
-                    nodeRoot.AppendChild(node5);
+                    XmlNode nodeTools = doc.CreateElement("TOOLS");
+                    nodeTools.InnerText = "Ferramentas";
+                    nodeRoot.AppendChild(nodeTools);
 
-                    XmlNode node6 = doc.CreateElement("GET_CONFIG");
-                    node6.InnerText = "Ler";
-                    nodeRoot.AppendChild(node6);
+                    XmlNode nodeGetConfig = doc.CreateElement("GET_CONFIG");
+                    nodeGetConfig.InnerText = "Ler";
+                    nodeRoot.AppendChild(nodeGetConfig);
 
-                    node6 = doc.CreateElement("SEARCH_CONNECT");
-                    node6.InnerText = "Procurar e Ligar";
-                    nodeRoot.AppendChild(node6);
+                    XmlNode nodeSearchConnect = doc.CreateElement("SEARCH_CONNECT");
+                    nodeSearchConnect.InnerText = "Procurar e Ligar";
+                    nodeRoot.AppendChild(nodeSearchConnect);
 
-                    XmlNode node7 = doc.CreateElement("THEMES");
-                    node7.InnerText = "Temas";
-                    nodeRoot.AppendChild(node7);
+                    XmlNode nodeThemes = doc.CreateElement("THEMES");
+                    nodeThemes.InnerText = "Temas";
+                    nodeRoot.AppendChild(nodeThemes);
 
-                    XmlNode node8 = doc.CreateElement("SERIAL_CONFIG");
-                    node8.InnerText = "Configurar Porta Serie";
-                    nodeRoot.AppendChild(node8);
+                    XmlNode nodeSerialConfig = doc.CreateElement("SERIAL_CONFIG");
+                    nodeSerialConfig.InnerText = "Configurar Porta Serie";
+                    nodeRoot.AppendChild(nodeSerialConfig);
 
-                    XmlNode node9 = doc.CreateElement("TRANS_CALIB");
-                    node9.InnerText = "Calibração Transmissor";
-                    nodeRoot.AppendChild(node9);
+                    XmlNode nodeTransCalib = doc.CreateElement("TRANS_CALIB");
+                    nodeTransCalib.InnerText = "Calibração Transmissor";
+                    nodeRoot.AppendChild(nodeTransCalib);
 
 
-                    XmlNode node10 = doc.CreateElement("CONFIGURATION");
-                    node10.InnerText = "Configuração";
-                    nodeRoot.AppendChild(node10);
+                    XmlNode nodeConfiguration = doc.CreateElement("CONFIGURATION");
+                    nodeConfiguration.InnerText = "Configuração";
+                    nodeRoot.AppendChild(nodeConfiguration);
 
-                    XmlNode node11 = doc.CreateElement("TRANS_DESCRI");
-                    node11.InnerText = "Número de Série";
-                    nodeRoot.AppendChild(node11);
+                    XmlNode nodeTransDescri = doc.CreateElement("TRANS_DESCRI");
+                    nodeTransDescri.InnerText = "Número de Série";
+                    nodeRoot.AppendChild(nodeTransDescri);
 
-                    XmlNode node12 = doc.CreateElement("SENSOR_TYPE");
-                    node12.InnerText = "Tipo de Sensor";
-                    nodeRoot.AppendChild(node12);
+                    XmlNode nodeSensorType = doc.CreateElement("SENSOR_TYPE");
+                    nodeSensorType.InnerText = "Tipo de Sensor";
+                    nodeRoot.AppendChild(nodeSensorType);
 
-                    XmlNode node13 = doc.CreateElement("INPUT_CONFIG");
-                    node13.InnerText = "Configurações de Entrada";
-                    nodeRoot.AppendChild(node13);
+                    XmlNode nodeInputConfig = doc.CreateElement("INPUT_CONFIG");
+                    nodeInputConfig.InnerText = "Configurações de Entrada";
+                    nodeRoot.AppendChild(nodeInputConfig);
 
-                    XmlNode node14 = doc.CreateElement("OUTPUT_CONFIG");
-                    node14.InnerText = "Configurações de Saída";
-                    nodeRoot.AppendChild(node14);
+                    XmlNode nodeOutputConfig = doc.CreateElement("OUTPUT_CONFIG");
+                    nodeOutputConfig.InnerText = "Configurações de Saída";
+                    nodeRoot.AppendChild(nodeOutputConfig);
 
-                    XmlNode node15 = doc.CreateElement("IRRA_MIN");
-                    node15.InnerText = "Irradiância Mín. (W/m²)";
-                    nodeRoot.AppendChild(node15);
+                    XmlNode nodeIrraMin = doc.CreateElement("IRRA_MIN");
+                    nodeIrraMin.InnerText = "Irradiância Mín. (W/m²)";
+                    nodeRoot.AppendChild(nodeIrraMin);
 
-                    XmlNode node16 = doc.CreateElement("IRRA_MAX");
-                    node16.InnerText = "Irradiância Máx. (W/m²)";
-                    nodeRoot.AppendChild(node16);
+                    XmlNode nodeIrraMax = doc.CreateElement("IRRA_MAX");
+                    nodeIrraMax.InnerText = "Irradiância Máx. (W/m²)";
+                    nodeRoot.AppendChild(nodeIrraMax);
 
-                    XmlNode node17 = doc.CreateElement("START");
-                    node17.InnerText = "Iniciar";
-                    nodeRoot.AppendChild(node17);
+                    XmlNode nodeStart = doc.CreateElement("START");
+                    nodeStart.InnerText = "Iniciar";
+                    nodeRoot.AppendChild(nodeStart);
 
-                    XmlNode node18 = doc.CreateElement("RESTART");
-                    node18.InnerText = "Reiniciar";
-                    nodeRoot.AppendChild(node18);
+                    XmlNode nodeRestart = doc.CreateElement("RESTART");
+                    nodeRestart.InnerText = "Reiniciar";
+                    nodeRoot.AppendChild(nodeRestart);
 
-                    XmlNode node19 = doc.CreateElement("ADJUST_CURRENT");
-                    node19.InnerText = "Ajustar Corrente";
-                    nodeRoot.AppendChild(node19);
+                    XmlNode nodeAdjustCurrent = doc.CreateElement("ADJUST_CURRENT");
+                    nodeAdjustCurrent.InnerText = "Ajustar Corrente";
+                    nodeRoot.AppendChild(nodeAdjustCurrent);
 
-                    XmlNode node20 = doc.CreateElement("INCREMENT");
-                    node20.InnerText = "Incrementar";
-                    nodeRoot.AppendChild(node20);
+                    XmlNode nodeIncrement = doc.CreateElement("INCREMENT");
+                    nodeIncrement.InnerText = "Incrementar";
+                    nodeRoot.AppendChild(nodeIncrement);
 
-                    XmlNode node21 = doc.CreateElement("DECREMENT");
-                    node21.InnerText = "Decrementar";
-                    nodeRoot.AppendChild(node21);
+                    XmlNode nodeDecrement = doc.CreateElement("DECREMENT");
+                    nodeDecrement.InnerText = "Decrementar";
+                    nodeRoot.AppendChild(nodeDecrement);
 
-                    XmlNode node22 = doc.CreateElement("COMMANDS");
-                    node22.InnerText = "Comandos";
-                    nodeRoot.AppendChild(node22);
+                    XmlNode nodeCommands = doc.CreateElement("COMMANDS");
+                    nodeCommands.InnerText = "Comandos";
+                    nodeRoot.AppendChild(nodeCommands);
 
-                    XmlNode node23 = doc.CreateElement("SAVE");
-                    node23.InnerText = "Guardar";
-                    nodeRoot.AppendChild(node23);
+                    XmlNode nodeSave = doc.CreateElement("SAVE");
+                    nodeSave.InnerText = "Guardar";
+                    nodeRoot.AppendChild(nodeSave);
 
-                    XmlNode node24 = doc.CreateElement("CURRENT_INCREMENTED");
-                    node24.InnerText = "Corrente Incrementada";
-                    nodeRoot.AppendChild(node24);
-
-                    XmlNode node25 = doc.CreateElement("CURRENT_NOT_INCREMENTED");
-                    node25.InnerText = "Corrente não foi incrementada. Tente novamente...";
-                    nodeRoot.AppendChild(node25);
-
-                    XmlNode node26 = doc.CreateElement("CURRENT_DECREMENTED");
-                    node26.InnerText = "Corrente Decrementada";
-                    nodeRoot.AppendChild(node26);
-
-                    XmlNode node27 = doc.CreateElement("CURRENT_NOT_DECREMENTED");
-                    node27.InnerText = "Current não decrementada. Tente novamente...";
-                    nodeRoot.AppendChild(node27);
-
-                    XmlNode node28 = doc.CreateElement("CALIB_STARTED");
-                    node28.InnerText = "Calibração Guardada";
-                    nodeRoot.AppendChild(node28);
-
-                    XmlNode node29 = doc.CreateElement("CALIB_NOT_STARTED");
-                    node29.InnerText = "Calibração não iniciada. Tente novamente...";
-                    nodeRoot.AppendChild(node29);
-
-                    XmlNode node30 = doc.CreateElement("CALIB_SAVED");
-                    node30.InnerText = "Calibração guardada";
-                    nodeRoot.AppendChild(node30);
-
-                    XmlNode node31 = doc.CreateElement("CALIB_NOT_SAVED");
-                    node31.InnerText = "Calibração não guardada. Tente novamente...";
-                    nodeRoot.AppendChild(node31);
-
-                    XmlNode node32 = doc.CreateElement("CALIB_ENDED");
-                    node32.InnerText = "Calibração terminada.";
-                    nodeRoot.AppendChild(node32);
-
-                    XmlNode node33 = doc.CreateElement("CALIB_NOT_ENDED");
-                    node33.InnerText = "Calibração não terminada. Tente novamente...";
-                    nodeRoot.AppendChild(node33);
-
-                    XmlNode node34 = doc.CreateElement("CALIB_STEP_1");
-                    node34.InnerText = "Passo 1 de 2 - A calibrar os 4mA";
-                    nodeRoot.AppendChild(node34);
-
-                    XmlNode node35 = doc.CreateElement("CALIB_STEP_2");
-                    node35.InnerText = "Passo 2 de 2 - A calibrar os 19mA";
-                    nodeRoot.AppendChild(node35);
-
-                    XmlNode node36 = doc.CreateElement("CURRENT_OFFSET");
-                    node36.InnerText = "Desvio de Corrente (uA)";
-                    nodeRoot.AppendChild(node36);
-
-                    XmlNode node37 = doc.CreateElement("WARNING");
-                    node37.InnerText = "Aviso";
-                    nodeRoot.AppendChild(node37);
-
-                    XmlNode node38 = doc.CreateElement("GET_DEVICE_INFO");
-                    node38.InnerText = "Não foi encontrado nenhum dispositivo. Tente novamente por favor. Se o problema persistir contacte o seu fornecedor.";
-                    nodeRoot.AppendChild(node38);
-
-                    XmlNode node39 = doc.CreateElement("SEND_CONFIG");
-                    node39.InnerText = "O envio da configuração falhou. Tente novamente por favor.Se o problema persistir contacte o seu fornecedor.";
-                    nodeRoot.AppendChild(node39);
-
-                    XmlNode node40 = doc.CreateElement("COMUNICATION_ERROR");
-                    node40.InnerText = "Ocorreu um erro de comunicação. Por favor volte a tentar. Se o erro persistir contacte o fornecedor do equipamento.";
-                    nodeRoot.AppendChild(node40);
-
-                    XmlNode node41 = doc.CreateElement("BTN_CONNECT");
-                    node41.InnerText = "Ligar";
-                    nodeRoot.AppendChild(node41);
-
-                    XmlNode node42 = doc.CreateElement("BTN_READ");
-                    node42.InnerText = "Ler";
-                    nodeRoot.AppendChild(node42);
-
-                    XmlNode node43 = doc.CreateElement("BTN_WRITE");
-                    node43.InnerText = "Escrever";
-                    nodeRoot.AppendChild(node43);
-
-                    XmlNode node44 = doc.CreateElement("BTN_PDF");
-                    node44.InnerText = "Relatório";
-                    nodeRoot.AppendChild(node44);
-
-                    XmlNode node45 = doc.CreateElement("BTN_LOAD_DEF");
-                    node45.InnerText = "Definições Fábrica";
-                    nodeRoot.AppendChild(node45);
+                    XmlNode nodeCurrentIncremented = doc.CreateElement("CURRENT_INCREMENTED");
+                    nodeCurrentIncremented.InnerText = "Corrente Incrementada";
+                    nodeRoot.AppendChild(nodeCurrentIncremented);
+
+                    XmlNode nodeCurrentNotIncremented = doc.CreateElement("CURRENT_NOT_INCREMENTED");
+                    nodeCurrentNotIncremented.InnerText = "Corrente não foi incrementada. Tente novamente...";
+                    nodeRoot.AppendChild(nodeCurrentNotIncremented);
+
+                    XmlNode nodeCurrentDecremented = doc.CreateElement("CURRENT_DECREMENTED");
+                    nodeCurrentDecremented.InnerText = "Corrente Decrementada";
+                    nodeRoot.AppendChild(nodeCurrentDecremented);
+
+                    XmlNode nodeCurrentNotDecremented = doc.CreateElement("CURRENT_NOT_DECREMENTED");
+                    nodeCurrentNotDecremented.InnerText = "Current não decrementada. Tente novamente...";
+                    nodeRoot.AppendChild(nodeCurrentNotDecremented);
+
+                    XmlNode nodeCalibStarted = doc.CreateElement("CALIB_STARTED");
+                    nodeCalibStarted.InnerText = "Calibração Guardada";
+                    nodeRoot.AppendChild(nodeCalibStarted);
+
+                    XmlNode nodeCalibNotStarted = doc.CreateElement("CALIB_NOT_STARTED");
+                    nodeCalibNotStarted.InnerText = "Calibração não iniciada. Tente novamente...";
+                    nodeRoot.AppendChild(nodeCalibNotStarted);
+
+                    XmlNode nodeCalibSaved = doc.CreateElement("CALIB_SAVED");
+                    nodeCalibSaved.InnerText = "Calibração guardada";
+                    nodeRoot.AppendChild(nodeCalibSaved);
+
+                    XmlNode nodeCalibNotSaved = doc.CreateElement("CALIB_NOT_SAVED");
+                    nodeCalibNotSaved.InnerText = "Calibração não guardada. Tente novamente...";
+                    nodeRoot.AppendChild(nodeCalibNotSaved);
+
+                    XmlNode nodeCalibEnded = doc.CreateElement("CALIB_ENDED");
+                    nodeCalibEnded.InnerText = "Calibração terminada.";
+                    nodeRoot.AppendChild(nodeCalibEnded);
+
+                    XmlNode nodeCalibNotEnded = doc.CreateElement("CALIB_NOT_ENDED");
+                    nodeCalibNotEnded.InnerText = "Calibração não terminada. Tente novamente...";
+                    nodeRoot.AppendChild(nodeCalibNotEnded);
+
+                    XmlNode nodeCalibStep1 = doc.CreateElement("CALIB_STEP_1");
+                    nodeCalibStep1.InnerText = "Passo 1 de 2 - A calibrar os 4mA";
+                    nodeRoot.AppendChild(nodeCalibStep1);
+
+                    XmlNode nodeCalibStep2 = doc.CreateElement("CALIB_STEP_2");
+                    nodeCalibStep2.InnerText = "Passo 2 de 2 - A calibrar os 19mA";
+                    nodeRoot.AppendChild(nodeCalibStep2);
+
+                    XmlNode nodeCurrentOffset = doc.CreateElement("CURRENT_OFFSET");
+                    nodeCurrentOffset.InnerText = "Desvio de Corrente (uA)";
+                    nodeRoot.AppendChild(nodeCurrentOffset);
+
+                    XmlNode nodeWarning = doc.CreateElement("WARNING");
+                    nodeWarning.InnerText = "Aviso";
+                    nodeRoot.AppendChild(nodeWarning);
+
+                    XmlNode nodeCommandInfo = doc.CreateElement("GET_DEVICE_INFO");
+                    nodeCommandInfo.InnerText = "Não foi encontrado nenhum dispositivo. Tente novamente por favor. Se o problema persistir contacte o seu fornecedor.";
+                    nodeRoot.AppendChild(nodeCommandInfo);
+
+                    XmlNode nodeSendConfig = doc.CreateElement("SEND_CONFIG");
+                    nodeSendConfig.InnerText = "O envio da configuração falhou. Tente novamente por favor.Se o problema persistir contacte o seu fornecedor.";
+                    nodeRoot.AppendChild(nodeSendConfig);
+
+                    XmlNode nodeComunicationError = doc.CreateElement("COMUNICATION_ERROR");
+                    nodeComunicationError.InnerText = "Ocorreu um erro de comunicação. Por favor volte a tentar. Se o erro persistir contacte o fornecedor do equipamento.";
+                    nodeRoot.AppendChild(nodeComunicationError);
+
+                    XmlNode nodeBtnConnect = doc.CreateElement("BTN_CONNECT");
+                    nodeBtnConnect.InnerText = "Ligar";
+                    nodeRoot.AppendChild(nodeBtnConnect);
+
+                    XmlNode nodeBtnRead = doc.CreateElement("BTN_READ");
+                    nodeBtnRead.InnerText = "Ler";
+                    nodeRoot.AppendChild(nodeBtnRead);
+
+                    XmlNode nodeBtnWrite = doc.CreateElement("BTN_WRITE");
+                    nodeBtnWrite.InnerText = "Escrever";
+                    nodeRoot.AppendChild(nodeBtnWrite);
+
+                    XmlNode nodeBtnPdf = doc.CreateElement("BTN_PDF");
+                    nodeBtnPdf.InnerText = "Relatório";
+                    nodeRoot.AppendChild(nodeBtnPdf);
+
+                    XmlNode nodeBtnLoadDef = doc.CreateElement("BTN_LOAD_DEF");
+                    nodeBtnLoadDef.InnerText = "Definições Fábrica";
+                    nodeRoot.AppendChild(nodeBtnLoadDef);
 
-                    XmlNode node46 = doc.CreateElement("BTN_CALIB");
-                    node46.InnerText = "Calibração";
-                    nodeRoot.AppendChild(node46);
+                    XmlNode nodeBtnCalib = doc.CreateElement("BTN_CALIB");
+                    nodeBtnCalib.InnerText = "Calibração";
+                    nodeRoot.AppendChild(nodeBtnCalib);
 
-                    XmlNode node47 = doc.CreateElement("TOOLTIP_OPEN");
-                    node47.InnerText = "Abrir um configuração guardada";
-                    nodeRoot.AppendChild(node47);
+                    XmlNode nodeTooltipOpen = doc.CreateElement("TOOLTIP_OPEN");
+                    nodeTooltipOpen.InnerText = "Abrir um configuração guardada";
+                    nodeRoot.AppendChild(nodeTooltipOpen);
 
-                    XmlNode node48 = doc.CreateElement("TOOLTIP_SAVE");
-                    node48.InnerText = "Guardar a configuração actual";
-                    nodeRoot.AppendChild(node48);
+                    XmlNode nodeTooltipSave = doc.CreateElement("TOOLTIP_SAVE");
+                    nodeTooltipSave.InnerText = "Guardar a configuração actual";
+                    nodeRoot.AppendChild(nodeTooltipSave);
 
-                    XmlNode node49 = doc.CreateElement("TOOLTIP_SAVE_AS");
-                    node49.InnerText = "Guardar a configuração actual noutro ficheiro";
-                    nodeRoot.AppendChild(node49);
+                    XmlNode nodeTooltipSaveAs = doc.CreateElement("TOOLTIP_SAVE_AS");
+                    nodeTooltipSaveAs.InnerText = "Guardar a configuração actual noutro ficheiro";
+                    nodeRoot.AppendChild(nodeTooltipSaveAs);
 
-                    XmlNode node50 = doc.CreateElement("TOOLTIP_READ");
-                    node50.InnerText = "Ler as configurações do dispositivo";
-                    nodeRoot.AppendChild(node50);
+                    XmlNode nodeTooltipRead = doc.CreateElement("TOOLTIP_READ");
+                    nodeTooltipRead.InnerText = "Ler as configurações do dispositivo";
+                    nodeRoot.AppendChild(nodeTooltipRead);
 
-                    XmlNode node51 = doc.CreateElement("TOOLTIP_WRITE");
-                    node51.InnerText = "Escrever as configurações no dispositivo";
-                    nodeRoot.AppendChild(node51);
+                    XmlNode nodeTooltipWrite = doc.CreateElement("TOOLTIP_WRITE");
+                    nodeTooltipWrite.InnerText = "Escrever as configurações no dispositivo";
+                    nodeRoot.AppendChild(nodeTooltipWrite);
 
-                    XmlNode node52 = doc.CreateElement("TOOLTIP_PDF");
-                    node52.InnerText = "Gerar um relatório da configuração em PDF";
-                    nodeRoot.AppendChild(node52);
+                    XmlNode nodeTooltipPdf = doc.CreateElement("TOOLTIP_PDF");
+                    nodeTooltipPdf.InnerText = "Gerar um relatório da configuração em PDF";
+                    nodeRoot.AppendChild(nodeTooltipPdf);
 
-                    XmlNode node53 = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
-                    node53.InnerText = "Escrever as configurações de fábrica";
-                    nodeRoot.AppendChild(node53);
+                    XmlNode nodeTooltipLoadDefault = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
+                    nodeTooltipLoadDefault.InnerText = "Escrever as configurações de fábrica";
+                    nodeRoot.AppendChild(nodeTooltipLoadDefault);
 
-                    XmlNode node54 = doc.CreateElement("TOOLTIP_DESC");
-                    node54.InnerText = "Número de Série do transmissor";
-                    nodeRoot.AppendChild(node54);
+                    XmlNode nodeTooltipDesc = doc.CreateElement("TOOLTIP_DESC");
+                    nodeTooltipDesc.InnerText = "Número de Série do transmissor";
+                    nodeRoot.AppendChild(nodeTooltipDesc);
 
-                    XmlNode node55 = doc.CreateElement("TOOLTIP_SENSOR");
-                    node55.InnerText = "Tipo de sensor ligado ao transmissor";
-                    nodeRoot.AppendChild(node55);
+                    XmlNode nodeTooltipSensor = doc.CreateElement("TOOLTIP_SENSOR");
+                    nodeTooltipSensor.InnerText = "Tipo de sensor ligado ao transmissor";
+                    nodeRoot.AppendChild(nodeTooltipSensor);
 
-                    XmlNode node56 = doc.CreateElement("TOOLTIP_CURR_OFFSET");
-                    node56.InnerText = "Desvio da corrente de saída em miliamperes";
-                    nodeRoot.AppendChild(node56);
+                    XmlNode nodeTooltipCurrOffset = doc.CreateElement("TOOLTIP_CURR_OFFSET");
+                    nodeTooltipCurrOffset.InnerText = "Desvio da corrente de saída em miliamperes";
+                    nodeRoot.AppendChild(nodeTooltipCurrOffset);
 
-                    XmlNode node57 = doc.CreateElement("LOAD_DEFAULT");
-                    node57.InnerText = "Carregar definições de fábrica";
-                    nodeRoot.AppendChild(node57);
+                    XmlNode nodeLoadDefault = doc.CreateElement("LOAD_DEFAULT");
+                    nodeLoadDefault.InnerText = "Carregar definições de fábrica";
+                    nodeRoot.AppendChild(nodeLoadDefault);
 
-                    XmlNode node58 = doc.CreateElement("TOOLTIP_CALIB");
-                    node58.InnerText = "Calibrar o transmissor";
-                    nodeRoot.AppendChild(node58);
+                    XmlNode nodeTooltipCalib = doc.CreateElement("TOOLTIP_CALIB");
+                    nodeTooltipCalib.InnerText = "Calibrar o transmissor";
+                    nodeRoot.AppendChild(nodeTooltipCalib);
 
-                    XmlNode node59 = doc.CreateElement("TEMPERATURE");
-                    node59.InnerText = "Temperatura (ºC)";
-                    nodeRoot.AppendChild(node59);
+                    XmlNode nodeTemperature = doc.CreateElement("TEMPERATURE");
+                    nodeTemperature.InnerText = "Temperatura (ºC)";
+                    nodeRoot.AppendChild(nodeTemperature);
 
-                    XmlNode node60 = doc.CreateElement("CONTINUOS");
-                    node60.InnerText = "Continuo";
-                    nodeRoot.AppendChild(node60);
+                    XmlNode nodeContinuos = doc.CreateElement("CONTINUOS");
+                    nodeContinuos.InnerText = "Continuo";
+                    nodeRoot.AppendChild(nodeContinuos);
 
-                    XmlNode node61 = doc.CreateElement("INVALID_CONFIG");
-                    node61.InnerText = "O ficheiro escolhido é inválido para este modelo de transmissor.";
-                    nodeRoot.AppendChild(node61);
+                    XmlNode nodeInvalidConfig = doc.CreateElement("INVALID_CONFIG");
+                    nodeInvalidConfig.InnerText = "O ficheiro escolhido é inválido para este modelo de transmissor.";
+                    nodeRoot.AppendChild(nodeInvalidConfig);
 
-                    XmlNode node62 = doc.CreateElement("CORRUPT_FILE");
-                    node62.InnerText = "O ficheiro escolhido é inválido para este modelo de transmissor ou está danificado.";
-                    nodeRoot.AppendChild(node62);
+                    XmlNode nodeCorruptFile = doc.CreateElement("CORRUPT_FILE");
+                    nodeCorruptFile.InnerText = "O ficheiro escolhido é inválido para este modelo de transmissor ou está danificado.";
+                    nodeRoot.AppendChild(nodeCorruptFile);
 
-                    XmlNode node63 = doc.CreateElement("WRONG_DEVICE");
-                    node63.InnerText = "Está a tentar ler o dispositivo errado. Use o botão Procurar e Ligar, por favor...";
-                    nodeRoot.AppendChild(node63);
+                    XmlNode nodeWrongDevice = doc.CreateElement("WRONG_DEVICE");
+                    nodeWrongDevice.InnerText = "Está a tentar ler o dispositivo errado. Use o botão Procurar e Ligar, por favor...";
+                    nodeRoot.AppendChild(nodeWrongDevice);
 
-                    XmlNode node64 = doc.CreateElement("REPORT_TITLE");
-                    node64.InnerText = "Transmissor de Irradiância";
-                    nodeRoot.AppendChild(node64);
+                    XmlNode nodeReportTitle = doc.CreateElement("REPORT_TITLE");
+                    nodeReportTitle.InnerText = "Transmissor de Irradiância";
+                    nodeRoot.AppendChild(nodeReportTitle);
 
-                    XmlNode node65 = doc.CreateElement("UNSAVED_QUESTION");
-                    node65.InnerText = "Pretende guardar as alterações realizadas no ficheiro ";
-                    nodeRoot.AppendChild(node65);
+                    XmlNode nodeUnsavedQuestion = doc.CreateElement("UNSAVED_QUESTION");
+                    nodeUnsavedQuestion.InnerText = "Pretende guardar as alterações realizadas no ficheiro ";
+                    nodeRoot.AppendChild(nodeUnsavedQuestion);
 
-                    XmlNode node66 = doc.CreateElement("BTN_ADVANCED_OPTIONS");
-                    node66.InnerText = "Opções Avançadas";
-                    nodeRoot.AppendChild(node66);
+                    XmlNode nodeBtnAdvancedOptions = doc.CreateElement("BTN_ADVANCED_OPTIONS");
+                    nodeBtnAdvancedOptions.InnerText = "Opções Avançadas";
+                    nodeRoot.AppendChild(nodeBtnAdvancedOptions);
 
-                    XmlNode node67 = doc.CreateElement("TOOLTIP_AVANCADAS");
-                    node67.InnerText = "Mostrar opções avançadas";
-                    nodeRoot.AppendChild(node67);
+                    XmlNode nodeTooltipAvancadas = doc.CreateElement("TOOLTIP_AVANCADAS");
+                    nodeTooltipAvancadas.InnerText = "Mostrar opções avançadas";
+                    nodeRoot.AppendChild(nodeTooltipAvancadas);
 
-                    XmlNode node68 = doc.CreateElement("BTN_BASIC_OPTIONS");
-                    node68.InnerText = "Opções Básicas";
-                    nodeRoot.AppendChild(node68);
+                    XmlNode nodeBtnBasicOptions = doc.CreateElement("BTN_BASIC_OPTIONS");
+                    nodeBtnBasicOptions.InnerText = "Opções Básicas";
+                    nodeRoot.AppendChild(nodeBtnBasicOptions);
 
-                    XmlNode node69 = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
-                    node69.InnerText = "Mostrar opções básicas";
-                    nodeRoot.AppendChild(node69);
+                    XmlNode nodeTooltipBasicOptions = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
+                    nodeTooltipBasicOptions.InnerText = "Mostrar opções básicas";
+                    nodeRoot.AppendChild(nodeTooltipBasicOptions);
 
 
-                    XmlNode node70 = doc.CreateElement("SENSITIVITY");
-                    node70.InnerText = "Sensibilidade (uV/W/m²)";
-                    nodeRoot.AppendChild(node70);
+                    XmlNode nodeSensitivity = doc.CreateElement("SENSITIVITY");
+                    nodeSensitivity.InnerText = "Sensibilidade (uV/W/m²)";
+                    nodeRoot.AppendChild(nodeSensitivity);
 
-                    XmlNode node71 = doc.CreateElement("ADV_SETT");
-                    node71.InnerText = "Opções Avançadas";
-                    nodeRoot.AppendChild(node71);
+                    XmlNode nodeAdvSett = doc.CreateElement("ADV_SETT");
+                    nodeAdvSett.InnerText = "Opções Avançadas";
+                    nodeRoot.AppendChild(nodeAdvSett);
 
 
 
-                    XmlNode node72 = doc.CreateElement("DATA_FROM_SENSOR");
-                    node72.InnerText = "Dados do Sensor";
-                    nodeRoot.AppendChild(node72);
+                    XmlNode nodeDataFromSensor = doc.CreateElement("DATA_FROM_SENSOR");
+                    nodeDataFromSensor.InnerText = "Dados do Sensor";
+                    nodeRoot.AppendChild(nodeDataFromSensor);
 
-                    XmlNode node73 = doc.CreateElement("LINEAR_CORRECTION");
-                    node73.InnerText = "Correcção de Linearidade";
-                    nodeRoot.AppendChild(node73);
+                    XmlNode nodeLinearCorrection = doc.CreateElement("LINEAR_CORRECTION");
+                    nodeLinearCorrection.InnerText = "Correcção de Linearidade";
+                    nodeRoot.AppendChild(nodeLinearCorrection);
 
-                    XmlNode node74 = doc.CreateElement("TEMP_CORRECTION");
-                    node74.InnerText = "Correcção de Temperatura";
-                    nodeRoot.AppendChild(node74);
+                    XmlNode nodeTempCorrection = doc.CreateElement("TEMP_CORRECTION");
+                    nodeTempCorrection.InnerText = "Correcção de Temperatura";
+                    nodeRoot.AppendChild(nodeTempCorrection);
 
-                    XmlNode node75 = doc.CreateElement("INPUT_MV");
-                    node75.InnerText = "Entrada mV";
-                    nodeRoot.AppendChild(node75);
+                    XmlNode nodeInputMv = doc.CreateElement("INPUT_MV");
+                    nodeInputMv.InnerText = "Entrada mV";
+                    nodeRoot.AppendChild(nodeInputMv);
 
-                    XmlNode node76 = doc.CreateElement("IRRADIANCE");
-                    node76.InnerText = "Irradiância (W/m²)";
-                    nodeRoot.AppendChild(node76);
+                    XmlNode nodeIrradiance = doc.CreateElement("IRRADIANCE");
+                    nodeIrradiance.InnerText = "Irradiância (W/m²)";
+                    nodeRoot.AppendChild(nodeIrradiance);
 
-                    XmlNode node77 = doc.CreateElement("READ");
-                    node77.InnerText = "Ler";
-                    nodeRoot.AppendChild(node77);
+                    XmlNode nodeRead = doc.CreateElement("READ");
+                    nodeRead.InnerText = "Ler";
+                    nodeRoot.AppendChild(nodeRead);
 
-                    XmlNode node78 = doc.CreateElement("FOURMA");
-                    node78.InnerText = "=4mA";
-                    nodeRoot.AppendChild(node78);
+                    XmlNode nodeFourma = doc.CreateElement("FOURMA");
+                    nodeFourma.InnerText = "=4mA";
+                    nodeRoot.AppendChild(nodeFourma);
 
-                    XmlNode node79 = doc.CreateElement("TWENTYMA");
-                    node79.InnerText = "=20mA";
-                    nodeRoot.AppendChild(node79);
+                    XmlNode nodeTwentyma = doc.CreateElement("TWENTYMA");
+                    nodeTwentyma.InnerText = "=20mA";
+                    nodeRoot.AppendChild(nodeTwentyma);
 
-                    XmlNode node80 = doc.CreateElement("TOOLTIP_SENSIVITY");
-                    node80.InnerText = "Sensibilidade do sensor em uV/W/m²";
-                    nodeRoot.AppendChild(node80);
+                    XmlNode nodeTooltipSensivity = doc.CreateElement("TOOLTIP_SENSIVITY");
+                    nodeTooltipSensivity.InnerText = "Sensibilidade do sensor em uV/W/m²";
+                    nodeRoot.AppendChild(nodeTooltipSensivity);
 
-                    XmlNode node81 = doc.CreateElement("TOOLTIP_MIN_SENSOR");
-                    node81.InnerText = "Valor mínimo esperado do sensor";
-                    nodeRoot.AppendChild(node81);
+                    XmlNode nodeTooltipMinSensor = doc.CreateElement("TOOLTIP_MIN_SENSOR");
+                    nodeTooltipMinSensor.InnerText = "Valor mínimo esperado do sensor";
+                    nodeRoot.AppendChild(nodeTooltipMinSensor);
 
-                    XmlNode node82 = doc.CreateElement("TOOLTIP_MAX_SENSOR");
-                    node82.InnerText = "Valor máximo esperado do sensor";
-                    nodeRoot.AppendChild(node82);
+                    XmlNode nodeTooltipMaxSensor = doc.CreateElement("TOOLTIP_MAX_SENSOR");
+                    nodeTooltipMaxSensor.InnerText = "Valor máximo esperado do sensor";
+                    nodeRoot.AppendChild(nodeTooltipMaxSensor);
 
-                    XmlNode node83 = doc.CreateElement("TOOLTIP_LINARITY");
-                    node83.InnerText = "Clicar para activar/desactivar a compensação de não linearidade";
-                    nodeRoot.AppendChild(node83);
+                    XmlNode nodeTooltipLinarity = doc.CreateElement("TOOLTIP_LINARITY");
+                    nodeTooltipLinarity.InnerText = "Clicar para activar/desactivar a compensação de não linearidade";
+                    nodeRoot.AppendChild(nodeTooltipLinarity);
 
-                    XmlNode node84 = doc.CreateElement("TOOLTIP_TEMPERATURE");
-                    node84.InnerText = "Clicar para activar/desactivar a compensação de temperatura";
-                    nodeRoot.AppendChild(node84);
+                    XmlNode nodeTooltipTemperature = doc.CreateElement("TOOLTIP_TEMPERATURE");
+                    nodeTooltipTemperature.InnerText = "Clicar para activar/desactivar a compensação de temperatura";
+                    nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                    XmlNode node85 = doc.CreateElement("TOOLTIP_READ");
-                    node85.InnerText = "Clicar para ler os milivolts, irradiância e temperatura do sensor";
-                    nodeRoot.AppendChild(node85);
+                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                    nodeTooltipRead2.InnerText = "Clicar para ler os milivolts, irradiância e temperatura do sensor";
+                    nodeRoot.AppendChild(nodeTooltipRead2);
 
-                    XmlNode node86 = doc.CreateElement("INPUT_UNITS");
-                    node86.InnerText = "W/m²";
-                    nodeRoot.AppendChild(node86);
+                    XmlNode nodeInputUnits = doc.CreateElement("INPUT_UNITS");
+                    nodeInputUnits.InnerText = "W/m²";
+                    nodeRoot.AppendChild(nodeInputUnits);
 
-                    XmlNode node87 = doc.CreateElement("CURR_OFFSET_UNITS");
-                    node87.InnerText = " uA";
-                    nodeRoot.AppendChild(node87);
+                    XmlNode nodeCurrOffsetUnits = doc.CreateElement("CURR_OFFSET_UNITS");
+                    nodeCurrOffsetUnits.InnerText = " uA";
+                    nodeRoot.AppendChild(nodeCurrOffsetUnits);
 
-                    XmlNode node88 = doc.CreateElement("ERROR_VALUES");
-                    node88.InnerText = "Parâmetro de entrada inválido";
-                    nodeRoot.AppendChild(node88);
+                    XmlNode nodeErrorValues = doc.CreateElement("ERROR_VALUES");
+                    nodeErrorValues.InnerText = "Parâmetro de entrada inválido";
+                    nodeRoot.AppendChild(nodeErrorValues);
 
-                    XmlNode node89 = doc.CreateElement("PASSWORD_TITLE");
-                    node89.InnerText = "Password";
-                    nodeRoot.AppendChild(node89);
+                    XmlNode nodePasswordTitle = doc.CreateElement("PASSWORD_TITLE");
+                    nodePasswordTitle.InnerText = "Password";
+                    nodeRoot.AppendChild(nodePasswordTitle);
 
-                    XmlNode node90 = doc.CreateElement("PASSWORD_BTN");
-                    node90.InnerText = "Validar";
-                    nodeRoot.AppendChild(node90);
+                    XmlNode nodePasswordBtn = doc.CreateElement("PASSWORD_BTN");
+                    nodePasswordBtn.InnerText = "Validar";
+                    nodeRoot.AppendChild(nodePasswordBtn);
 
-                    XmlNode node91 = doc.CreateElement("UNLOCK_PASSWORD");
-                    node91.InnerText = "Desbloquear configurações avançadas";
-                    nodeRoot.AppendChild(node91);
+                    XmlNode nodeUnlockPassword = doc.CreateElement("UNLOCK_PASSWORD");
+                    nodeUnlockPassword.InnerText = "Desbloquear configurações avançadas";
+                    nodeRoot.AppendChild(nodeUnlockPassword);
 
-                    XmlNode node92 = doc.CreateElement("WRONG_PASSWORD");
-                    node92.InnerText = "Password errada";
-                    nodeRoot.AppendChild(node92);
+                    XmlNode nodeWrongPassword = doc.CreateElement("WRONG_PASSWORD");
+                    nodeWrongPassword.InnerText = "Password errada";
+                    nodeRoot.AppendChild(nodeWrongPassword);
 
-                    XmlNode node93 = doc.CreateElement("LINIARITY_EQUATION");
-                    node93.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
-                    nodeRoot.AppendChild(node93);
+                    XmlNode nodeLiniarityEquation = doc.CreateElement("LINIARITY_EQUATION");
+                    nodeLiniarityEquation.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
+                    nodeRoot.AppendChild(nodeLiniarityEquation);
                     
-                    XmlNode node94 = doc.CreateElement("TEMPERATURE_EQUATION");
-                    node94.InnerText = "TC1(T) = a + bT + cT² + dT³";
-                    nodeRoot.AppendChild(node94);
+                    XmlNode nodeTemperatureEquation = doc.CreateElement("TEMPERATURE_EQUATION");
+                    nodeTemperatureEquation.InnerText = "TC1(T) = a + bT + cT² + dT³";
+                    nodeRoot.AppendChild(nodeTemperatureEquation);
 
-                    XmlNode node97 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
-                    node97.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
-                    nodeRoot.AppendChild(node97);
+                    XmlNode nodeTemperatureEquationV2 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
+                    nodeTemperatureEquationV2.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
+                    nodeRoot.AppendChild(nodeTemperatureEquationV2);
 
-                    XmlNode node95 = doc.CreateElement("CONFIRM_WRITE");
-                    node95.InnerText = "Tem a certeza que pretende enviar a nova configuração?";
-                    nodeRoot.AppendChild(node95);
+                    XmlNode nodeConfirmWrite = doc.CreateElement("CONFIRM_WRITE");
+                    nodeConfirmWrite.InnerText = "Tem a certeza que pretende enviar a nova configuração?";
+                    nodeRoot.AppendChild(nodeConfirmWrite);
 
-                    XmlNode node96 = doc.CreateElement("READING_DEVICE");
-                    node96.InnerText = "A ler dispositivo...";
-                    nodeRoot.AppendChild(node96);
+                    XmlNode nodeReadingDevice = doc.CreateElement("READING_DEVICE");
+                    nodeReadingDevice.InnerText = "A ler dispositivo...";
+                    nodeRoot.AppendChild(nodeReadingDevice);
 
-                    XmlNode node97_extra = doc.CreateElement("DEVICE_READED_OK");
-                    node97_extra.InnerText = "Leitura OK";
-                    nodeRoot.AppendChild(node97_extra);
+                    XmlNode nodeDeviceReadedOk = doc.CreateElement("DEVICE_READED_OK");
+                    nodeDeviceReadedOk.InnerText = "Leitura OK";
+                    nodeRoot.AppendChild(nodeDeviceReadedOk);
 
-                    XmlNode node98 = doc.CreateElement("DEVICE_READED_NOK");
-                    node98.InnerText = "Leitura sem êxito";
-                    nodeRoot.AppendChild(node98);
+                    XmlNode nodeDeviceReadedNok = doc.CreateElement("DEVICE_READED_NOK");
+                    nodeDeviceReadedNok.InnerText = "Leitura sem êxito";
+                    nodeRoot.AppendChild(nodeDeviceReadedNok);
 
-                    XmlNode node99 = doc.CreateElement("WRITTING_DEVICE");
-                    node99.InnerText = "A escrever dispositivo...";
-                    nodeRoot.AppendChild(node99);
+                    XmlNode nodeWrittingDevice = doc.CreateElement("WRITTING_DEVICE");
+                    nodeWrittingDevice.InnerText = "A escrever dispositivo...";
+                    nodeRoot.AppendChild(nodeWrittingDevice);
 
-                    XmlNode node100 = doc.CreateElement("DEVICE_WRITTED_OK");
-                    node100.InnerText = "Escrita OK";
-                    nodeRoot.AppendChild(node100);
+                    XmlNode nodeDeviceWrittedOk = doc.CreateElement("DEVICE_WRITTED_OK");
+                    nodeDeviceWrittedOk.InnerText = "Escrita OK";
+                    nodeRoot.AppendChild(nodeDeviceWrittedOk);
 
-                    XmlNode node101 = doc.CreateElement("DEVICE_WRITTED_NOK");
-                    node101.InnerText = "Escrita sem êxito";
-                    nodeRoot.AppendChild(node101);
+                    XmlNode nodeDeviceWrittedNok = doc.CreateElement("DEVICE_WRITTED_NOK");
+                    nodeDeviceWrittedNok.InnerText = "Escrita sem êxito";
+                    nodeRoot.AppendChild(nodeDeviceWrittedNok);
 
-                    XmlNode node102 = doc.CreateElement("DEVICE_NOT_FOUND");
-                    node102.InnerText = "Dispositivo não encontrado";
-                    nodeRoot.AppendChild(node102);
+                    XmlNode nodeDeviceNotFound = doc.CreateElement("DEVICE_NOT_FOUND");
+                    nodeDeviceNotFound.InnerText = "Dispositivo não encontrado";
+                    nodeRoot.AppendChild(nodeDeviceNotFound);
 
-                    XmlNode node103 = doc.CreateElement("EXCEPTION");
-                    node103.InnerText = "Erro de Comunicação";
-                    nodeRoot.AppendChild(node103);
+                    XmlNode nodeException = doc.CreateElement("EXCEPTION");
+                    nodeException.InnerText = "Erro de Comunicação";
+                    nodeRoot.AppendChild(nodeException);
 
-                    XmlNode node104 = doc.CreateElement("STATUS_LABEL");
-                    node104.InnerText = "Estado:";
-                    nodeRoot.AppendChild(node104);
+                    XmlNode nodeStatusLabel = doc.CreateElement("STATUS_LABEL");
+                    nodeStatusLabel.InnerText = "Estado:";
+                    nodeRoot.AppendChild(nodeStatusLabel);
 
-                    XmlNode node105 = doc.CreateElement("NOT_SYNCHRO");
-                    node105.InnerText = "Não sincronizado";
-                    nodeRoot.AppendChild(node105);
+                    XmlNode nodeNotSynchro = doc.CreateElement("NOT_SYNCHRO");
+                    nodeNotSynchro.InnerText = "Não sincronizado";
+                    nodeRoot.AppendChild(nodeNotSynchro);
 
                     #endregion
 
@@ -1986,440 +1986,440 @@ namespace MSTRANS
 
                 #region COMMON ITEMS
 
-                XmlNode node1 = doc.CreateElement("OPEN_CONFIG");
-                node1.InnerText = "開く";
-                nodeRoot.AppendChild(node1);
+                XmlNode nodeOpenConfig = doc.CreateElement("OPEN_CONFIG");
+                nodeOpenConfig.InnerText = "開く";
+                nodeRoot.AppendChild(nodeOpenConfig);
 
 
-                XmlNode node2 = doc.CreateElement("SAVE_CONFIG");
-                node2.InnerText = "上書き保存";
-                nodeRoot.AppendChild(node2);
+                XmlNode nodeSaveConfig = doc.CreateElement("SAVE_CONFIG");
+                nodeSaveConfig.InnerText = "上書き保存";
+                nodeRoot.AppendChild(nodeSaveConfig);
 
-                XmlNode node3 = doc.CreateElement("SAVE_CONFIG_AS");
-                node3.InnerText = "名前を付けて保存";
-                nodeRoot.AppendChild(node3);
+                XmlNode nodeSaveConfigAs = doc.CreateElement("SAVE_CONFIG_AS");
+                nodeSaveConfigAs.InnerText = "名前を付けて保存";
+                nodeRoot.AppendChild(nodeSaveConfigAs);
 
-                XmlNode node4 = doc.CreateElement("CLOSE");
-                node4.InnerText = "閉じる";
-                nodeRoot.AppendChild(node4);
+                XmlNode nodeClose = doc.CreateElement("CLOSE");
+                nodeClose.InnerText = "閉じる";
+                nodeRoot.AppendChild(nodeClose);
 
 
 
-                XmlNode node5 = doc.CreateElement("TOOLS");
-                node5.InnerText = "ツール";
-                nodeRoot.AppendChild(node5);
+                XmlNode nodeTools = doc.CreateElement("TOOLS");
+                nodeTools.InnerText = "ツール";
+                nodeRoot.AppendChild(nodeTools);
 
-                XmlNode node6 = doc.CreateElement("GET_CONFIG");
-                node6.InnerText = "読込み";
-                nodeRoot.AppendChild(node6);
+                XmlNode nodeGetConfig = doc.CreateElement("GET_CONFIG");
+                nodeGetConfig.InnerText = "読込み";
+                nodeRoot.AppendChild(nodeGetConfig);
 
-                node6 = doc.CreateElement("SEARCH_CONNECT");
-                node6.InnerText = "デバイス検索と接続";
-                nodeRoot.AppendChild(node6);
+                XmlNode nodeSearchConnect = doc.CreateElement("SEARCH_CONNECT");
+                nodeSearchConnect.InnerText = "デバイス検索と接続";
+                nodeRoot.AppendChild(nodeSearchConnect);
 
-                XmlNode node7 = doc.CreateElement("THEMES");
-                node7.InnerText = "テーマ";
-                nodeRoot.AppendChild(node7);
+                XmlNode nodeThemes = doc.CreateElement("THEMES");
+                nodeThemes.InnerText = "テーマ";
+                nodeRoot.AppendChild(nodeThemes);
 
-                XmlNode node8 = doc.CreateElement("SERIAL_CONFIG");
-                node8.InnerText = "シリアルポート設定";
-                nodeRoot.AppendChild(node8);
+                XmlNode nodeSerialConfig = doc.CreateElement("SERIAL_CONFIG");
+                nodeSerialConfig.InnerText = "シリアルポート設定";
+                nodeRoot.AppendChild(nodeSerialConfig);
 
-                XmlNode node9 = doc.CreateElement("TRANS_CALIB");
-                node9.InnerText = "送信機のキャリブレーション";
-                nodeRoot.AppendChild(node9);
+                XmlNode nodeTransCalib = doc.CreateElement("TRANS_CALIB");
+                nodeTransCalib.InnerText = "送信機のキャリブレーション";
+                nodeRoot.AppendChild(nodeTransCalib);
 
 
-                XmlNode node10 = doc.CreateElement("CONFIGURATION");
-                node10.InnerText = "設定";
-                nodeRoot.AppendChild(node10);
+                XmlNode nodeConfiguration = doc.CreateElement("CONFIGURATION");
+                nodeConfiguration.InnerText = "設定";
+                nodeRoot.AppendChild(nodeConfiguration);
 
-                XmlNode node11 = doc.CreateElement("TRANS_DESCRI");
-                node11.InnerText = "シリアル No.";
-                nodeRoot.AppendChild(node11);
+                XmlNode nodeTransDescri = doc.CreateElement("TRANS_DESCRI");
+                nodeTransDescri.InnerText = "シリアル No.";
+                nodeRoot.AppendChild(nodeTransDescri);
 
-                XmlNode node12 = doc.CreateElement("SENSOR_TYPE");
-                node12.InnerText = "型式";
-                nodeRoot.AppendChild(node12);
+                XmlNode nodeSensorType = doc.CreateElement("SENSOR_TYPE");
+                nodeSensorType.InnerText = "型式";
+                nodeRoot.AppendChild(nodeSensorType);
 
-                XmlNode node13 = doc.CreateElement("INPUT_CONFIG");
-                node13.InnerText = "入力";
-                nodeRoot.AppendChild(node13);
+                XmlNode nodeInputConfig = doc.CreateElement("INPUT_CONFIG");
+                nodeInputConfig.InnerText = "入力";
+                nodeRoot.AppendChild(nodeInputConfig);
 
-                XmlNode node14 = doc.CreateElement("OUTPUT_CONFIG");
-                node14.InnerText = "出力";
-                nodeRoot.AppendChild(node14);
+                XmlNode nodeOutputConfig = doc.CreateElement("OUTPUT_CONFIG");
+                nodeOutputConfig.InnerText = "出力";
+                nodeRoot.AppendChild(nodeOutputConfig);
 
-                XmlNode node15 = doc.CreateElement("IRRA_MIN");
-                node15.InnerText = "最小日射強度（W/m²）";
-                nodeRoot.AppendChild(node15);
+                XmlNode nodeIrraMin = doc.CreateElement("IRRA_MIN");
+                nodeIrraMin.InnerText = "最小日射強度（W/m²）";
+                nodeRoot.AppendChild(nodeIrraMin);
 
-                XmlNode node16 = doc.CreateElement("IRRA_MAX");
-                node16.InnerText = "最大日射強度（W/m²）";
-                nodeRoot.AppendChild(node16);
+                XmlNode nodeIrraMax = doc.CreateElement("IRRA_MAX");
+                nodeIrraMax.InnerText = "最大日射強度（W/m²）";
+                nodeRoot.AppendChild(nodeIrraMax);
 
-                XmlNode node17 = doc.CreateElement("START");
-                node17.InnerText = "接続";
-                nodeRoot.AppendChild(node17);
+                XmlNode nodeStart = doc.CreateElement("START");
+                nodeStart.InnerText = "接続";
+                nodeRoot.AppendChild(nodeStart);
 
-                XmlNode node18 = doc.CreateElement("RESTART");
-                node18.InnerText = "再接続";
-                nodeRoot.AppendChild(node18);
+                XmlNode nodeRestart = doc.CreateElement("RESTART");
+                nodeRestart.InnerText = "再接続";
+                nodeRoot.AppendChild(nodeRestart);
 
-                XmlNode node19 = doc.CreateElement("ADJUST_CURRENT");
-                node19.InnerText = "0点を調整します";
-                nodeRoot.AppendChild(node19);
+                XmlNode nodeAdjustCurrent = doc.CreateElement("ADJUST_CURRENT");
+                nodeAdjustCurrent.InnerText = "0点を調整します";
+                nodeRoot.AppendChild(nodeAdjustCurrent);
 
-                XmlNode node20 = doc.CreateElement("INCREMENT");
-                node20.InnerText = "増加";
-                nodeRoot.AppendChild(node20);
+                XmlNode nodeIncrement = doc.CreateElement("INCREMENT");
+                nodeIncrement.InnerText = "増加";
+                nodeRoot.AppendChild(nodeIncrement);
 
-                XmlNode node21 = doc.CreateElement("DECREMENT");
-                node21.InnerText = "減少";
-                nodeRoot.AppendChild(node21);
+                XmlNode nodeDecrement = doc.CreateElement("DECREMENT");
+                nodeDecrement.InnerText = "減少";
+                nodeRoot.AppendChild(nodeDecrement);
 
-                XmlNode node22 = doc.CreateElement("COMMANDS");
-                node22.InnerText = "コマンド";
-                nodeRoot.AppendChild(node22);
+                XmlNode nodeCommands = doc.CreateElement("COMMANDS");
+                nodeCommands.InnerText = "コマンド";
+                nodeRoot.AppendChild(nodeCommands);
 
-                XmlNode node23 = doc.CreateElement("SAVE");
-                node23.InnerText = "上書き保存";
-                nodeRoot.AppendChild(node23);
+                XmlNode nodeSave = doc.CreateElement("SAVE");
+                nodeSave.InnerText = "上書き保存";
+                nodeRoot.AppendChild(nodeSave);
 
-                XmlNode node24 = doc.CreateElement("CURRENT_INCREMENTED");
-                node24.InnerText = "電流増加値";
-                nodeRoot.AppendChild(node24);
-
-                XmlNode node25 = doc.CreateElement("CURRENT_NOT_INCREMENTED");
-                node25.InnerText = "電流が増加していません。もう一度やり直してください。";
-                nodeRoot.AppendChild(node25);
-
-                XmlNode node26 = doc.CreateElement("CURRENT_DECREMENTED");
-                node26.InnerText = "電流減少値";
-                nodeRoot.AppendChild(node26);
-
-                XmlNode node27 = doc.CreateElement("CURRENT_NOT_DECREMENTED");
-                node27.InnerText = "電流が減少していません。もう一度やり直してください。";
-                nodeRoot.AppendChild(node27);
-
-                XmlNode node28 = doc.CreateElement("CALIB_STARTED");
-                node28.InnerText = "現在は変更できません。もう一度やり直してください。";
-                nodeRoot.AppendChild(node28);
-
-                XmlNode node29 = doc.CreateElement("CALIB_NOT_STARTED");
-                node29.InnerText = "キャリブレーションが開始されていません。もう一度やり直してください...";
-                nodeRoot.AppendChild(node29);
-
-                XmlNode node30 = doc.CreateElement("CALIB_SAVED");
-                node30.InnerText = "保存されているキャリブレーション";
-                nodeRoot.AppendChild(node30);
-
-                XmlNode node31 = doc.CreateElement("CALIB_NOT_SAVED");
-                node31.InnerText = "キャリブレーションは保存されません。もう一度やり直してください。";
-                nodeRoot.AppendChild(node31);
-
-                XmlNode node32 = doc.CreateElement("CALIB_ENDED");
-                node32.InnerText = "キャリブレーションが完了しました。";
-                nodeRoot.AppendChild(node32);
-
-                XmlNode node33 = doc.CreateElement("CALIB_NOT_ENDED");
-                node33.InnerText = "キャリブレーションは完了していません。もう一度やり直してください。";
-                nodeRoot.AppendChild(node33);
-
-                XmlNode node34 = doc.CreateElement("CALIB_STEP_1");
-                node34.InnerText = "2のステップ1 - 4ミリアンペアのキャリブレーション";
-                nodeRoot.AppendChild(node34);
-
-                XmlNode node35 = doc.CreateElement("CALIB_STEP_2");
-                node35.InnerText = "2のステップ2 - 19ミリアンペアのキャリブレーション";
-                nodeRoot.AppendChild(node35);
-
-                XmlNode node36 = doc.CreateElement("CURRENT_OFFSET");
-                node36.InnerText = "オフセット値(uA)";
-                nodeRoot.AppendChild(node36);
-
-                XmlNode node37 = doc.CreateElement("WARNING");
-                node37.InnerText = "警告";
-                nodeRoot.AppendChild(node37);
-
-                XmlNode node38 = doc.CreateElement("GET_DEVICE_INFO");
-                node38.InnerText = "デバイスが接続されていません。接続を確認してもう一度やり直してください。";
-                nodeRoot.AppendChild(node38);
-
-                XmlNode node39 = doc.CreateElement("SEND_CONFIG");
-                node39.InnerText = "設定内容を送信することはできませんでした。接続を確認してもう一度やり直してください。";
-                nodeRoot.AppendChild(node39);
-
-                XmlNode node40 = doc.CreateElement("COMUNICATION_ERROR");
-                node40.InnerText = "通信中にエラーが発生しました。接続を確認してもう一度やり直してください。";
-                nodeRoot.AppendChild(node40);
-
-                XmlNode node41 = doc.CreateElement("BTN_CONNECT");
-                node41.InnerText = "接続";
-                nodeRoot.AppendChild(node41);
-
-                XmlNode node42 = doc.CreateElement("BTN_READ");
-                node42.InnerText = "読込み";
-                nodeRoot.AppendChild(node42);
-
-                XmlNode node43 = doc.CreateElement("BTN_WRITE");
-                node43.InnerText = "書込み";
-                nodeRoot.AppendChild(node43);
-
-                XmlNode node44 = doc.CreateElement("BTN_PDF");
-                node44.InnerText = "レポート";
-                nodeRoot.AppendChild(node44);
-
-                XmlNode node45 = doc.CreateElement("BTN_LOAD_DEF");
-                node45.InnerText = "工場出荷時設定に戻す";
-                nodeRoot.AppendChild(node45);
+                XmlNode nodeCurrentIncremented = doc.CreateElement("CURRENT_INCREMENTED");
+                nodeCurrentIncremented.InnerText = "電流増加値";
+                nodeRoot.AppendChild(nodeCurrentIncremented);
+
+                XmlNode nodeCurrentNotIncremented = doc.CreateElement("CURRENT_NOT_INCREMENTED");
+                nodeCurrentNotIncremented.InnerText = "電流が増加していません。もう一度やり直してください。";
+                nodeRoot.AppendChild(nodeCurrentNotIncremented);
+
+                XmlNode nodeCurrentDecremented = doc.CreateElement("CURRENT_DECREMENTED");
+                nodeCurrentDecremented.InnerText = "電流減少値";
+                nodeRoot.AppendChild(nodeCurrentDecremented);
+
+                XmlNode nodeCurrentNotDecremented = doc.CreateElement("CURRENT_NOT_DECREMENTED");
+                nodeCurrentNotDecremented.InnerText = "電流が減少していません。もう一度やり直してください。";
+                nodeRoot.AppendChild(nodeCurrentNotDecremented);
+
+                XmlNode nodeCalibStarted = doc.CreateElement("CALIB_STARTED");
+                nodeCalibStarted.InnerText = "現在は変更できません。もう一度やり直してください。";
+                nodeRoot.AppendChild(nodeCalibStarted);
+
+                XmlNode nodeCalibNotStarted = doc.CreateElement("CALIB_NOT_STARTED");
+                nodeCalibNotStarted.InnerText = "キャリブレーションが開始されていません。もう一度やり直してください...";
+                nodeRoot.AppendChild(nodeCalibNotStarted);
+
+                XmlNode nodeCalibSaved = doc.CreateElement("CALIB_SAVED");
+                nodeCalibSaved.InnerText = "保存されているキャリブレーション";
+                nodeRoot.AppendChild(nodeCalibSaved);
+
+                XmlNode nodeCalibNotSaved = doc.CreateElement("CALIB_NOT_SAVED");
+                nodeCalibNotSaved.InnerText = "キャリブレーションは保存されません。もう一度やり直してください。";
+                nodeRoot.AppendChild(nodeCalibNotSaved);
+
+                XmlNode nodeCalibEnded = doc.CreateElement("CALIB_ENDED");
+                nodeCalibEnded.InnerText = "キャリブレーションが完了しました。";
+                nodeRoot.AppendChild(nodeCalibEnded);
+
+                XmlNode nodeCalibNotEnded = doc.CreateElement("CALIB_NOT_ENDED");
+                nodeCalibNotEnded.InnerText = "キャリブレーションは完了していません。もう一度やり直してください。";
+                nodeRoot.AppendChild(nodeCalibNotEnded);
+
+                XmlNode nodeCalibStep1 = doc.CreateElement("CALIB_STEP_1");
+                nodeCalibStep1.InnerText = "2のステップ1 - 4ミリアンペアのキャリブレーション";
+                nodeRoot.AppendChild(nodeCalibStep1);
+
+                XmlNode nodeCalibStep2 = doc.CreateElement("CALIB_STEP_2");
+                nodeCalibStep2.InnerText = "2のステップ2 - 19ミリアンペアのキャリブレーション";
+                nodeRoot.AppendChild(nodeCalibStep2);
+
+                XmlNode nodeCurrentOffset = doc.CreateElement("CURRENT_OFFSET");
+                nodeCurrentOffset.InnerText = "オフセット値(uA)";
+                nodeRoot.AppendChild(nodeCurrentOffset);
+
+                XmlNode nodeWarning = doc.CreateElement("WARNING");
+                nodeWarning.InnerText = "警告";
+                nodeRoot.AppendChild(nodeWarning);
+
+                XmlNode nodeCommandInfo = doc.CreateElement("GET_DEVICE_INFO");
+                nodeCommandInfo.InnerText = "デバイスが接続されていません。接続を確認してもう一度やり直してください。";
+                nodeRoot.AppendChild(nodeCommandInfo);
+
+                XmlNode nodeSendConfig = doc.CreateElement("SEND_CONFIG");
+                nodeSendConfig.InnerText = "設定内容を送信することはできませんでした。接続を確認してもう一度やり直してください。";
+                nodeRoot.AppendChild(nodeSendConfig);
+
+                XmlNode nodeComunicationError = doc.CreateElement("COMUNICATION_ERROR");
+                nodeComunicationError.InnerText = "通信中にエラーが発生しました。接続を確認してもう一度やり直してください。";
+                nodeRoot.AppendChild(nodeComunicationError);
+
+                XmlNode nodeBtnConnect = doc.CreateElement("BTN_CONNECT");
+                nodeBtnConnect.InnerText = "接続";
+                nodeRoot.AppendChild(nodeBtnConnect);
+
+                XmlNode nodeBtnRead = doc.CreateElement("BTN_READ");
+                nodeBtnRead.InnerText = "読込み";
+                nodeRoot.AppendChild(nodeBtnRead);
+
+                XmlNode nodeBtnWrite = doc.CreateElement("BTN_WRITE");
+                nodeBtnWrite.InnerText = "書込み";
+                nodeRoot.AppendChild(nodeBtnWrite);
+
+                XmlNode nodeBtnPdf = doc.CreateElement("BTN_PDF");
+                nodeBtnPdf.InnerText = "レポート";
+                nodeRoot.AppendChild(nodeBtnPdf);
+
+                XmlNode nodeBtnLoadDef = doc.CreateElement("BTN_LOAD_DEF");
+                nodeBtnLoadDef.InnerText = "工場出荷時設定に戻す";
+                nodeRoot.AppendChild(nodeBtnLoadDef);
 
-                XmlNode node46 = doc.CreateElement("BTN_CALIB");
-                node46.InnerText = "キャリブレーション";
-                nodeRoot.AppendChild(node46);
+                XmlNode nodeBtnCalib = doc.CreateElement("BTN_CALIB");
+                nodeBtnCalib.InnerText = "キャリブレーション";
+                nodeRoot.AppendChild(nodeBtnCalib);
 
-                XmlNode node47 = doc.CreateElement("TOOLTIP_OPEN");
-                node47.InnerText = "保存された設定ファイルを開きます";
-                nodeRoot.AppendChild(node47);
+                XmlNode nodeTooltipOpen = doc.CreateElement("TOOLTIP_OPEN");
+                nodeTooltipOpen.InnerText = "保存された設定ファイルを開きます";
+                nodeRoot.AppendChild(nodeTooltipOpen);
 
-                XmlNode node48 = doc.CreateElement("TOOLTIP_SAVE");
-                node48.InnerText = "現在の設定を上書き保存します";
-                nodeRoot.AppendChild(node48);
+                XmlNode nodeTooltipSave = doc.CreateElement("TOOLTIP_SAVE");
+                nodeTooltipSave.InnerText = "現在の設定を上書き保存します";
+                nodeRoot.AppendChild(nodeTooltipSave);
 
-                XmlNode node49 = doc.CreateElement("TOOLTIP_SAVE_AS");
-                node49.InnerText = "現在の設定を名前を付けて保存します";
-                nodeRoot.AppendChild(node49);
+                XmlNode nodeTooltipSaveAs = doc.CreateElement("TOOLTIP_SAVE_AS");
+                nodeTooltipSaveAs.InnerText = "現在の設定を名前を付けて保存します";
+                nodeRoot.AppendChild(nodeTooltipSaveAs);
 
-                XmlNode node50 = doc.CreateElement("TOOLTIP_READ");
-                node50.InnerText = "変換器の設定を読込みます";
-                nodeRoot.AppendChild(node50);
+                XmlNode nodeTooltipRead = doc.CreateElement("TOOLTIP_READ");
+                nodeTooltipRead.InnerText = "変換器の設定を読込みます";
+                nodeRoot.AppendChild(nodeTooltipRead);
 
-                XmlNode node51 = doc.CreateElement("TOOLTIP_WRITE");
-                node51.InnerText = "変換器に設定を書込みます";
-                nodeRoot.AppendChild(node51);
+                XmlNode nodeTooltipWrite = doc.CreateElement("TOOLTIP_WRITE");
+                nodeTooltipWrite.InnerText = "変換器に設定を書込みます";
+                nodeRoot.AppendChild(nodeTooltipWrite);
 
-                XmlNode node52 = doc.CreateElement("TOOLTIP_PDF");
-                node52.InnerText = "現在の設定内容をPDFファイルに出力します";
-                nodeRoot.AppendChild(node52);
+                XmlNode nodeTooltipPdf = doc.CreateElement("TOOLTIP_PDF");
+                nodeTooltipPdf.InnerText = "現在の設定内容をPDFファイルに出力します";
+                nodeRoot.AppendChild(nodeTooltipPdf);
 
-                XmlNode node53 = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
-                node53.InnerText = "工場出荷時設定に戻します";
-                nodeRoot.AppendChild(node53);
+                XmlNode nodeTooltipLoadDefault = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
+                nodeTooltipLoadDefault.InnerText = "工場出荷時設定に戻します";
+                nodeRoot.AppendChild(nodeTooltipLoadDefault);
 
-                XmlNode node54 = doc.CreateElement("TOOLTIP_DESC");
-                node54.InnerText = "変換器のシリアル No.";
-                nodeRoot.AppendChild(node54);
+                XmlNode nodeTooltipDesc = doc.CreateElement("TOOLTIP_DESC");
+                nodeTooltipDesc.InnerText = "変換器のシリアル No.";
+                nodeRoot.AppendChild(nodeTooltipDesc);
 
-                XmlNode node55 = doc.CreateElement("TOOLTIP_SENSOR");
-                node55.InnerText = "接続する日射計の型式";
-                nodeRoot.AppendChild(node55);
+                XmlNode nodeTooltipSensor = doc.CreateElement("TOOLTIP_SENSOR");
+                nodeTooltipSensor.InnerText = "接続する日射計の型式";
+                nodeRoot.AppendChild(nodeTooltipSensor);
 
-                XmlNode node56 = doc.CreateElement("TOOLTIP_CURR_OFFSET");
-                node56.InnerText = "マイクロアンペアでの出力電流のオフセット";
-                nodeRoot.AppendChild(node56);
+                XmlNode nodeTooltipCurrOffset = doc.CreateElement("TOOLTIP_CURR_OFFSET");
+                nodeTooltipCurrOffset.InnerText = "マイクロアンペアでの出力電流のオフセット";
+                nodeRoot.AppendChild(nodeTooltipCurrOffset);
 
-                XmlNode node57 = doc.CreateElement("LOAD_DEFAULT");
-                node57.InnerText = "工場出荷時設定を読込む";
-                nodeRoot.AppendChild(node57);
+                XmlNode nodeLoadDefault = doc.CreateElement("LOAD_DEFAULT");
+                nodeLoadDefault.InnerText = "工場出荷時設定を読込む";
+                nodeRoot.AppendChild(nodeLoadDefault);
 
-                XmlNode node58 = doc.CreateElement("TOOLTIP_CALIB");
-                node58.InnerText = "デバイスを校正";
-                nodeRoot.AppendChild(node58);
+                XmlNode nodeTooltipCalib = doc.CreateElement("TOOLTIP_CALIB");
+                nodeTooltipCalib.InnerText = "デバイスを校正";
+                nodeRoot.AppendChild(nodeTooltipCalib);
 
-                XmlNode node59 = doc.CreateElement("TEMPERATURE");
-                node59.InnerText = "温度(℃)";
-                nodeRoot.AppendChild(node59);
+                XmlNode nodeTemperature = doc.CreateElement("TEMPERATURE");
+                nodeTemperature.InnerText = "温度(℃)";
+                nodeRoot.AppendChild(nodeTemperature);
 
-                XmlNode node60 = doc.CreateElement("CONTINUOS");
-                node60.InnerText = "連続";
-                nodeRoot.AppendChild(node60);
+                XmlNode nodeContinuos = doc.CreateElement("CONTINUOS");
+                nodeContinuos.InnerText = "連続";
+                nodeRoot.AppendChild(nodeContinuos);
 
-                XmlNode node61 = doc.CreateElement("INVALID_CONFIG");
-                node61.InnerText = "選択されたファイルは、無効です。";
-                nodeRoot.AppendChild(node61);
+                XmlNode nodeInvalidConfig = doc.CreateElement("INVALID_CONFIG");
+                nodeInvalidConfig.InnerText = "選択されたファイルは、無効です。";
+                nodeRoot.AppendChild(nodeInvalidConfig);
 
-                XmlNode node62 = doc.CreateElement("CORRUPT_FILE");
-                node62.InnerText = "選択したファイルが、無効または破損しています。";
-                nodeRoot.AppendChild(node62);
+                XmlNode nodeCorruptFile = doc.CreateElement("CORRUPT_FILE");
+                nodeCorruptFile.InnerText = "選択したファイルが、無効または破損しています。";
+                nodeRoot.AppendChild(nodeCorruptFile);
 
-                XmlNode node63 = doc.CreateElement("WRONG_DEVICE");
-                node63.InnerText = "間違ったデバイスを読み取ろうとしています。";
-                nodeRoot.AppendChild(node63);
+                XmlNode nodeWrongDevice = doc.CreateElement("WRONG_DEVICE");
+                nodeWrongDevice.InnerText = "間違ったデバイスを読み取ろうとしています。";
+                nodeRoot.AppendChild(nodeWrongDevice);
 
-                XmlNode node64 = doc.CreateElement("REPORT_TITLE");
-                node64.InnerText = "デバイス設定報告書";
-                nodeRoot.AppendChild(node64);
+                XmlNode nodeReportTitle = doc.CreateElement("REPORT_TITLE");
+                nodeReportTitle.InnerText = "デバイス設定報告書";
+                nodeRoot.AppendChild(nodeReportTitle);
 
-                XmlNode node65 = doc.CreateElement("UNSAVED_QUESTION");
-                node65.InnerText = "設定内容を書き込みますか？設定内容が上書きされます。";
-                nodeRoot.AppendChild(node65);
+                XmlNode nodeUnsavedQuestion = doc.CreateElement("UNSAVED_QUESTION");
+                nodeUnsavedQuestion.InnerText = "設定内容を書き込みますか？設定内容が上書きされます。";
+                nodeRoot.AppendChild(nodeUnsavedQuestion);
 
-                XmlNode node66 = doc.CreateElement("BTN_ADVANCED_OPTIONS");
-                node66.InnerText = "オプション設定";
-                nodeRoot.AppendChild(node66);
+                XmlNode nodeBtnAdvancedOptions = doc.CreateElement("BTN_ADVANCED_OPTIONS");
+                nodeBtnAdvancedOptions.InnerText = "オプション設定";
+                nodeRoot.AppendChild(nodeBtnAdvancedOptions);
 
-                XmlNode node67 = doc.CreateElement("TOOLTIP_AVANCADAS");
-                node67.InnerText = "オプション設定を表示します";
-                nodeRoot.AppendChild(node67);
+                XmlNode nodeTooltipAvancadas = doc.CreateElement("TOOLTIP_AVANCADAS");
+                nodeTooltipAvancadas.InnerText = "オプション設定を表示します";
+                nodeRoot.AppendChild(nodeTooltipAvancadas);
 
-                XmlNode node68 = doc.CreateElement("BTN_BASIC_OPTIONS");
-                node68.InnerText = "基本設定";
-                nodeRoot.AppendChild(node68);
+                XmlNode nodeBtnBasicOptions = doc.CreateElement("BTN_BASIC_OPTIONS");
+                nodeBtnBasicOptions.InnerText = "基本設定";
+                nodeRoot.AppendChild(nodeBtnBasicOptions);
 
-                XmlNode node69 = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
-                node69.InnerText = "基本設定を表示します";
-                nodeRoot.AppendChild(node69);
+                XmlNode nodeTooltipBasicOptions = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
+                nodeTooltipBasicOptions.InnerText = "基本設定を表示します";
+                nodeRoot.AppendChild(nodeTooltipBasicOptions);
 
 
-                XmlNode node70 = doc.CreateElement("SENSITIVITY");
-                node70.InnerText = "感度定数（uV/W/m²）";
-                nodeRoot.AppendChild(node70);
+                XmlNode nodeSensitivity = doc.CreateElement("SENSITIVITY");
+                nodeSensitivity.InnerText = "感度定数（uV/W/m²）";
+                nodeRoot.AppendChild(nodeSensitivity);
 
-                XmlNode node71 = doc.CreateElement("ADV_SETT");
-                node71.InnerText = "オプション設定";
-                nodeRoot.AppendChild(node71);
+                XmlNode nodeAdvSett = doc.CreateElement("ADV_SETT");
+                nodeAdvSett.InnerText = "オプション設定";
+                nodeRoot.AppendChild(nodeAdvSett);
 
 
 
-                XmlNode node72 = doc.CreateElement("DATA_FROM_SENSOR");
-                node72.InnerText = "出力確認";
-                nodeRoot.AppendChild(node72);
+                XmlNode nodeDataFromSensor = doc.CreateElement("DATA_FROM_SENSOR");
+                nodeDataFromSensor.InnerText = "出力確認";
+                nodeRoot.AppendChild(nodeDataFromSensor);
 
-                XmlNode node73 = doc.CreateElement("LINEAR_CORRECTION");
-                node73.InnerText = "直線性補正";
-                nodeRoot.AppendChild(node73);
+                XmlNode nodeLinearCorrection = doc.CreateElement("LINEAR_CORRECTION");
+                nodeLinearCorrection.InnerText = "直線性補正";
+                nodeRoot.AppendChild(nodeLinearCorrection);
 
-                XmlNode node74 = doc.CreateElement("TEMP_CORRECTION");
-                node74.InnerText = "温度補正";
-                nodeRoot.AppendChild(node74);
+                XmlNode nodeTempCorrection = doc.CreateElement("TEMP_CORRECTION");
+                nodeTempCorrection.InnerText = "温度補正";
+                nodeRoot.AppendChild(nodeTempCorrection);
 
-                XmlNode node75 = doc.CreateElement("INPUT_MV");
-                node75.InnerText = "入力電圧(mV)";
-                nodeRoot.AppendChild(node75);
+                XmlNode nodeInputMv = doc.CreateElement("INPUT_MV");
+                nodeInputMv.InnerText = "入力電圧(mV)";
+                nodeRoot.AppendChild(nodeInputMv);
 
-                XmlNode node76 = doc.CreateElement("IRRADIANCE");
-                node76.InnerText = "日射強度（W/m²）";
-                nodeRoot.AppendChild(node76);
+                XmlNode nodeIrradiance = doc.CreateElement("IRRADIANCE");
+                nodeIrradiance.InnerText = "日射強度（W/m²）";
+                nodeRoot.AppendChild(nodeIrradiance);
 
-                XmlNode node77 = doc.CreateElement("READ");
-                node77.InnerText = "読込み";
-                nodeRoot.AppendChild(node77);
+                XmlNode nodeRead = doc.CreateElement("READ");
+                nodeRead.InnerText = "読込み";
+                nodeRoot.AppendChild(nodeRead);
 
-                XmlNode node78 = doc.CreateElement("FOURMA");
-                node78.InnerText = "=4mA";
-                nodeRoot.AppendChild(node78);
+                XmlNode nodeFourma = doc.CreateElement("FOURMA");
+                nodeFourma.InnerText = "=4mA";
+                nodeRoot.AppendChild(nodeFourma);
 
-                XmlNode node79 = doc.CreateElement("TWENTYMA");
-                node79.InnerText = "=20mA";
-                nodeRoot.AppendChild(node79);
+                XmlNode nodeTwentyma = doc.CreateElement("TWENTYMA");
+                nodeTwentyma.InnerText = "=20mA";
+                nodeRoot.AppendChild(nodeTwentyma);
 
-                XmlNode node80 = doc.CreateElement("TOOLTIP_SENSIVITY");
-                node80.InnerText = "接続する日射計の感度定数";
-                nodeRoot.AppendChild(node80);
+                XmlNode nodeTooltipSensivity = doc.CreateElement("TOOLTIP_SENSIVITY");
+                nodeTooltipSensivity.InnerText = "接続する日射計の感度定数";
+                nodeRoot.AppendChild(nodeTooltipSensivity);
 
-                XmlNode node81 = doc.CreateElement("TOOLTIP_MIN_SENSOR");
-                node81.InnerText = "4mAに相当する日射強度";
-                nodeRoot.AppendChild(node81);
+                XmlNode nodeTooltipMinSensor = doc.CreateElement("TOOLTIP_MIN_SENSOR");
+                nodeTooltipMinSensor.InnerText = "4mAに相当する日射強度";
+                nodeRoot.AppendChild(nodeTooltipMinSensor);
 
-                XmlNode node82 = doc.CreateElement("TOOLTIP_MAX_SENSOR");
-                node82.InnerText = "20mAに相当する日射強度";
-                nodeRoot.AppendChild(node82);
+                XmlNode nodeTooltipMaxSensor = doc.CreateElement("TOOLTIP_MAX_SENSOR");
+                nodeTooltipMaxSensor.InnerText = "20mAに相当する日射強度";
+                nodeRoot.AppendChild(nodeTooltipMaxSensor);
 
-                XmlNode node83 = doc.CreateElement("TOOLTIP_LINARITY");
-                node83.InnerText = "出力の直線性補正を有効/無効にします";
-                nodeRoot.AppendChild(node83);
+                XmlNode nodeTooltipLinarity = doc.CreateElement("TOOLTIP_LINARITY");
+                nodeTooltipLinarity.InnerText = "出力の直線性補正を有効/無効にします";
+                nodeRoot.AppendChild(nodeTooltipLinarity);
 
-                XmlNode node84 = doc.CreateElement("TOOLTIP_TEMPERATURE");
-                node84.InnerText = "出力の温度補正を有効/無効にします";
-                nodeRoot.AppendChild(node84);
+                XmlNode nodeTooltipTemperature = doc.CreateElement("TOOLTIP_TEMPERATURE");
+                nodeTooltipTemperature.InnerText = "出力の温度補正を有効/無効にします";
+                nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                XmlNode node85 = doc.CreateElement("TOOLTIP_READ");
-                node85.InnerText = "電圧、日射強度、温度の計測値を取得します";
-                nodeRoot.AppendChild(node85);
+                XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                nodeTooltipRead2.InnerText = "電圧、日射強度、温度の計測値を取得します";
+                nodeRoot.AppendChild(nodeTooltipRead2);
 
-                XmlNode node86 = doc.CreateElement("INPUT_UNITS");
-                node86.InnerText = "W/m²";
-                nodeRoot.AppendChild(node86);
+                XmlNode nodeInputUnits = doc.CreateElement("INPUT_UNITS");
+                nodeInputUnits.InnerText = "W/m²";
+                nodeRoot.AppendChild(nodeInputUnits);
 
-                XmlNode node87 = doc.CreateElement("CURR_OFFSET_UNITS");
-                node87.InnerText = " uA";
-                nodeRoot.AppendChild(node87);
+                XmlNode nodeCurrOffsetUnits = doc.CreateElement("CURR_OFFSET_UNITS");
+                nodeCurrOffsetUnits.InnerText = " uA";
+                nodeRoot.AppendChild(nodeCurrOffsetUnits);
 
-                XmlNode node88 = doc.CreateElement("ERROR_VALUES");
-                node88.InnerText = "入力値が無効です";
-                nodeRoot.AppendChild(node88);
+                XmlNode nodeErrorValues = doc.CreateElement("ERROR_VALUES");
+                nodeErrorValues.InnerText = "入力値が無効です";
+                nodeRoot.AppendChild(nodeErrorValues);
 
-                XmlNode node89 = doc.CreateElement("PASSWORD_TITLE");
-                node89.InnerText = "パスワード入力";
-                nodeRoot.AppendChild(node89);
+                XmlNode nodePasswordTitle = doc.CreateElement("PASSWORD_TITLE");
+                nodePasswordTitle.InnerText = "パスワード入力";
+                nodeRoot.AppendChild(nodePasswordTitle);
 
-                XmlNode node90 = doc.CreateElement("PASSWORD_BTN");
-                node90.InnerText = "OK";
-                nodeRoot.AppendChild(node90);
+                XmlNode nodePasswordBtn = doc.CreateElement("PASSWORD_BTN");
+                nodePasswordBtn.InnerText = "OK";
+                nodeRoot.AppendChild(nodePasswordBtn);
 
-                XmlNode node91 = doc.CreateElement("UNLOCK_PASSWORD");
-                node91.InnerText = "パスワードを入力してください";
-                nodeRoot.AppendChild(node91);
+                XmlNode nodeUnlockPassword = doc.CreateElement("UNLOCK_PASSWORD");
+                nodeUnlockPassword.InnerText = "パスワードを入力してください";
+                nodeRoot.AppendChild(nodeUnlockPassword);
 
-                XmlNode node92 = doc.CreateElement("WRONG_PASSWORD");
-                node92.InnerText = "パスワードが間違っています";
-                nodeRoot.AppendChild(node92);
+                XmlNode nodeWrongPassword = doc.CreateElement("WRONG_PASSWORD");
+                nodeWrongPassword.InnerText = "パスワードが間違っています";
+                nodeRoot.AppendChild(nodeWrongPassword);
 
-                XmlNode node93 = doc.CreateElement("LINIARITY_EQUATION");
-                node93.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
-                nodeRoot.AppendChild(node93);
+                XmlNode nodeLiniarityEquation = doc.CreateElement("LINIARITY_EQUATION");
+                nodeLiniarityEquation.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
+                nodeRoot.AppendChild(nodeLiniarityEquation);
                                 
-                XmlNode node94 = doc.CreateElement("TEMPERATURE_EQUATION");
-                node94.InnerText = "TC1(T) = a + bT + cT² + dT³";
-                nodeRoot.AppendChild(node94);
+                XmlNode nodeTemperatureEquation = doc.CreateElement("TEMPERATURE_EQUATION");
+                nodeTemperatureEquation.InnerText = "TC1(T) = a + bT + cT² + dT³";
+                nodeRoot.AppendChild(nodeTemperatureEquation);
 
-                XmlNode node97 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
-                node97.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
-                nodeRoot.AppendChild(node97);
+                XmlNode nodeTemperatureEquationV2 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
+                nodeTemperatureEquationV2.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
+                nodeRoot.AppendChild(nodeTemperatureEquationV2);
 
-                XmlNode node95 = doc.CreateElement("CONFIRM_WRITE");
-                node95.InnerText = "設定内容を書き込みますか？設定内容が上書きされます。";
-                nodeRoot.AppendChild(node95);
+                XmlNode nodeConfirmWrite = doc.CreateElement("CONFIRM_WRITE");
+                nodeConfirmWrite.InnerText = "設定内容を書き込みますか？設定内容が上書きされます。";
+                nodeRoot.AppendChild(nodeConfirmWrite);
 
-                XmlNode node96 = doc.CreateElement("READING_DEVICE");
-                node96.InnerText = "読込み中...";
-                nodeRoot.AppendChild(node96);
+                XmlNode nodeReadingDevice = doc.CreateElement("READING_DEVICE");
+                nodeReadingDevice.InnerText = "読込み中...";
+                nodeRoot.AppendChild(nodeReadingDevice);
 
-                XmlNode node97_extra = doc.CreateElement("DEVICE_READED_OK");
-                node97_extra.InnerText = "読込み成功";
-                nodeRoot.AppendChild(node97_extra);
+                XmlNode nodeDeviceReadedOk = doc.CreateElement("DEVICE_READED_OK");
+                nodeDeviceReadedOk.InnerText = "読込み成功";
+                nodeRoot.AppendChild(nodeDeviceReadedOk);
 
-                XmlNode node98 = doc.CreateElement("DEVICE_READED_NOK");
-                node98.InnerText = "読込み失敗";
-                nodeRoot.AppendChild(node98);
+                XmlNode nodeDeviceReadedNok = doc.CreateElement("DEVICE_READED_NOK");
+                nodeDeviceReadedNok.InnerText = "読込み失敗";
+                nodeRoot.AppendChild(nodeDeviceReadedNok);
 
-                XmlNode node99 = doc.CreateElement("WRITTING_DEVICE");
-                node99.InnerText = "書込み中...";
-                nodeRoot.AppendChild(node99);
+                XmlNode nodeWrittingDevice = doc.CreateElement("WRITTING_DEVICE");
+                nodeWrittingDevice.InnerText = "書込み中...";
+                nodeRoot.AppendChild(nodeWrittingDevice);
 
-                XmlNode node100 = doc.CreateElement("DEVICE_WRITTED_OK");
-                node100.InnerText = "書込み成功";
-                nodeRoot.AppendChild(node100);
+                XmlNode nodeDeviceWrittedOk = doc.CreateElement("DEVICE_WRITTED_OK");
+                nodeDeviceWrittedOk.InnerText = "書込み成功";
+                nodeRoot.AppendChild(nodeDeviceWrittedOk);
 
-                XmlNode node101 = doc.CreateElement("DEVICE_WRITTED_NOK");
-                node101.InnerText = "書込み失敗";
-                nodeRoot.AppendChild(node101);
+                XmlNode nodeDeviceWrittedNok = doc.CreateElement("DEVICE_WRITTED_NOK");
+                nodeDeviceWrittedNok.InnerText = "書込み失敗";
+                nodeRoot.AppendChild(nodeDeviceWrittedNok);
 
-                XmlNode node102 = doc.CreateElement("DEVICE_NOT_FOUND");
-                node102.InnerText = "デバイスが見つかりません";
-                nodeRoot.AppendChild(node102);
+                XmlNode nodeDeviceNotFound = doc.CreateElement("DEVICE_NOT_FOUND");
+                nodeDeviceNotFound.InnerText = "デバイスが見つかりません";
+                nodeRoot.AppendChild(nodeDeviceNotFound);
 
-                XmlNode node103 = doc.CreateElement("EXCEPTION");
-                node103.InnerText = "通信エラー";
-                nodeRoot.AppendChild(node103);
+                XmlNode nodeException = doc.CreateElement("EXCEPTION");
+                nodeException.InnerText = "通信エラー";
+                nodeRoot.AppendChild(nodeException);
 
-                XmlNode node104 = doc.CreateElement("STATUS_LABEL");
-                node104.InnerText = "状態:";
-                nodeRoot.AppendChild(node104);
+                XmlNode nodeStatusLabel = doc.CreateElement("STATUS_LABEL");
+                nodeStatusLabel.InnerText = "状態:";
+                nodeRoot.AppendChild(nodeStatusLabel);
 
-                XmlNode node105 = doc.CreateElement("NOT_SYNCHRO");
-                node105.InnerText = "接続されていません";
-                nodeRoot.AppendChild(node105);
+                XmlNode nodeNotSynchro = doc.CreateElement("NOT_SYNCHRO");
+                nodeNotSynchro.InnerText = "接続されていません";
+                nodeRoot.AppendChild(nodeNotSynchro);
 
                 #endregion
 
@@ -2472,431 +2472,431 @@ namespace MSTRANS
 
                     #region COMMON ITEMS
 
-                    XmlNode node1 = doc.CreateElement("OPEN_CONFIG");
-                    node1.InnerText = "Abrir";
-                    nodeRoot.AppendChild(node1);
+                    XmlNode nodeOpenConfig = doc.CreateElement("OPEN_CONFIG");
+                    nodeOpenConfig.InnerText = "Abrir";
+                    nodeRoot.AppendChild(nodeOpenConfig);
 
 
-                    XmlNode node2 = doc.CreateElement("SAVE_CONFIG");
-                    node2.InnerText = "Guardar";
-                    nodeRoot.AppendChild(node2);
+                    XmlNode nodeSaveConfig = doc.CreateElement("SAVE_CONFIG");
+                    nodeSaveConfig.InnerText = "Guardar";
+                    nodeRoot.AppendChild(nodeSaveConfig);
 
-                    XmlNode node3 = doc.CreateElement("SAVE_CONFIG_AS");
-                    node3.InnerText = "Guardar Como...";
-                    nodeRoot.AppendChild(node3);
+                    XmlNode nodeSaveConfigAs = doc.CreateElement("SAVE_CONFIG_AS");
+                    nodeSaveConfigAs.InnerText = "Guardar Como...";
+                    nodeRoot.AppendChild(nodeSaveConfigAs);
 
-                    XmlNode node4 = doc.CreateElement("CLOSE");
-                    node4.InnerText = "Cerrar";
-                    nodeRoot.AppendChild(node4);
+                    XmlNode nodeClose = doc.CreateElement("CLOSE");
+                    nodeClose.InnerText = "Cerrar";
+                    nodeRoot.AppendChild(nodeClose);
 
 
 
-                    XmlNode node5 = doc.CreateElement("TOOLS");
-                    node5.InnerText = "Herramientas";
-                    nodeRoot.AppendChild(node5);
+                    XmlNode nodeTools = doc.CreateElement("TOOLS");
+                    nodeTools.InnerText = "Herramientas";
+                    nodeRoot.AppendChild(nodeTools);
 
-                    XmlNode node6 = doc.CreateElement("GET_CONFIG");
-                    node6.InnerText = "Leer";
-                    nodeRoot.AppendChild(node6);
+                    XmlNode nodeGetConfig = doc.CreateElement("GET_CONFIG");
+                    nodeGetConfig.InnerText = "Leer";
+                    nodeRoot.AppendChild(nodeGetConfig);
 
-                    node6 = doc.CreateElement("SEARCH_CONNECT");
-                    node6.InnerText = "Buscar y Conectarse";
-                    nodeRoot.AppendChild(node6);
+                    XmlNode nodeSearchConnect = doc.CreateElement("SEARCH_CONNECT");
+                    nodeSearchConnect.InnerText = "Buscar y Conectarse";
+                    nodeRoot.AppendChild(nodeSearchConnect);
 
-                    XmlNode node8 = doc.CreateElement("TRANS_CALIB");
-                    node8.InnerText = "Calibración del transmisor";
-                    nodeRoot.AppendChild(node8);
+                    XmlNode nodeTransCalib = doc.CreateElement("TRANS_CALIB");
+                    nodeTransCalib.InnerText = "Calibración del transmisor";
+                    nodeRoot.AppendChild(nodeTransCalib);
 
-                    XmlNode node10 = doc.CreateElement("CONFIGURATION");
-                    node10.InnerText = "Configuración";
-                    nodeRoot.AppendChild(node10);
+                    XmlNode nodeConfiguration = doc.CreateElement("CONFIGURATION");
+                    nodeConfiguration.InnerText = "Configuración";
+                    nodeRoot.AppendChild(nodeConfiguration);
 
-                    XmlNode node11 = doc.CreateElement("TRANS_DESCRI");
-                    node11.InnerText = "Número de serie";
-                    nodeRoot.AppendChild(node11);
+                    XmlNode nodeTransDescri = doc.CreateElement("TRANS_DESCRI");
+                    nodeTransDescri.InnerText = "Número de serie";
+                    nodeRoot.AppendChild(nodeTransDescri);
 
-                    XmlNode node12 = doc.CreateElement("SENSOR_TYPE");
-                    node12.InnerText = "Tipo de Sensor";
-                    nodeRoot.AppendChild(node12);
+                    XmlNode nodeSensorType = doc.CreateElement("SENSOR_TYPE");
+                    nodeSensorType.InnerText = "Tipo de Sensor";
+                    nodeRoot.AppendChild(nodeSensorType);
 
-                    XmlNode node13 = doc.CreateElement("INPUT_CONFIG");
-                    node13.InnerText = "Configuraciones de Entrada";
-                    nodeRoot.AppendChild(node13);
+                    XmlNode nodeInputConfig = doc.CreateElement("INPUT_CONFIG");
+                    nodeInputConfig.InnerText = "Configuraciones de Entrada";
+                    nodeRoot.AppendChild(nodeInputConfig);
 
-                    XmlNode node14 = doc.CreateElement("OUTPUT_CONFIG");
-                    node14.InnerText = "Configuraciones de Salida";
-                    nodeRoot.AppendChild(node14);
+                    XmlNode nodeOutputConfig = doc.CreateElement("OUTPUT_CONFIG");
+                    nodeOutputConfig.InnerText = "Configuraciones de Salida";
+                    nodeRoot.AppendChild(nodeOutputConfig);
 
-                    XmlNode node15 = doc.CreateElement("IRRA_MIN");
-                    node15.InnerText = "Irradiancia Min.  (W/m²) ";
-                    nodeRoot.AppendChild(node15);
+                    XmlNode nodeIrraMin = doc.CreateElement("IRRA_MIN");
+                    nodeIrraMin.InnerText = "Irradiancia Min.  (W/m²) ";
+                    nodeRoot.AppendChild(nodeIrraMin);
 
-                    XmlNode node16 = doc.CreateElement("IRRA_MAX");
-                    node16.InnerText = "Irradiancia Max. (W/m²)";
-                    nodeRoot.AppendChild(node16);
+                    XmlNode nodeIrraMax = doc.CreateElement("IRRA_MAX");
+                    nodeIrraMax.InnerText = "Irradiancia Max. (W/m²)";
+                    nodeRoot.AppendChild(nodeIrraMax);
 
-                    XmlNode node17 = doc.CreateElement("START");
-                    node17.InnerText = "Iniciar";
-                    nodeRoot.AppendChild(node17);
+                    XmlNode nodeStart = doc.CreateElement("START");
+                    nodeStart.InnerText = "Iniciar";
+                    nodeRoot.AppendChild(nodeStart);
 
-                    XmlNode node18 = doc.CreateElement("RESTART");
-                    node18.InnerText = "Reiniciar";
-                    nodeRoot.AppendChild(node18);
+                    XmlNode nodeRestart = doc.CreateElement("RESTART");
+                    nodeRestart.InnerText = "Reiniciar";
+                    nodeRoot.AppendChild(nodeRestart);
 
-                    XmlNode node19 = doc.CreateElement("ADJUST_CURRENT");
-                    node19.InnerText = "Ajustar Corriente";
-                    nodeRoot.AppendChild(node19);
+                    XmlNode nodeAdjustCurrent = doc.CreateElement("ADJUST_CURRENT");
+                    nodeAdjustCurrent.InnerText = "Ajustar Corriente";
+                    nodeRoot.AppendChild(nodeAdjustCurrent);
 
-                    XmlNode node20 = doc.CreateElement("INCREMENT");
-                    node20.InnerText = "Incrementar";
-                    nodeRoot.AppendChild(node20);
+                    XmlNode nodeIncrement = doc.CreateElement("INCREMENT");
+                    nodeIncrement.InnerText = "Incrementar";
+                    nodeRoot.AppendChild(nodeIncrement);
 
-                    XmlNode node21 = doc.CreateElement("DECREMENT");
-                    node21.InnerText = "Decrementar";
-                    nodeRoot.AppendChild(node21);
+                    XmlNode nodeDecrement = doc.CreateElement("DECREMENT");
+                    nodeDecrement.InnerText = "Decrementar";
+                    nodeRoot.AppendChild(nodeDecrement);
 
-                    XmlNode node22 = doc.CreateElement("COMMANDS");
-                    node22.InnerText = "Comandos";
-                    nodeRoot.AppendChild(node22);
+                    XmlNode nodeCommands = doc.CreateElement("COMMANDS");
+                    nodeCommands.InnerText = "Comandos";
+                    nodeRoot.AppendChild(nodeCommands);
 
-                    XmlNode node23 = doc.CreateElement("SAVE");
-                    node23.InnerText = "Guardar";
-                    nodeRoot.AppendChild(node23);
+                    XmlNode nodeSave = doc.CreateElement("SAVE");
+                    nodeSave.InnerText = "Guardar";
+                    nodeRoot.AppendChild(nodeSave);
 
-                    XmlNode node24 = doc.CreateElement("CURRENT_INCREMENTED");
-                    node24.InnerText = "Corriente Incrementada";
-                    nodeRoot.AppendChild(node24);
+                    XmlNode nodeCurrentIncremented = doc.CreateElement("CURRENT_INCREMENTED");
+                    nodeCurrentIncremented.InnerText = "Corriente Incrementada";
+                    nodeRoot.AppendChild(nodeCurrentIncremented);
 
-                    XmlNode node25 = doc.CreateElement("CURRENT_NOT_INCREMENTED");
-                    node25.InnerText = "La corriente no se incrementó. Inténtelo de nuevo ...";
-                    nodeRoot.AppendChild(node25);
+                    XmlNode nodeCurrentNotIncremented = doc.CreateElement("CURRENT_NOT_INCREMENTED");
+                    nodeCurrentNotIncremented.InnerText = "La corriente no se incrementó. Inténtelo de nuevo ...";
+                    nodeRoot.AppendChild(nodeCurrentNotIncremented);
 
-                    XmlNode node26 = doc.CreateElement("CURRENT_DECREMENTED");
-                    node26.InnerText = "Corriente Decrementada";
-                    nodeRoot.AppendChild(node26);
-
-                    XmlNode node27 = doc.CreateElement("CURRENT_NOT_DECREMENTED");
-                    node27.InnerText = "Corriente no decrementada. Inténtelo de nuevo ...";
-                    nodeRoot.AppendChild(node27);
-
-                    XmlNode node28 = doc.CreateElement("CALIB_STARTED");
-                    node28.InnerText = "Calibración Guardada";
-                    nodeRoot.AppendChild(node28);
-
-                    XmlNode node29 = doc.CreateElement("CALIB_NOT_STARTED");
-                    node29.InnerText = "Calibración no iniciada. Inténtelo de nuevo ...";
-                    nodeRoot.AppendChild(node29);
-
-                    XmlNode node30 = doc.CreateElement("CALIB_SAVED");
-                    node30.InnerText = "Calibración guardada";
-                    nodeRoot.AppendChild(node30);
-
-                    XmlNode node31 = doc.CreateElement("CALIB_NOT_SAVED");
-                    node31.InnerText = "Calibración no guardada. Inténtelo de nuevo ...";
-                    nodeRoot.AppendChild(node31);
-
-                    XmlNode node32 = doc.CreateElement("CALIB_ENDED");
-                    node32.InnerText = "Calibración terminada.";
-                    nodeRoot.AppendChild(node32);
-
-                    XmlNode node33 = doc.CreateElement("CALIB_NOT_ENDED");
-                    node33.InnerText = "Calibración no terminada. Inténtelo de nuevo...";
-                    nodeRoot.AppendChild(node33);
-
-                    XmlNode node34 = doc.CreateElement("CALIB_STEP_1");
-                    node34.InnerText = "Passo 1 de 2 - A calibrar los 4mA";
-                    nodeRoot.AppendChild(node34);
-
-                    XmlNode node35 = doc.CreateElement("CALIB_STEP_2");
-                    node35.InnerText = "Passo 2 de 2 - A calibrar los 19mA";
-                    nodeRoot.AppendChild(node35);
-
-                    XmlNode node36 = doc.CreateElement("CURRENT_OFFSET");
-                    node36.InnerText = "Offset de Corriente (uA)";
-                    nodeRoot.AppendChild(node36);
-
-                    XmlNode node37 = doc.CreateElement("WARNING");
-                    node37.InnerText = "Aviso";
-                    nodeRoot.AppendChild(node37);
-
-                    XmlNode node38 = doc.CreateElement("GET_DEVICE_INFO");
-                    node38.InnerText = "No se encontró dispositivo. Inténtelo de nuevo, por favor. Si el problema persiste, póngase en contacto con su distribuidor.";
-                    nodeRoot.AppendChild(node38);
-
-                    XmlNode node39 = doc.CreateElement("SEND_CONFIG");
-                    node39.InnerText = "Envío de la configuración ha fallado. Inténtelo de nuevo favor.Se el problema persiste, contacte con su distribuidor.";
-                    nodeRoot.AppendChild(node39);
-
-                    XmlNode node40 = doc.CreateElement("COMUNICATION_ERROR");
-                    node40.InnerText = "Se ha producido un error durante la comunicación. Por favor, inténtelo de nuevo. Si el problema persiste, póngase en contacto con su proveedor.";
-                    nodeRoot.AppendChild(node40);
-
-                    XmlNode node41 = doc.CreateElement("BTN_CONNECT");
-                    node41.InnerText = "Conectarse";
-                    nodeRoot.AppendChild(node41);
-
-                    XmlNode node42 = doc.CreateElement("BTN_READ");
-                    node42.InnerText = "Leer";
-                    nodeRoot.AppendChild(node42);
-
-                    XmlNode node43 = doc.CreateElement("BTN_WRITE");
-                    node43.InnerText = "Escribir";
-                    nodeRoot.AppendChild(node43);
-
-                    XmlNode node44 = doc.CreateElement("BTN_PDF");
-                    node44.InnerText = "Informe";
-                    nodeRoot.AppendChild(node44);
-
-                    XmlNode node45 = doc.CreateElement("BTN_LOAD_DEF");
-                    node45.InnerText = "Definiciones Originales";
-                    nodeRoot.AppendChild(node45);
+                    XmlNode nodeCurrentDecremented = doc.CreateElement("CURRENT_DECREMENTED");
+                    nodeCurrentDecremented.InnerText = "Corriente Decrementada";
+                    nodeRoot.AppendChild(nodeCurrentDecremented);
+
+                    XmlNode nodeCurrentNotDecremented = doc.CreateElement("CURRENT_NOT_DECREMENTED");
+                    nodeCurrentNotDecremented.InnerText = "Corriente no decrementada. Inténtelo de nuevo ...";
+                    nodeRoot.AppendChild(nodeCurrentNotDecremented);
+
+                    XmlNode nodeCalibStarted = doc.CreateElement("CALIB_STARTED");
+                    nodeCalibStarted.InnerText = "Calibración Guardada";
+                    nodeRoot.AppendChild(nodeCalibStarted);
+
+                    XmlNode nodeCalibNotStarted = doc.CreateElement("CALIB_NOT_STARTED");
+                    nodeCalibNotStarted.InnerText = "Calibración no iniciada. Inténtelo de nuevo ...";
+                    nodeRoot.AppendChild(nodeCalibNotStarted);
+
+                    XmlNode nodeCalibSaved = doc.CreateElement("CALIB_SAVED");
+                    nodeCalibSaved.InnerText = "Calibración guardada";
+                    nodeRoot.AppendChild(nodeCalibSaved);
+
+                    XmlNode nodeCalibNotSaved = doc.CreateElement("CALIB_NOT_SAVED");
+                    nodeCalibNotSaved.InnerText = "Calibración no guardada. Inténtelo de nuevo ...";
+                    nodeRoot.AppendChild(nodeCalibNotSaved);
+
+                    XmlNode nodeCalibEnded = doc.CreateElement("CALIB_ENDED");
+                    nodeCalibEnded.InnerText = "Calibración terminada.";
+                    nodeRoot.AppendChild(nodeCalibEnded);
+
+                    XmlNode nodeCalibNotEnded = doc.CreateElement("CALIB_NOT_ENDED");
+                    nodeCalibNotEnded.InnerText = "Calibración no terminada. Inténtelo de nuevo...";
+                    nodeRoot.AppendChild(nodeCalibNotEnded);
+
+                    XmlNode nodeCalibStep1 = doc.CreateElement("CALIB_STEP_1");
+                    nodeCalibStep1.InnerText = "Passo 1 de 2 - A calibrar los 4mA";
+                    nodeRoot.AppendChild(nodeCalibStep1);
+
+                    XmlNode nodeCalibStep2 = doc.CreateElement("CALIB_STEP_2");
+                    nodeCalibStep2.InnerText = "Passo 2 de 2 - A calibrar los 19mA";
+                    nodeRoot.AppendChild(nodeCalibStep2);
+
+                    XmlNode nodeCurrentOffset = doc.CreateElement("CURRENT_OFFSET");
+                    nodeCurrentOffset.InnerText = "Offset de Corriente (uA)";
+                    nodeRoot.AppendChild(nodeCurrentOffset);
+
+                    XmlNode nodeWarning = doc.CreateElement("WARNING");
+                    nodeWarning.InnerText = "Aviso";
+                    nodeRoot.AppendChild(nodeWarning);
+
+                    XmlNode nodeCommandInfo = doc.CreateElement("GET_DEVICE_INFO");
+                    nodeCommandInfo.InnerText = "No se encontró dispositivo. Inténtelo de nuevo, por favor. Si el problema persiste, póngase en contacto con su distribuidor.";
+                    nodeRoot.AppendChild(nodeCommandInfo);
+
+                    XmlNode nodeSendConfig = doc.CreateElement("SEND_CONFIG");
+                    nodeSendConfig.InnerText = "Envío de la configuración ha fallado. Inténtelo de nuevo favor.Se el problema persiste, contacte con su distribuidor.";
+                    nodeRoot.AppendChild(nodeSendConfig);
+
+                    XmlNode nodeComunicationError = doc.CreateElement("COMUNICATION_ERROR");
+                    nodeComunicationError.InnerText = "Se ha producido un error durante la comunicación. Por favor, inténtelo de nuevo. Si el problema persiste, póngase en contacto con su proveedor.";
+                    nodeRoot.AppendChild(nodeComunicationError);
+
+                    XmlNode nodeBtnConnect = doc.CreateElement("BTN_CONNECT");
+                    nodeBtnConnect.InnerText = "Conectarse";
+                    nodeRoot.AppendChild(nodeBtnConnect);
+
+                    XmlNode nodeBtnRead = doc.CreateElement("BTN_READ");
+                    nodeBtnRead.InnerText = "Leer";
+                    nodeRoot.AppendChild(nodeBtnRead);
+
+                    XmlNode nodeBtnWrite = doc.CreateElement("BTN_WRITE");
+                    nodeBtnWrite.InnerText = "Escribir";
+                    nodeRoot.AppendChild(nodeBtnWrite);
+
+                    XmlNode nodeBtnPdf = doc.CreateElement("BTN_PDF");
+                    nodeBtnPdf.InnerText = "Informe";
+                    nodeRoot.AppendChild(nodeBtnPdf);
+
+                    XmlNode nodeBtnLoadDef = doc.CreateElement("BTN_LOAD_DEF");
+                    nodeBtnLoadDef.InnerText = "Definiciones Originales";
+                    nodeRoot.AppendChild(nodeBtnLoadDef);
 
-                    XmlNode node46 = doc.CreateElement("BTN_CALIB");
-                    node46.InnerText = "Calibracion";
-                    nodeRoot.AppendChild(node46);
+                    XmlNode nodeBtnCalib = doc.CreateElement("BTN_CALIB");
+                    nodeBtnCalib.InnerText = "Calibracion";
+                    nodeRoot.AppendChild(nodeBtnCalib);
 
-                    XmlNode node47 = doc.CreateElement("TOOLTIP_OPEN");
-                    node47.InnerText = "Abrir una configuración guardada";
-                    nodeRoot.AppendChild(node47);
+                    XmlNode nodeTooltipOpen = doc.CreateElement("TOOLTIP_OPEN");
+                    nodeTooltipOpen.InnerText = "Abrir una configuración guardada";
+                    nodeRoot.AppendChild(nodeTooltipOpen);
 
-                    XmlNode node48 = doc.CreateElement("TOOLTIP_SAVE");
-                    node48.InnerText = "Guardar la configuración actual";
-                    nodeRoot.AppendChild(node48);
+                    XmlNode nodeTooltipSave = doc.CreateElement("TOOLTIP_SAVE");
+                    nodeTooltipSave.InnerText = "Guardar la configuración actual";
+                    nodeRoot.AppendChild(nodeTooltipSave);
 
-                    XmlNode node49 = doc.CreateElement("TOOLTIP_SAVE_AS");
-                    node49.InnerText = "Guardar la configuración actual en otro archivo";
-                    nodeRoot.AppendChild(node49);
+                    XmlNode nodeTooltipSaveAs = doc.CreateElement("TOOLTIP_SAVE_AS");
+                    nodeTooltipSaveAs.InnerText = "Guardar la configuración actual en otro archivo";
+                    nodeRoot.AppendChild(nodeTooltipSaveAs);
 
-                    XmlNode node50 = doc.CreateElement("TOOLTIP_READ");
-                    node50.InnerText = "Leer la configuración del dispositivo";
-                    nodeRoot.AppendChild(node50);
+                    XmlNode nodeTooltipRead = doc.CreateElement("TOOLTIP_READ");
+                    nodeTooltipRead.InnerText = "Leer la configuración del dispositivo";
+                    nodeRoot.AppendChild(nodeTooltipRead);
 
-                    XmlNode node51 = doc.CreateElement("TOOLTIP_WRITE");
-                    node51.InnerText = "Escribir la configuración del dispositivo";
-                    nodeRoot.AppendChild(node51);
+                    XmlNode nodeTooltipWrite = doc.CreateElement("TOOLTIP_WRITE");
+                    nodeTooltipWrite.InnerText = "Escribir la configuración del dispositivo";
+                    nodeRoot.AppendChild(nodeTooltipWrite);
 
-                    XmlNode node52 = doc.CreateElement("TOOLTIP_PDF");
-                    node52.InnerText = "Generar un informe de configuración en formato PDF";
-                    nodeRoot.AppendChild(node52);
+                    XmlNode nodeTooltipPdf = doc.CreateElement("TOOLTIP_PDF");
+                    nodeTooltipPdf.InnerText = "Generar un informe de configuración en formato PDF";
+                    nodeRoot.AppendChild(nodeTooltipPdf);
 
-                    XmlNode node53 = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
-                    node53.InnerText = "Escribir las configuraciones de fábrica";
-                    nodeRoot.AppendChild(node53);
+                    XmlNode nodeTooltipLoadDefault = doc.CreateElement("TOOLTIP_LOAD_DEFAULT");
+                    nodeTooltipLoadDefault.InnerText = "Escribir las configuraciones de fábrica";
+                    nodeRoot.AppendChild(nodeTooltipLoadDefault);
 
-                    XmlNode node54 = doc.CreateElement("TOOLTIP_DESC");
-                    node54.InnerText = "Número de serie del transmisor";
-                    nodeRoot.AppendChild(node54);
+                    XmlNode nodeTooltipDesc = doc.CreateElement("TOOLTIP_DESC");
+                    nodeTooltipDesc.InnerText = "Número de serie del transmisor";
+                    nodeRoot.AppendChild(nodeTooltipDesc);
 
-                    XmlNode node55 = doc.CreateElement("TOOLTIP_SENSOR");
-                    node55.InnerText = "Tipo de sensor conectado al transmisor";
-                    nodeRoot.AppendChild(node55);
+                    XmlNode nodeTooltipSensor = doc.CreateElement("TOOLTIP_SENSOR");
+                    nodeTooltipSensor.InnerText = "Tipo de sensor conectado al transmisor";
+                    nodeRoot.AppendChild(nodeTooltipSensor);
 
-                    XmlNode node56 = doc.CreateElement("TOOLTIP_CURR_OFFSET");
-                    node56.InnerText = "Offset de corriente de salida en miliamperes";
-                    nodeRoot.AppendChild(node56);
+                    XmlNode nodeTooltipCurrOffset = doc.CreateElement("TOOLTIP_CURR_OFFSET");
+                    nodeTooltipCurrOffset.InnerText = "Offset de corriente de salida en miliamperes";
+                    nodeRoot.AppendChild(nodeTooltipCurrOffset);
 
-                    XmlNode node57 = doc.CreateElement("LOAD_DEFAULT");
-                    node57.InnerText = "Ajustes de Fábrica";
-                    nodeRoot.AppendChild(node57);
+                    XmlNode nodeLoadDefault = doc.CreateElement("LOAD_DEFAULT");
+                    nodeLoadDefault.InnerText = "Ajustes de Fábrica";
+                    nodeRoot.AppendChild(nodeLoadDefault);
 
-                    XmlNode node58 = doc.CreateElement("TOOLTIP_CALIB");
-                    node58.InnerText = "Calibrar el transmisor";
-                    nodeRoot.AppendChild(node58);
+                    XmlNode nodeTooltipCalib = doc.CreateElement("TOOLTIP_CALIB");
+                    nodeTooltipCalib.InnerText = "Calibrar el transmisor";
+                    nodeRoot.AppendChild(nodeTooltipCalib);
 
-                    XmlNode node59 = doc.CreateElement("TEMPERATURE");
-                    node59.InnerText = "Temperatura (ºC)";
-                    nodeRoot.AppendChild(node59);
+                    XmlNode nodeTemperature = doc.CreateElement("TEMPERATURE");
+                    nodeTemperature.InnerText = "Temperatura (ºC)";
+                    nodeRoot.AppendChild(nodeTemperature);
 
-                    XmlNode node60 = doc.CreateElement("CONTINUOS");
-                    node60.InnerText = "Continuo";
-                    nodeRoot.AppendChild(node60);
+                    XmlNode nodeContinuos = doc.CreateElement("CONTINUOS");
+                    nodeContinuos.InnerText = "Continuo";
+                    nodeRoot.AppendChild(nodeContinuos);
 
-                    XmlNode node61 = doc.CreateElement("INVALID_CONFIG");
-                    node61.InnerText = "El archivo seleccionado no es válido para este modelo de transmisor.";
-                    nodeRoot.AppendChild(node61);
+                    XmlNode nodeInvalidConfig = doc.CreateElement("INVALID_CONFIG");
+                    nodeInvalidConfig.InnerText = "El archivo seleccionado no es válido para este modelo de transmisor.";
+                    nodeRoot.AppendChild(nodeInvalidConfig);
 
-                    XmlNode node62 = doc.CreateElement("CORRUPT_FILE");
-                    node62.InnerText = "El archivo seleccionado no es válido para este modelo de transmisor o dañado.";
-                    nodeRoot.AppendChild(node62);
+                    XmlNode nodeCorruptFile = doc.CreateElement("CORRUPT_FILE");
+                    nodeCorruptFile.InnerText = "El archivo seleccionado no es válido para este modelo de transmisor o dañado.";
+                    nodeRoot.AppendChild(nodeCorruptFile);
 
-                    XmlNode node63 = doc.CreateElement("WRONG_DEVICE");
-                    node63.InnerText = "Está tratando de leer el dispositivo equivocado. Utilice el botón Buscar y Conectarse, por favor ...";
-                    nodeRoot.AppendChild(node63);
+                    XmlNode nodeWrongDevice = doc.CreateElement("WRONG_DEVICE");
+                    nodeWrongDevice.InnerText = "Está tratando de leer el dispositivo equivocado. Utilice el botón Buscar y Conectarse, por favor ...";
+                    nodeRoot.AppendChild(nodeWrongDevice);
 
-                    XmlNode node64 = doc.CreateElement("REPORT_TITLE");
-                    node64.InnerText = "Transmisor de Irradiancia";
-                    nodeRoot.AppendChild(node64);
+                    XmlNode nodeReportTitle = doc.CreateElement("REPORT_TITLE");
+                    nodeReportTitle.InnerText = "Transmisor de Irradiancia";
+                    nodeRoot.AppendChild(nodeReportTitle);
 
-                    XmlNode node65 = doc.CreateElement("UNSAVED_QUESTION");
-                    node65.InnerText = "¿Desea guardar los cambios realizados en el archivo ";
-                    nodeRoot.AppendChild(node65);
+                    XmlNode nodeUnsavedQuestion = doc.CreateElement("UNSAVED_QUESTION");
+                    nodeUnsavedQuestion.InnerText = "¿Desea guardar los cambios realizados en el archivo ";
+                    nodeRoot.AppendChild(nodeUnsavedQuestion);
 
-                    XmlNode node66 = doc.CreateElement("BTN_ADVANCED_OPTIONS");
-                    node66.InnerText = "Opciones Avanzadas";
-                    nodeRoot.AppendChild(node66);
+                    XmlNode nodeBtnAdvancedOptions = doc.CreateElement("BTN_ADVANCED_OPTIONS");
+                    nodeBtnAdvancedOptions.InnerText = "Opciones Avanzadas";
+                    nodeRoot.AppendChild(nodeBtnAdvancedOptions);
 
-                    XmlNode node67 = doc.CreateElement("TOOLTIP_AVANCADAS");
-                    node67.InnerText = "Mostrar/Ocultar opciones avanzadas";
-                    nodeRoot.AppendChild(node67);
+                    XmlNode nodeTooltipAvancadas = doc.CreateElement("TOOLTIP_AVANCADAS");
+                    nodeTooltipAvancadas.InnerText = "Mostrar/Ocultar opciones avanzadas";
+                    nodeRoot.AppendChild(nodeTooltipAvancadas);
 
-                    XmlNode node68 = doc.CreateElement("BTN_BASIC_OPTIONS");
-                    node68.InnerText = "Opciones Básicas";
-                    nodeRoot.AppendChild(node68);
+                    XmlNode nodeBtnBasicOptions = doc.CreateElement("BTN_BASIC_OPTIONS");
+                    nodeBtnBasicOptions.InnerText = "Opciones Básicas";
+                    nodeRoot.AppendChild(nodeBtnBasicOptions);
 
-                    XmlNode node69 = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
-                    node69.InnerText = "Mostrar opciones básicas";
-                    nodeRoot.AppendChild(node69);
+                    XmlNode nodeTooltipBasicOptions = doc.CreateElement("TOOLTIP_BASIC_OPTIONS");
+                    nodeTooltipBasicOptions.InnerText = "Mostrar opciones básicas";
+                    nodeRoot.AppendChild(nodeTooltipBasicOptions);
 
 
-                    XmlNode node70 = doc.CreateElement("SENSITIVITY");
-                    node70.InnerText = "Sensibilidad (uV/W/m²)";
-                    nodeRoot.AppendChild(node70);
+                    XmlNode nodeSensitivity = doc.CreateElement("SENSITIVITY");
+                    nodeSensitivity.InnerText = "Sensibilidad (uV/W/m²)";
+                    nodeRoot.AppendChild(nodeSensitivity);
 
-                    XmlNode node71 = doc.CreateElement("ADV_SETT");
-                    node71.InnerText = "Opciones Avanzadas";
-                    nodeRoot.AppendChild(node71);
+                    XmlNode nodeAdvSett = doc.CreateElement("ADV_SETT");
+                    nodeAdvSett.InnerText = "Opciones Avanzadas";
+                    nodeRoot.AppendChild(nodeAdvSett);
 
 
 
-                    XmlNode node72 = doc.CreateElement("DATA_FROM_SENSOR");
-                    node72.InnerText = "Datos del Sensor";
-                    nodeRoot.AppendChild(node72);
+                    XmlNode nodeDataFromSensor = doc.CreateElement("DATA_FROM_SENSOR");
+                    nodeDataFromSensor.InnerText = "Datos del Sensor";
+                    nodeRoot.AppendChild(nodeDataFromSensor);
 
-                    XmlNode node73 = doc.CreateElement("LINEAR_CORRECTION");
-                    node73.InnerText = "Corrección de Linealidad";
-                    nodeRoot.AppendChild(node73);
+                    XmlNode nodeLinearCorrection = doc.CreateElement("LINEAR_CORRECTION");
+                    nodeLinearCorrection.InnerText = "Corrección de Linealidad";
+                    nodeRoot.AppendChild(nodeLinearCorrection);
 
-                    XmlNode node74 = doc.CreateElement("TEMP_CORRECTION");
-                    node74.InnerText = "Corrección de Temperatura";
-                    nodeRoot.AppendChild(node74);
+                    XmlNode nodeTempCorrection = doc.CreateElement("TEMP_CORRECTION");
+                    nodeTempCorrection.InnerText = "Corrección de Temperatura";
+                    nodeRoot.AppendChild(nodeTempCorrection);
 
-                    XmlNode node75 = doc.CreateElement("INPUT_MV");
-                    node75.InnerText = "Entrada de mV";
-                    nodeRoot.AppendChild(node75);
+                    XmlNode nodeInputMv = doc.CreateElement("INPUT_MV");
+                    nodeInputMv.InnerText = "Entrada de mV";
+                    nodeRoot.AppendChild(nodeInputMv);
 
-                    XmlNode node76 = doc.CreateElement("IRRADIANCE");
-                    node76.InnerText = "Irradiancia (W/m²)";
-                    nodeRoot.AppendChild(node76);
+                    XmlNode nodeIrradiance = doc.CreateElement("IRRADIANCE");
+                    nodeIrradiance.InnerText = "Irradiancia (W/m²)";
+                    nodeRoot.AppendChild(nodeIrradiance);
 
-                    XmlNode node77 = doc.CreateElement("READ");
-                    node77.InnerText = "Leer";
-                    nodeRoot.AppendChild(node77);
+                    XmlNode nodeRead = doc.CreateElement("READ");
+                    nodeRead.InnerText = "Leer";
+                    nodeRoot.AppendChild(nodeRead);
 
-                    XmlNode node78 = doc.CreateElement("FOURMA");
-                    node78.InnerText = "=4mA";
-                    nodeRoot.AppendChild(node78);
+                    XmlNode nodeFourma = doc.CreateElement("FOURMA");
+                    nodeFourma.InnerText = "=4mA";
+                    nodeRoot.AppendChild(nodeFourma);
 
-                    XmlNode node79 = doc.CreateElement("TWENTYMA");
-                    node79.InnerText = "=20mA";
-                    nodeRoot.AppendChild(node79);
+                    XmlNode nodeTwentyma = doc.CreateElement("TWENTYMA");
+                    nodeTwentyma.InnerText = "=20mA";
+                    nodeRoot.AppendChild(nodeTwentyma);
 
-                    XmlNode node80 = doc.CreateElement("TOOLTIP_SENSIVITY");
-                    node80.InnerText = "Sensibilidad del sensor en uV/W/m²";
-                    nodeRoot.AppendChild(node80);
+                    XmlNode nodeTooltipSensivity = doc.CreateElement("TOOLTIP_SENSIVITY");
+                    nodeTooltipSensivity.InnerText = "Sensibilidad del sensor en uV/W/m²";
+                    nodeRoot.AppendChild(nodeTooltipSensivity);
 
-                    XmlNode node81 = doc.CreateElement("TOOLTIP_MIN_SENSOR");
-                    node81.InnerText = "Valor mínimo esperado del sensor";
-                    nodeRoot.AppendChild(node81);
+                    XmlNode nodeTooltipMinSensor = doc.CreateElement("TOOLTIP_MIN_SENSOR");
+                    nodeTooltipMinSensor.InnerText = "Valor mínimo esperado del sensor";
+                    nodeRoot.AppendChild(nodeTooltipMinSensor);
 
-                    XmlNode node82 = doc.CreateElement("TOOLTIP_MAX_SENSOR");
-                    node82.InnerText = "Valor máximo esperado del sensor";
-                    nodeRoot.AppendChild(node82);
+                    XmlNode nodeTooltipMaxSensor = doc.CreateElement("TOOLTIP_MAX_SENSOR");
+                    nodeTooltipMaxSensor.InnerText = "Valor máximo esperado del sensor";
+                    nodeRoot.AppendChild(nodeTooltipMaxSensor);
 
-                    XmlNode node83 = doc.CreateElement("TOOLTIP_LINARITY");
-                    node83.InnerText = "Haga clic para activar / desactivar la compensación de no linealidad";
-                    nodeRoot.AppendChild(node83);
+                    XmlNode nodeTooltipLinarity = doc.CreateElement("TOOLTIP_LINARITY");
+                    nodeTooltipLinarity.InnerText = "Haga clic para activar / desactivar la compensación de no linealidad";
+                    nodeRoot.AppendChild(nodeTooltipLinarity);
 
-                    XmlNode node84 = doc.CreateElement("TOOLTIP_TEMPERATURE");
-                    node84.InnerText = "Haga clic para activar / desactivar la compensación de temperatura";
-                    nodeRoot.AppendChild(node84);
+                    XmlNode nodeTooltipTemperature = doc.CreateElement("TOOLTIP_TEMPERATURE");
+                    nodeTooltipTemperature.InnerText = "Haga clic para activar / desactivar la compensación de temperatura";
+                    nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                    XmlNode node85 = doc.CreateElement("TOOLTIP_READ");
-                    node85.InnerText = "Haga clic para leer los milivolts, irradiancia y temperatura del sensor";
-                    nodeRoot.AppendChild(node85);
+                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                    nodeTooltipRead2.InnerText = "Haga clic para leer los milivolts, irradiancia y temperatura del sensor";
+                    nodeRoot.AppendChild(nodeTooltipRead2);
 
-                    XmlNode node86 = doc.CreateElement("INPUT_UNITS");
-                    node86.InnerText = "W/m²";
-                    nodeRoot.AppendChild(node86);
+                    XmlNode nodeInputUnits = doc.CreateElement("INPUT_UNITS");
+                    nodeInputUnits.InnerText = "W/m²";
+                    nodeRoot.AppendChild(nodeInputUnits);
 
-                    XmlNode node87 = doc.CreateElement("CURR_OFFSET_UNITS");
-                    node87.InnerText = " uA";
-                    nodeRoot.AppendChild(node87);
+                    XmlNode nodeCurrOffsetUnits = doc.CreateElement("CURR_OFFSET_UNITS");
+                    nodeCurrOffsetUnits.InnerText = " uA";
+                    nodeRoot.AppendChild(nodeCurrOffsetUnits);
 
-                    XmlNode node88 = doc.CreateElement("ERROR_VALUES");
-                    node88.InnerText = "Parámetro de entrada no válido";
-                    nodeRoot.AppendChild(node88);
+                    XmlNode nodeErrorValues = doc.CreateElement("ERROR_VALUES");
+                    nodeErrorValues.InnerText = "Parámetro de entrada no válido";
+                    nodeRoot.AppendChild(nodeErrorValues);
 
-                    XmlNode node89 = doc.CreateElement("PASSWORD_TITLE");
-                    node89.InnerText = "Contraseña";
-                    nodeRoot.AppendChild(node89);
+                    XmlNode nodePasswordTitle = doc.CreateElement("PASSWORD_TITLE");
+                    nodePasswordTitle.InnerText = "Contraseña";
+                    nodeRoot.AppendChild(nodePasswordTitle);
 
-                    XmlNode node90 = doc.CreateElement("PASSWORD_BTN");
-                    node90.InnerText = "Validar";
-                    nodeRoot.AppendChild(node90);
+                    XmlNode nodePasswordBtn = doc.CreateElement("PASSWORD_BTN");
+                    nodePasswordBtn.InnerText = "Validar";
+                    nodeRoot.AppendChild(nodePasswordBtn);
 
-                    XmlNode node91 = doc.CreateElement("UNLOCK_PASSWORD");
-                    node91.InnerText = "Desbloquear la configuración avanzada";
-                    nodeRoot.AppendChild(node91);
+                    XmlNode nodeUnlockPassword = doc.CreateElement("UNLOCK_PASSWORD");
+                    nodeUnlockPassword.InnerText = "Desbloquear la configuración avanzada";
+                    nodeRoot.AppendChild(nodeUnlockPassword);
 
-                    XmlNode node92 = doc.CreateElement("WRONG_PASSWORD");
-                    node92.InnerText = "Contraseña incorrecta";
-                    nodeRoot.AppendChild(node92);
+                    XmlNode nodeWrongPassword = doc.CreateElement("WRONG_PASSWORD");
+                    nodeWrongPassword.InnerText = "Contraseña incorrecta";
+                    nodeRoot.AppendChild(nodeWrongPassword);
 
-                    XmlNode node93 = doc.CreateElement("LINIARITY_EQUATION");
-                    node93.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
-                    nodeRoot.AppendChild(node93);
+                    XmlNode nodeLiniarityEquation = doc.CreateElement("LINIARITY_EQUATION");
+                    nodeLiniarityEquation.InnerText = "I(E,T)=k1+k2(ETC/S)+k3(ETC/S)²+k4(ETC/S)³";
+                    nodeRoot.AppendChild(nodeLiniarityEquation);
                     
-                    XmlNode node94 = doc.CreateElement("TEMPERATURE_EQUATION");
-                    node94.InnerText = "TC1(T) = a + bT + cT² + dT³";
-                    nodeRoot.AppendChild(node94);
+                    XmlNode nodeTemperatureEquation = doc.CreateElement("TEMPERATURE_EQUATION");
+                    nodeTemperatureEquation.InnerText = "TC1(T) = a + bT + cT² + dT³";
+                    nodeRoot.AppendChild(nodeTemperatureEquation);
 
-                    XmlNode node97 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
-                    node97.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
-                    nodeRoot.AppendChild(node97);
+                    XmlNode nodeTemperatureEquationV2 = doc.CreateElement("TEMPERATURE_EQUATION_V2");
+                    nodeTemperatureEquationV2.InnerText = "TC1(T) = a + bT + cT² + dT³ + eT⁴ + fT⁵ + gT⁶";
+                    nodeRoot.AppendChild(nodeTemperatureEquationV2);
 
-                    XmlNode node95 = doc.CreateElement("CONFIRM_WRITE");
-                    node95.InnerText = "¿Está seguro que desea enviar la nueva configuración?";
-                    nodeRoot.AppendChild(node95);
+                    XmlNode nodeConfirmWrite = doc.CreateElement("CONFIRM_WRITE");
+                    nodeConfirmWrite.InnerText = "¿Está seguro que desea enviar la nueva configuración?";
+                    nodeRoot.AppendChild(nodeConfirmWrite);
 
-                    XmlNode node96 = doc.CreateElement("READING_DEVICE");
-                    node96.InnerText = "Leyendo dispositivo...";
-                    nodeRoot.AppendChild(node96);
+                    XmlNode nodeReadingDevice = doc.CreateElement("READING_DEVICE");
+                    nodeReadingDevice.InnerText = "Leyendo dispositivo...";
+                    nodeRoot.AppendChild(nodeReadingDevice);
 
-                    XmlNode node97_extra = doc.CreateElement("DEVICE_READED_OK");
-                    node97_extra.InnerText = "Lectura OK";
-                    nodeRoot.AppendChild(node97_extra);
+                    XmlNode nodeDeviceReadedOk = doc.CreateElement("DEVICE_READED_OK");
+                    nodeDeviceReadedOk.InnerText = "Lectura OK";
+                    nodeRoot.AppendChild(nodeDeviceReadedOk);
 
-                    XmlNode node98 = doc.CreateElement("DEVICE_READED_NOK");
-                    node98.InnerText = "Lectura sin éxito";
-                    nodeRoot.AppendChild(node98);
+                    XmlNode nodeDeviceReadedNok = doc.CreateElement("DEVICE_READED_NOK");
+                    nodeDeviceReadedNok.InnerText = "Lectura sin éxito";
+                    nodeRoot.AppendChild(nodeDeviceReadedNok);
 
-                    XmlNode node99 = doc.CreateElement("WRITTING_DEVICE");
-                    node99.InnerText = "Escribir dispositivo...";
-                    nodeRoot.AppendChild(node99);
+                    XmlNode nodeWrittingDevice = doc.CreateElement("WRITTING_DEVICE");
+                    nodeWrittingDevice.InnerText = "Escribir dispositivo...";
+                    nodeRoot.AppendChild(nodeWrittingDevice);
 
-                    XmlNode node100 = doc.CreateElement("DEVICE_WRITTED_OK");
-                    node100.InnerText = "Escrita OK";
-                    nodeRoot.AppendChild(node100);
+                    XmlNode nodeDeviceWrittedOk = doc.CreateElement("DEVICE_WRITTED_OK");
+                    nodeDeviceWrittedOk.InnerText = "Escrita OK";
+                    nodeRoot.AppendChild(nodeDeviceWrittedOk);
 
-                    XmlNode node101 = doc.CreateElement("DEVICE_WRITTED_NOK");
-                    node101.InnerText = "Escribir sin éxito";
-                    nodeRoot.AppendChild(node101);
+                    XmlNode nodeDeviceWrittedNok = doc.CreateElement("DEVICE_WRITTED_NOK");
+                    nodeDeviceWrittedNok.InnerText = "Escribir sin éxito";
+                    nodeRoot.AppendChild(nodeDeviceWrittedNok);
 
-                    XmlNode node102 = doc.CreateElement("DEVICE_NOT_FOUND");
-                    node102.InnerText = "Dispositivo no encontrado";
-                    nodeRoot.AppendChild(node102);
+                    XmlNode nodeDeviceNotFound = doc.CreateElement("DEVICE_NOT_FOUND");
+                    nodeDeviceNotFound.InnerText = "Dispositivo no encontrado";
+                    nodeRoot.AppendChild(nodeDeviceNotFound);
 
-                    XmlNode node103 = doc.CreateElement("EXCEPTION");
-                    node103.InnerText = "Error de comunicación";
-                    nodeRoot.AppendChild(node103);
+                    XmlNode nodeException = doc.CreateElement("EXCEPTION");
+                    nodeException.InnerText = "Error de comunicación";
+                    nodeRoot.AppendChild(nodeException);
 
-                    XmlNode node104 = doc.CreateElement("STATUS_LABEL");
-                    node104.InnerText = "Estado:";
-                    nodeRoot.AppendChild(node104);
+                    XmlNode nodeStatusLabel = doc.CreateElement("STATUS_LABEL");
+                    nodeStatusLabel.InnerText = "Estado:";
+                    nodeRoot.AppendChild(nodeStatusLabel);
 
-                    XmlNode node105 = doc.CreateElement("NOT_SYNCHRO");
-                    node105.InnerText = "No sincronizado";
-                    nodeRoot.AppendChild(node105);
+                    XmlNode nodeNotSynchro = doc.CreateElement("NOT_SYNCHRO");
+                    nodeNotSynchro.InnerText = "No sincronizado";
+                    nodeRoot.AppendChild(nodeNotSynchro);
 
                     #endregion
 
