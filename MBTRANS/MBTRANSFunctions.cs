@@ -528,25 +528,25 @@ namespace MBTRANS
                 WarningTittle.InnerText = "Warning";
                 productsNode.AppendChild(WarningTittle);
 
-                XmlNode Temp_format_1 = doc.CreateElement("mV_NTC");
-                Temp_format_1.InnerText = "1 - mV and NTC";
-                productsNode.AppendChild(Temp_format_1);
+                XmlNode Probe_type_1 = doc.CreateElement("mV_NTC");
+                Probe_type_1.InnerText = "1 - mV and NTC";
+                productsNode.AppendChild(Probe_type_1);
 
-                XmlNode Temp_format_2 = doc.CreateElement("mV_PT100_2W");
-                Temp_format_2.InnerText = "2 - mV and PT100 2W";
-                productsNode.AppendChild(Temp_format_2);
+                XmlNode Probe_type_2 = doc.CreateElement("mV_PT100_2W");
+                Probe_type_2.InnerText = "2 - mV and PT100 2W";
+                productsNode.AppendChild(Probe_type_2);
 
-                XmlNode Temp_format_3 = doc.CreateElement("PT100_2W");
-                Temp_format_3.InnerText = "3 - PT100 2W";
-                productsNode.AppendChild(Temp_format_3);
+                XmlNode Probe_type_3 = doc.CreateElement("PT100_2W");
+                Probe_type_3.InnerText = "3 - PT100 2W";
+                productsNode.AppendChild(Probe_type_3);
 
-                XmlNode Temp_format_4 = doc.CreateElement("PT100_3W");
-                Temp_format_4.InnerText = "4 - PT100 3W";
-                productsNode.AppendChild(Temp_format_4);
+                XmlNode Probe_type_4 = doc.CreateElement("PT100_3W");
+                Probe_type_4.InnerText = "4 - PT100 3W";
+                productsNode.AppendChild(Probe_type_4);
 
-                XmlNode Temp_format_5 = doc.CreateElement("PT100_4W");
-                Temp_format_5.InnerText = "5 - PT100 4W";
-                productsNode.AppendChild(Temp_format_5);
+                XmlNode Probe_type_5 = doc.CreateElement("PT100_4W");
+                Probe_type_5.InnerText = "5 - PT100 4W";
+                productsNode.AppendChild(Probe_type_5);
 
                 XmlNode Tooltip_serialNumber = doc.CreateElement("TTSERIALNUMBER");
                 Tooltip_serialNumber.InnerText = "Set the serial number of the device";
@@ -1145,25 +1145,25 @@ namespace MBTRANS
                 WarningTittle.InnerText = "Aviso";
                 productsNode.AppendChild(WarningTittle);
 
-                XmlNode Temp_format_1 = doc.CreateElement("mV_NTC");
-                Temp_format_1.InnerText = "1 - mV e NTC";
-                productsNode.AppendChild(Temp_format_1);
+                XmlNode Probe_type_1 = doc.CreateElement("mV_NTC");
+                Probe_type_1.InnerText = "1 - mV e NTC";
+                productsNode.AppendChild(Probe_type_1);
 
-                XmlNode Temp_format_2 = doc.CreateElement("mV_PT100_2W");
-                Temp_format_2.InnerText = "2 - mV e PT100 2W";
-                productsNode.AppendChild(Temp_format_2);
+                XmlNode Probe_type_2 = doc.CreateElement("mV_PT100_2W");
+                Probe_type_2.InnerText = "2 - mV e PT100 2W";
+                productsNode.AppendChild(Probe_type_2);
 
-                XmlNode Temp_format_3 = doc.CreateElement("PT100_2W");
-                Temp_format_3.InnerText = "3 - PT100 2W";
-                productsNode.AppendChild(Temp_format_3);
+                XmlNode Probe_type_3 = doc.CreateElement("PT100_2W");
+                Probe_type_3.InnerText = "3 - PT100 2W";
+                productsNode.AppendChild(Probe_type_3);
 
-                XmlNode Temp_format_4 = doc.CreateElement("PT100_3W");
-                Temp_format_4.InnerText = "4 - PT100 3W";
-                productsNode.AppendChild(Temp_format_4);
+                XmlNode Probe_type_4 = doc.CreateElement("PT100_3W");
+                Probe_type_4.InnerText = "4 - PT100 3W";
+                productsNode.AppendChild(Probe_type_4);
 
-                XmlNode Temp_format_5 = doc.CreateElement("PT100_4W");
-                Temp_format_5.InnerText = "5 - PT100 4W";
-                productsNode.AppendChild(Temp_format_5);
+                XmlNode Probe_type_5 = doc.CreateElement("PT100_4W");
+                Probe_type_5.InnerText = "5 - PT100 4W";
+                productsNode.AppendChild(Probe_type_5);
 
                 XmlNode Tooltip_serialNumber = doc.CreateElement("TTSERIALNUMBER");
                 Tooltip_serialNumber.InnerText = "Define o número de série do dispositivo ";
@@ -1759,25 +1759,25 @@ namespace MBTRANS
                 WarningTittle.InnerText = "Aviso";
                 productsNode.AppendChild(WarningTittle);
 
-                XmlNode Temp_format_1 = doc.CreateElement("mV_NTC");
-                Temp_format_1.InnerText = "1 - mV & NTC";
-                productsNode.AppendChild(Temp_format_1);
+                XmlNode Probe_type_1 = doc.CreateElement("mV_NTC");
+                Probe_type_1.InnerText = "1 - mV & NTC";
+                productsNode.AppendChild(Probe_type_1);
 
-                XmlNode Temp_format_2 = doc.CreateElement("mV_PT100_2W");
-                Temp_format_2.InnerText = "2 - mV & PT100 2W";
-                productsNode.AppendChild(Temp_format_2);
+                XmlNode Probe_type_2 = doc.CreateElement("mV_PT100_2W");
+                Probe_type_2.InnerText = "2 - mV & PT100 2W";
+                productsNode.AppendChild(Probe_type_2);
 
-                XmlNode Temp_format_3 = doc.CreateElement("PT100_2W");
-                Temp_format_3.InnerText = "3 - PT100 2W";
-                productsNode.AppendChild(Temp_format_3);
+                XmlNode Probe_type_3 = doc.CreateElement("PT100_2W");
+                Probe_type_3.InnerText = "3 - PT100 2W";
+                productsNode.AppendChild(Probe_type_3);
 
-                XmlNode Temp_format_4 = doc.CreateElement("PT100_3W");
-                Temp_format_4.InnerText = "4 - PT100 3W";
-                productsNode.AppendChild(Temp_format_4);
+                XmlNode Probe_type_4 = doc.CreateElement("PT100_3W");
+                Probe_type_4.InnerText = "4 - PT100 3W";
+                productsNode.AppendChild(Probe_type_4);
 
-                XmlNode Temp_format_5 = doc.CreateElement("PT100_4W");
-                Temp_format_5.InnerText = "5 - PT100 4W";
-                productsNode.AppendChild(Temp_format_5);
+                XmlNode Probe_type_5 = doc.CreateElement("PT100_4W");
+                Probe_type_5.InnerText = "5 - PT100 4W";
+                productsNode.AppendChild(Probe_type_5);
 
                 XmlNode Tooltip_serialNumber = doc.CreateElement("TTSERIALNUMBER");
                 Tooltip_serialNumber.InnerText = "Establece el número de serie del dispositivo";
@@ -2385,25 +2385,25 @@ namespace MBTRANS
                 WarningTittle.InnerText = "警告";
                 productsNode.AppendChild(WarningTittle);
 
-                XmlNode Temp_format_1 = doc.CreateElement("mV_NTC");
-                Temp_format_1.InnerText = "1 - mV + NTC";
-                productsNode.AppendChild(Temp_format_1);
+                XmlNode Probe_type_1 = doc.CreateElement("mV_NTC");
+                Probe_type_1.InnerText = "1 - mV + NTC";
+                productsNode.AppendChild(Probe_type_1);
 
-                XmlNode Temp_format_2 = doc.CreateElement("mV_PT100_2W");
-                Temp_format_2.InnerText = "2 - mV + PT1002W";
-                productsNode.AppendChild(Temp_format_2);
+                XmlNode Probe_type_2 = doc.CreateElement("mV_PT100_2W");
+                Probe_type_2.InnerText = "2 - mV + PT1002W";
+                productsNode.AppendChild(Probe_type_2);
 
-                XmlNode Temp_format_3 = doc.CreateElement("PT100_2W");
-                Temp_format_3.InnerText = "3 - PT100 2W";
-                productsNode.AppendChild(Temp_format_3);
+                XmlNode Probe_type_3 = doc.CreateElement("PT100_2W");
+                Probe_type_3.InnerText = "3 - PT100 2W";
+                productsNode.AppendChild(Probe_type_3);
 
-                XmlNode Temp_format_4 = doc.CreateElement("PT100_3W");
-                Temp_format_4.InnerText = "4 - PT100 3W";
-                productsNode.AppendChild(Temp_format_4);
+                XmlNode Probe_type_4 = doc.CreateElement("PT100_3W");
+                Probe_type_4.InnerText = "4 - PT100 3W";
+                productsNode.AppendChild(Probe_type_4);
 
-                XmlNode Temp_format_5 = doc.CreateElement("PT100_4W");
-                Temp_format_5.InnerText = "5 - PT100 4W";
-                productsNode.AppendChild(Temp_format_5);
+                XmlNode Probe_type_5 = doc.CreateElement("PT100_4W");
+                Probe_type_5.InnerText = "5 - PT100 4W";
+                productsNode.AppendChild(Probe_type_5);
 
                 XmlNode Tooltip_serialNumber = doc.CreateElement("TTSERIALNUMBER");
                 Tooltip_serialNumber.InnerText = "デバイスのシリアルNo.を入力します";
