@@ -770,8 +770,8 @@ namespace ReportPDF
                     gfx.DrawImage(img_outline, rectOutline);
 
                     // Config Parameters
-                    XRect rect_TransmitterIn = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
-                    gfx.DrawString(Get_Translation_Phrase("DEVICE_CONFIGURATION", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterIn.Center.Y + 5);
+                    XRect rect_TransmitterConfig = new XRect(0, linha, HEADER_WIDTH, HEADER_HEIGHT);
+                    gfx.DrawString(Get_Translation_Phrase("DEVICE_CONFIGURATION", Language), Font_Header, XBrushes.White, COLUN1 , rect_TransmitterConfig.Center.Y + 5);
 
                     // Styles
                     linha = linha + 50;
