@@ -327,7 +327,7 @@ namespace Transmitter_Config
             doc.Load(filePath);
             XmlNode root = doc.DocumentElement;
 
-            foreach (XmlElement element in root)
+            foreach (XmlNode element in root)
             {
                 if (element.Name == "MODEL")
                 {
@@ -532,6 +532,7 @@ namespace Transmitter_Config
             src.BeginInit();
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             img.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            img.Dispose();
             ms.Seek(0, System.IO.SeekOrigin.Begin);
             src.StreamSource = ms;
             src.EndInit();

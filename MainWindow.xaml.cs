@@ -785,7 +785,8 @@ namespace Transmitter_Config
                             MessageBoxResult result = FileOpenOrUnsaved(fileName);
                             if (result == MessageBoxResult.Yes)
                             {
-                                MSTRANSConf.Save_Configuration();
+                                if (MSTRANSConf.Save_Configuration() != MSTRANS.Func_Return.FILE_SAVED)
+                                    return;
                             }
                             else if (result == MessageBoxResult.Cancel)
                             {
@@ -808,7 +809,8 @@ namespace Transmitter_Config
                             MessageBoxResult result = FileOpenOrUnsaved(fileName);
                             if (result == MessageBoxResult.Yes)
                             {
-                                MBTRANSConf.Save_Configuration();
+                                if (MBTRANSConf.Save_Configuration() != MBTRANS.Func_Return.FILE_SAVED)
+                                    return;
                             }
                             else if (result == MessageBoxResult.Cancel)
                             {
@@ -832,7 +834,8 @@ namespace Transmitter_Config
                             MessageBoxResult result = FileOpenOrUnsaved(fileName);
                             if (result == MessageBoxResult.Yes)
                             {
-                                THP101TransmitterConf.Save_Configuration();
+                                if (THP101TransmitterConf.Save_Configuration() != THP101.Func_Return.FILE_SAVED)
+                                    return;
                             }
                             else if (result == MessageBoxResult.Cancel)
                             {
@@ -877,7 +880,11 @@ namespace Transmitter_Config
                 MessageBoxResult result = FileOpenOrUnsaved(fileName);
                 if (result == MessageBoxResult.Yes)
                 {
-                    MSTRANSConf.Save_Configuration();
+                    if (MSTRANSConf.Save_Configuration() != MSTRANS.Func_Return.FILE_SAVED)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -891,7 +898,11 @@ namespace Transmitter_Config
                 MessageBoxResult result = FileOpenOrUnsaved(fileName);
                 if (result == MessageBoxResult.Yes)
                 {
-                    MBTRANSConf.Save_Configuration();
+                    if (MBTRANSConf.Save_Configuration() != MBTRANS.Func_Return.FILE_SAVED)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -905,7 +916,11 @@ namespace Transmitter_Config
                 MessageBoxResult result = FileOpenOrUnsaved(fileName);
                 if (result == MessageBoxResult.Yes)
                 {
-                    THP101TransmitterConf.Save_Configuration();
+                    if (THP101TransmitterConf.Save_Configuration() != THP101.Func_Return.FILE_SAVED)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -922,6 +937,9 @@ namespace Transmitter_Config
         }
 
         #region ConvertImageToBitmapSource
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Convert Image object to BitmapSource which can be used in WPF.
         /// </summary>
@@ -934,7 +952,7 @@ namespace Transmitter_Config
 
             IntPtr ip = source.GetHbitmap();
             ImageSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(ip, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-           
+            DeleteObject(ip);
             source.Dispose();
             return bs;
             

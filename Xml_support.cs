@@ -842,11 +842,11 @@ namespace Transmitter_Config
                 rootNode.AppendChild(WirelessNode);
 
                 XmlNode GET_DEVICE_INFO_NODE = xmlDoc.CreateElement("GET_DEVICE_INFO");
-                GET_DEVICE_INFO_NODE.InnerText = "Envío de la configuración ha fallado. Inténtelo de nuevo favor. Se el problema persiste, contacte con su distribuidor.";
+                GET_DEVICE_INFO_NODE.InnerText = "No se encontró dispositivo. Inténtelo de nuevo, por favor. Si el problema persiste, póngase en contacto con su distribuidor.";
                 rootNode.AppendChild(GET_DEVICE_INFO_NODE);
 
                 XmlNode SEND_CONFIG_NODE = xmlDoc.CreateElement("SEND_CONFIG");
-                SEND_CONFIG_NODE.InnerText = "";
+                SEND_CONFIG_NODE.InnerText = "Envío de la configuración ha fallado. Inténtelo de nuevo favor. Se el problema persiste, contacte con su distribuidor.";
                 rootNode.AppendChild(SEND_CONFIG_NODE);
 
                 XmlNode COMUNICATION_ERROR_NODE = xmlDoc.CreateElement("COMUNICATION_ERROR");

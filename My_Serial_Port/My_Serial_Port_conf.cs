@@ -288,6 +288,8 @@ namespace My_Serial_Port
                 }
                 catch (Exception)
                 {
+                    // the port stops reporting open, so the next send fails and its caller reports it
+                    try { Port.Close(); } catch (Exception) { }
                     return;
                 }
             }
