@@ -1664,9 +1664,7 @@ namespace MBTRANS
         {
             try
             {
-                this.FilePath = filePath;
-
-                Func_Return Return = Functions.Open_Configuration(ref Transmitter_conf, ref modbus_conf, this.FilePath, WorkingModel);
+                Func_Return Return = Functions.Open_Configuration(ref Transmitter_conf, ref modbus_conf, filePath, WorkingModel);
 
                 if (Return == Func_Return.MODEL_NOT_SUPPORTED)
                 {
@@ -1680,6 +1678,7 @@ namespace MBTRANS
                 }
 
                 this.FileOpen = true;
+                this.FilePath = filePath;
                 this.FileName = fileName;
 
                 Load_Sensor_Fields(Transmitter_conf, modbus_conf);
@@ -1783,7 +1782,8 @@ namespace MBTRANS
 
                     if (messageBoxResult == MessageBoxResult.Yes)
                     {
-                        Save_Configuration();
+                        if (Save_Configuration() != Func_Return.FILE_SAVED)
+                            return Func_Return.FILE_NOT_OPEN;
                     }
                     else if (messageBoxResult == MessageBoxResult.Cancel)
                     {
@@ -1792,12 +1792,10 @@ namespace MBTRANS
                 }
 
                 if (openFileDialog.ShowDialog().Value == false)
-                    return Func_Return.FILE_OPENED;
-
-                this.FilePath = openFileDialog.FileName;
+                    return Func_Return.FILE_NOT_OPEN;
 
 
-                Return = Functions.Open_Configuration(ref Transmitter_conf, ref modbus_conf, this.FilePath, WorkingModel);
+                Return = Functions.Open_Configuration(ref Transmitter_conf, ref modbus_conf, openFileDialog.FileName, WorkingModel);
 
                 if (Return == Func_Return.MODEL_NOT_SUPPORTED)
                 {
@@ -1811,7 +1809,7 @@ namespace MBTRANS
                 }
 
                 this.FileOpen = true;
-
+                this.FilePath = openFileDialog.FileName;
                 this.FileName = openFileDialog.SafeFileName;
 
 
@@ -2931,16 +2929,16 @@ namespace MBTRANS
                     try
                     {
                         bool ExistingFile = System.IO.File.Exists(strFileLoggingData[nodeAddress]);
-                        System.IO.StreamWriter LogFile = new System.IO.StreamWriter(strFileLoggingData[nodeAddress], true);
+                        using (System.IO.StreamWriter LogFile = new System.IO.StreamWriter(strFileLoggingData[nodeAddress], true))
+                        {
+                            if (ExistingFile == false)
+                                LogFile.WriteLine("Date_ASK;Time_ASK;Date_RCV;Time_RCV;Minimum Irradiance;Maximum Irradiance;Sensitivity;Milivolts;Irradiance;Temperature");
 
-                        if (ExistingFile == false)
-                            LogFile.WriteLine("Date_ASK;Time_ASK;Date_RCV;Time_RCV;Minimum Irradiance;Maximum Irradiance;Sensitivity;Milivolts;Irradiance;Temperature");
+                            if (TIMEOUT_ERROR == true)
+                                mydata += "0;0;0;0;0;0";
 
-                        if (TIMEOUT_ERROR == true)
-                            mydata += "0;0;0;0;0;0";
-
-                        LogFile.WriteLine(mydata);
-                        LogFile.Close();
+                            LogFile.WriteLine(mydata);
+                        }
                     }
                     catch
                     { }
@@ -3015,7 +3013,7 @@ namespace MBTRANS
                 }
                 else
                 {
-                    this.txtResistance.Visibility = this.txtResistanceRef2F.Visibility = this.txtResistanceRef_3F.Visibility = this.txtVoltageReference.Visibility = txtModbusAdd20.Visibility = txtModbusAdd21.Visibility = txtModbusAdd22.Visibility = txtModbusAdd26.Visibility = this.lblResistance.Visibility = this.lblResRef_2F.Visibility = this.lblVoltageRef.Visibility
+                    this.txtResistance.Visibility = this.txtResistanceRef2F.Visibility = this.txtResistanceRef_3F.Visibility = this.txtVoltageReference.Visibility = txtModbusAdd20.Visibility = txtModbusAdd21.Visibility = txtModbusAdd22.Visibility = txtModbusAdd26.Visibility = this.lblResistance.Visibility = this.lblResRef_2F.Visibility = this.lblResRef_3F.Visibility = this.lblVoltageRef.Visibility
                         = System.Windows.Visibility.Hidden;
 
                     this.txtResistance.IsEnabled = this.txtResistanceRef2F.IsEnabled = this.txtResistanceRef_3F.IsEnabled = this.txtVoltageReference.IsEnabled = false;
@@ -3131,6 +3129,9 @@ namespace MBTRANS
                     System.Drawing.Image Serie_img = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + ".png");
                     Connections_img = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + "_CONNECTIONS.png");
                     string response = report_pdf.TransmitterModbusReport(Transmitter_Report_Conf, layout_img, Serie_img, Connections_img, this.Functions.Get_Language_Selected());
+                    layout_img.Dispose();
+                    Serie_img.Dispose();
+                    Connections_img.Dispose();
                     if (response != null)
                         Microsoft.Windows.Controls.MessageBox.Show(response, "", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 }

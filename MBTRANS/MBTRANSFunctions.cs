@@ -78,6 +78,7 @@ namespace MBTRANS
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
 
             image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            image.Dispose();
             stream.Seek(0, System.IO.SeekOrigin.Begin);
 
             bitmap.StreamSource = stream;
@@ -1324,6 +1325,10 @@ namespace MBTRANS
                 productsNode.AppendChild(label_Tooltip_load_default);
                 #endregion
                 #region "MESSAGE BOXES"
+                XmlNode Parameters_error = doc.CreateElement("PARAMETER_ERROR");
+                Parameters_error.InnerText = "Foram detectados valores inválidos. Por favor, verifique os valores e volte a tentar.";
+                productsNode.AppendChild(Parameters_error);
+
                 XmlNode InvalidConfigFile = doc.CreateElement("INVALID_CONFIG");
                 InvalidConfigFile.InnerText = "O ficheiro que pretende abrir não corresponde ao modelo do equipamento seleccionado. "
                                         + "Por favor, seleccione outro ficheiro e volte a tentar.";
@@ -1938,6 +1943,10 @@ namespace MBTRANS
                 productsNode.AppendChild(label_Tooltip_load_default);
                 #endregion
                 #region "MESSAGE BOXES"
+                XmlNode Parameters_error = doc.CreateElement("PARAMETER_ERROR");
+                Parameters_error.InnerText = "Se han detectado valores no válidos. Por favor, verifique los valores e inténtelo de nuevo.";
+                productsNode.AppendChild(Parameters_error);
+
                 XmlNode InvalidConfigFile = doc.CreateElement("INVALID_CONFIG");
                 InvalidConfigFile.InnerText = "El archivo que desea abrir no coincide con el modelo del equipo seleccionado. "
                                         + "Por favor seleccione otro archivo y vuelva a intentarlo.";
@@ -2564,6 +2573,10 @@ namespace MBTRANS
                 productsNode.AppendChild(label_Tooltip_load_default);
                 #endregion
                 #region "MESSAGE BOXES"
+                XmlNode Parameters_error = doc.CreateElement("PARAMETER_ERROR");
+                Parameters_error.InnerText = "無効な値が検出されました。値を確認して、もう一度やり直してください。";
+                productsNode.AppendChild(Parameters_error);
+
                 XmlNode InvalidConfigFile = doc.CreateElement("INVALID_CONFIG");
                 InvalidConfigFile.InnerText = "選択したファイルが機器のモデルと一致していません。"
                                             + "別のファイルを選択し、もう一度やり直してください。";
@@ -2834,18 +2847,18 @@ namespace MBTRANS
 
                 XmlElement root = doc.DocumentElement;
 
-                foreach (XmlElement Node in root)
+                foreach (XmlNode Node in root)
                 {
                     if (Node.Name == "MODEL" && Node.InnerText == DeviceModel.ToString())
                     {
                         isModelDetected = true;
                         break;
                     }
-                    if (!isModelDetected)
-                        return Func_Return.MODEL_NOT_SUPPORTED;
                 }
+                if (!isModelDetected)
+                    return Func_Return.MODEL_NOT_SUPPORTED;
 
-                foreach (XmlElement Node in root)
+                foreach (XmlNode Node in root)
                 {
                     switch (Node.Name)
                     {
