@@ -1044,7 +1044,7 @@ namespace MSTRANS
                     this.Transmitter_conf_v2 = Functions.Get_Configurations_From_Device_v2(this.WorkingModel.ToString());
                     updatePgBar(pgBarStatus, 75, Visibility.Visible, System.Windows.Media.Brushes.Blue);
 
-                    if (Compile_Transmitter_Info(ref Transmitter_conf_v2) == true)
+                    if (Transmitter_conf_v2.Transmitter_Type != (ushort)Device_Models.NONE && Compile_Transmitter_Info(ref Transmitter_conf_v2) == true)
                     {
                         ret = Functions.Send_Configuration_to_Device(this.Transmitter_conf_v2, this.gridMain);
                     }                    
@@ -1054,7 +1054,7 @@ namespace MSTRANS
                     this.Transmitter_conf = Functions.Get_Configurations_From_Device(this.WorkingModel.ToString());                    
                     updatePgBar(pgBarStatus, 75, Visibility.Visible, System.Windows.Media.Brushes.Blue);
 
-                    if (Compile_Transmitter_Info(ref Transmitter_conf) == true)
+                    if (Transmitter_conf.Transmitter_Type != (ushort)Device_Models.NONE && Compile_Transmitter_Info(ref Transmitter_conf) == true)
                     {
                         ret = Functions.Send_Configuration_to_Device(this.Transmitter_conf, this.gridMain);
                     }                    
@@ -1196,7 +1196,8 @@ namespace MSTRANS
                     MessageBoxResult question_ret = System.Windows.MessageBox.Show(Functions.Get_Translation_Phrase("UNSAVED_QUESTION") + " " + this.FileName + " ?", "IXSAVIO Sense Configurator", MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
                     if (question_ret == MessageBoxResult.Yes)
                     {
-                        Save_Configuration();
+                        if (Save_Configuration() != Func_Return.FILE_SAVED)
+                            return Func_Return.FILE_NOT_OPEN;
                     }
                     else if (question_ret == MessageBoxResult.Cancel)
                     {
@@ -1205,10 +1206,9 @@ namespace MSTRANS
                 }
                 if (FileSelected.ShowDialog() == false)
                 {
-                    return Func_Return.FILE_OPENED;
+                    return Func_Return.FILE_NOT_OPEN;
                 }
-                FilePath = FileSelected.FileName;
-                ret = Functions.Open_Configuration(ref Transmitter_conf_v2, FilePath, this.WorkingModel);
+                ret = Functions.Open_Configuration(ref Transmitter_conf_v2, FileSelected.FileName, this.WorkingModel);
                 if (ret == Func_Return.MODEL_NOT_SUPPORTED)
                 {
                     System.Windows.MessageBox.Show(Functions.Get_Translation_Phrase("INVALID_CONFIG"), "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -1220,6 +1220,7 @@ namespace MSTRANS
                     return ret;
                 }
                 FileOpen = true;
+                FilePath = FileSelected.FileName;
                 this.FileName = FileSelected.SafeFileName;
                 //update each value in textboxes
                 Load_Sensor_Fields(Transmitter_conf_v2);
@@ -1247,8 +1248,7 @@ namespace MSTRANS
         {
             try
             {
-                FilePath = filePath;
-                Func_Return ret = Functions.Open_Configuration(ref Transmitter_conf_v2, FilePath, this.WorkingModel);
+                Func_Return ret = Functions.Open_Configuration(ref Transmitter_conf_v2, filePath, this.WorkingModel);
                 if (ret == Func_Return.MODEL_NOT_SUPPORTED)
                 {
                     System.Windows.MessageBox.Show(Functions.Get_Translation_Phrase("INVALID_CONFIG"), "", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -1260,6 +1260,7 @@ namespace MSTRANS
                     return ret;
                 }
                 FileOpen = true;
+                FilePath = filePath;
                 this.FileName = fileName;               
                 Load_Sensor_Fields(Transmitter_conf_v2);
                 txtFileName.Text = this.FileName;
@@ -1352,6 +1353,9 @@ namespace MSTRANS
                 System.Drawing.Image ProductConnections = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + this.WorkingModel + "_CONNECTIONS.png");
                                 
                 string ret = library.TransmitterHeadReport(trans, Layout, ProductImage, ProductConnections, Functions.Get_Language_Selected());
+                Layout.Dispose();
+                ProductImage.Dispose();
+                ProductConnections.Dispose();
                 if (ret != null)
                 {
                     System.Windows.MessageBox.Show(ret, "", MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -1424,6 +1428,9 @@ namespace MSTRANS
                 System.Drawing.Image ProductConnections = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + this.WorkingModel + "_CONNECTIONS.png");
 
                 string ret = library.TransmitterHeadReport(trans, Layout, ProductImage, ProductConnections, Functions.Get_Language_Selected());
+                Layout.Dispose();
+                ProductImage.Dispose();
+                ProductConnections.Dispose();
                 if (ret != null)
                 {
                     System.Windows.MessageBox.Show(ret, "", MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -1671,7 +1678,7 @@ namespace MSTRANS
 
         private void btn_read_temp_MouseEnter(object sender, MouseEventArgs e)
         {
-            Functions.Add_ToolTip(btn_read_temp, Functions.Get_Translation_Phrase("TOOLTIP_READ"));
+            Functions.Add_ToolTip(btn_read_temp, Functions.Get_Translation_Phrase("TOOLTIP_READ_SENSOR"));
         }
 
         private void btn_read_temp_Click(object sender, RoutedEventArgs e)

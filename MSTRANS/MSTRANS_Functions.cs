@@ -1360,7 +1360,7 @@ namespace MSTRANS
                     nodeTooltipTemperature.InnerText = "Click to activate/deactivate Temperature correction";
                     nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ_SENSOR");
                     nodeTooltipRead2.InnerText = "Click to read milivotls, irradiance and temperature from the sensor.";
                     nodeRoot.AppendChild(nodeTooltipRead2);
 
@@ -1848,7 +1848,7 @@ namespace MSTRANS
                     nodeTooltipTemperature.InnerText = "Clicar para activar/desactivar a compensação de temperatura";
                     nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ_SENSOR");
                     nodeTooltipRead2.InnerText = "Clicar para ler os milivolts, irradiância e temperatura do sensor";
                     nodeRoot.AppendChild(nodeTooltipRead2);
 
@@ -2333,7 +2333,7 @@ namespace MSTRANS
                 nodeTooltipTemperature.InnerText = "出力の温度補正を有効/無効にします";
                 nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ_SENSOR");
                 nodeTooltipRead2.InnerText = "電圧、日射強度、温度の計測値を取得します";
                 nodeRoot.AppendChild(nodeTooltipRead2);
 
@@ -2810,7 +2810,7 @@ namespace MSTRANS
                     nodeTooltipTemperature.InnerText = "Haga clic para activar / desactivar la compensación de temperatura";
                     nodeRoot.AppendChild(nodeTooltipTemperature);
 
-                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ");
+                    XmlNode nodeTooltipRead2 = doc.CreateElement("TOOLTIP_READ_SENSOR");
                     nodeTooltipRead2.InnerText = "Haga clic para leer los milivolts, irradiancia y temperatura del sensor";
                     nodeRoot.AppendChild(nodeTooltipRead2);
 
@@ -3021,8 +3021,9 @@ namespace MSTRANS
                 Serial_Port.Reload_Serial_Configs(settings_struct);
 
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message, "Copying Serial Settings", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             }
         }
 
@@ -3564,6 +3565,7 @@ namespace MSTRANS
             imageSource.BeginInit();
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             img.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            img.Dispose();
             ms.Seek(0, System.IO.SeekOrigin.Begin);
             imageSource.StreamSource = ms;
             imageSource.EndInit();
@@ -4107,6 +4109,7 @@ namespace MSTRANS
             }
             catch
             {
+                Transmitter = new Transmitter_struct();
             }
 
             return Transmitter;
@@ -4352,6 +4355,7 @@ namespace MSTRANS
             }
             catch
             {
+                Transmitter = new Transmitter_struct_v2();
             }
 
             return Transmitter;
@@ -5536,20 +5540,20 @@ namespace MSTRANS
 
                 XmlElement root = doc.DocumentElement;
 
-                foreach (XmlElement node in root)
+                foreach (XmlNode node in root)
                 {
                     if ((node.Name == "MODEL") && (node.InnerText == DeviceModel.ToString()))
                     {
                         file_valid = true;
                         break;
                     }
-                    if (file_valid == false)
-                    {
-                        return Func_Return.MODEL_NOT_SUPPORTED;
-                    }
+                }
+                if (file_valid == false)
+                {
+                    return Func_Return.MODEL_NOT_SUPPORTED;
                 }
 
-                foreach (XmlElement node in root)
+                foreach (XmlNode node in root)
                 {
                     if (node.Name == "TC5")
                     {
@@ -5558,7 +5562,7 @@ namespace MSTRANS
                     }
                 }
 
-                foreach (XmlElement node in root)
+                foreach (XmlNode node in root)
                 {
                     if (node.Name == "SERIAL_NUMBER")
                     {
