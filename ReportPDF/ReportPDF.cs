@@ -361,7 +361,7 @@ namespace ReportPDF
                 }
                 else
                 {
-                    MessageBox.Show("Language File", f + "don't exist.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    MessageBox.Show(f + "don't exist.", "Language File", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     return f + "don't exist.";
                 }
                 
@@ -538,7 +538,7 @@ namespace ReportPDF
                 }
                 else
                 {
-                    MessageBox.Show("Language File", f + "don't exist.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    MessageBox.Show(f + "don't exist.", "Language File", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     return f + "don't exist.";
                 }
 
@@ -658,10 +658,10 @@ namespace ReportPDF
                     linha = linha + 60;
 
                     // ADD Serial Number
-                    if (Transmitter.Descriptor != null)
+                    if (Transmitter.SerialNumber != null)
                     {
                         gfx.DrawString(Get_Translation_Phrase("SERIAL_NUMBER", Language), Font_Bold, blackBrush, COLUN1, linha);
-                        gfx.DrawString(Transmitter.Descriptor, Font_Regular, XBrushes.Black, COLUN2, linha);
+                        gfx.DrawString(Transmitter.SerialNumber, Font_Regular, XBrushes.Black, COLUN2, linha);
                         linha = linha + LINESPACE;
                     }
                     // ADD FW Version
@@ -700,7 +700,7 @@ namespace ReportPDF
                 }
                 else
                 {
-                    MessageBox.Show("Language File", f + "don't exist.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    MessageBox.Show(f + "don't exist.", "Language File", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     return f + "don't exist.";
                 }
 
@@ -939,7 +939,7 @@ namespace ReportPDF
                 }
                 else
                 {
-                    MessageBox.Show("Language File", f + "don't exist.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    MessageBox.Show(f + "don't exist.", "Language File", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     return f + "don't exist.";
                 }
 
