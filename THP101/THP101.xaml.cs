@@ -918,7 +918,7 @@ namespace THP101
             lbl_Curr_Max_PT100.Content = Functions.Get_Translation_Phrase("CURRENT_MAX");
             lbl_Curr_Min_PT100.Content = Functions.Get_Translation_Phrase("CURRENT_MIN");
 
-            lbl_mA_1_PT100.Content = lbl_mA_2_PT100.Content = lbl_mA_3_PT100.Content = lbl_mA_4_PT100.Content = lbl_mA_6_PT100.Content = lbl_mA_4_PT100.Content = lbl_Curr_Offset_PT100.Content = Functions.Get_Translation_Phrase("CURRENT_UNITS");
+            lbl_mA_1_PT100.Content = lbl_mA_2_PT100.Content = lbl_mA_3_PT100.Content = lbl_mA_4_PT100.Content = lbl_mA_6_PT100.Content = lbl_mA_5_PT100.Content = lbl_Curr_Offset_PT100.Content = Functions.Get_Translation_Phrase("CURRENT_UNITS");
             chkBox_Invert_Output_PT100.Content = Functions.Get_Translation_Phrase("INVERT_OUTPUT");
 
             lbl_Res_Comp_PT100.Content = Functions.Get_Translation_Phrase("RESIST_WIRES");
@@ -1286,8 +1286,8 @@ namespace THP101
                 Keyboard.Focus(btn_Get_Temp_PT);
                 //COMPILE DATA FROM CONFIGURATION SCREEN
                 Compile_Transmitter_Info(ref Transmitter_strt);
-                //SEND IT TO DEVICE
-                returndata = Functions.Send_Configuration_to_Device(Transmitter_strt);
+                //SEND IT TO DEVICE, unless the configuration could not be read
+                returndata = Transmitter_strt.Transmitter_Type != (ushort)Device_Models.NONE ? Functions.Send_Configuration_to_Device(Transmitter_strt) : Func_Return.COMM_ERROR;
             }
 
             SetControlActive();
@@ -1408,20 +1408,21 @@ namespace THP101
                 {   //if file not saved ask to save it !
                     MessageBoxResult resultado_mess = MessageBox.Show(Functions.Get_Translation_Phrase("UNSAVED_QUESTION") + " " + FileName + " ?", "DalneLor Configurator", MessageBoxButton.YesNoCancel, MessageBoxImage.Question);
                     if (resultado_mess == MessageBoxResult.Yes)
-                        Save_Configuration();
+                    {
+                        if (Save_Configuration() != Func_Return.FILE_SAVED)
+                            return Func_Return.FILE_NOT_OPEN;
+                    }
                     //pressing cancel button stops the process
                     else if (resultado_mess == MessageBoxResult.Cancel)
                         return Func_Return.FILE_NOT_OPEN;
                 }
                 if ((bool)!openFileDialog.ShowDialog())
                 {
-                    return Func_Return.FILE_OPENED;
+                    return Func_Return.FILE_NOT_OPEN;
                 }
 
-                //Get the filepath from the dialog
-                FilePath = openFileDialog.FileName;
                 // Call the function to open the XML and load it's data to the ARRAY
-                openResult = Functions.Open_Configuration(ref Transmitter_strt, FilePath, WorkingModel);
+                openResult = Functions.Open_Configuration(ref Transmitter_strt, openFileDialog.FileName, WorkingModel);
 
                 if (openResult == Func_Return.MODEL_NOT_SUPPORTED)
                 {
@@ -1435,6 +1436,8 @@ namespace THP101
                 }
 
                 FileOpen = true;
+                //Get the filepath from the dialog
+                FilePath = openFileDialog.FileName;
                 FileName = openFileDialog.SafeFileName;
                 Load_Sensor_Fields();
                 //Set flags and update filename
@@ -1455,10 +1458,8 @@ namespace THP101
             {
                 Func_Return openResult;
 
-                FilePath = filePath;
-                
                 // Call the function to open the XML and load it's data to the ARRAY
-                openResult = Functions.Open_Configuration(ref Transmitter_strt, FilePath, WorkingModel);
+                openResult = Functions.Open_Configuration(ref Transmitter_strt, filePath, WorkingModel);
 
                 if (openResult == Func_Return.MODEL_NOT_SUPPORTED)
                 {
@@ -1472,6 +1473,7 @@ namespace THP101
                 }
 
                 FileOpen = true;
+                FilePath = filePath;
                 FileName = fileName;
                 Load_Sensor_Fields();
                 //Set flags and update filename
@@ -1564,12 +1566,16 @@ namespace THP101
                     System.Drawing.Image imgProduct = System.Drawing.Image.FromFile(appPath + ReportProdutcsPath + WorkingModel + ".png");
 
                     string statusreturn = PT100Report.TransmitterHeadReportPT100V2(Data2File, Layout_PDF_Pag1, imgProduct, Product, Functions.Get_Language_Selected());
+                    Layout_PDF_Pag1.Dispose();
+                    imgProduct.Dispose();
 
                     if (statusreturn != null)
                     {
                         MessageBox.Show(statusreturn, "", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     }
                 }
+                if (Product != null)
+                    Product.Dispose();
             }
 
         }

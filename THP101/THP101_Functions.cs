@@ -2923,8 +2923,9 @@ namespace THP101
                 Serial_Port.Write_Settings_file(settings);
                 Serial_Port.Reload_Serial_Configs(settings);
             }
-            catch
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message, "Copying Serial Settings", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -3374,6 +3375,7 @@ namespace THP101
 
             MemoryStream ms = new MemoryStream();
             img.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            img.Dispose();
             ms.Seek(0, System.IO.SeekOrigin.Begin);
 
             bitmapImg.StreamSource = ms;
@@ -3780,7 +3782,7 @@ namespace THP101
             }
             catch
             {
-                return Trans;
+                return new Transmitter_struct();
             }
         }
 
@@ -4132,7 +4134,7 @@ namespace THP101
                 doc.Load(filePath);
                 XmlElement root = doc.DocumentElement;
 
-                foreach (XmlElement node in root)
+                foreach (XmlNode node in root)
                 {
                     if (node.Name == "MODEL")
                     {
@@ -4148,7 +4150,7 @@ namespace THP101
                     return Func_Return.MODEL_NOT_SUPPORTED;
                 else
                 {
-                    foreach (XmlElement node in root)
+                    foreach (XmlNode node in root)
                     {
                         switch (node.Name)
                         {
